@@ -1,0 +1,9 @@
+namespace KiiServerCodeDto
+{
+	/// <summary>
+	/// Only the common result fields are read from this reply.
+	/// </summary>
+	public class Recv_DelOperation : RecvBase
+	{
+	}
+}

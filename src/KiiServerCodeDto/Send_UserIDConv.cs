@@ -1,0 +1,9 @@
+namespace KiiServerCodeDto
+{
+	/// <summary>
+	/// Sends only the version and user id fields from SendBase.
+	/// </summary>
+	public class Send_UserIDConv : SendBase
+	{
+	}
+}

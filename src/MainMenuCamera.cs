@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// メニュー内のカメラクラス
+/// </summary>
+public class MainMenuCamera : MonoBehaviourSceneSingleton<MainMenuCamera>
+{
+}

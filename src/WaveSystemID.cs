@@ -1,0 +1,79 @@
+public static class WaveSystemID
+{
+	/// <summary>
+	/// All values are explicit and contiguous from 1 to 60, with no member for 0. The values must
+	/// not change, though new entries can be appended.
+	/// </summary>
+	public enum WAVE_SYSTEM_ID : int
+	{
+		/// <summary>
+		/// Entries 1 to 5 are the boss waves and 6 to 10 are the test waves. Planet waves begin at
+		/// 11.
+		/// </summary>
+		eWAVE_SYSTEM_BOSS_001 = 1,
+		eWAVE_SYSTEM_BOSS_002 = 2,
+		eWAVE_SYSTEM_BOSS_003 = 3,
+		eWAVE_SYSTEM_BOSS_004 = 4,
+		eWAVE_SYSTEM_BOSS_005 = 5,
+		eWAVE_SYSTEM_TEST_006 = 6,
+		eWAVE_SYSTEM_TEST_007 = 7,
+		eWAVE_SYSTEM_TEST_008 = 8,
+		eWAVE_SYSTEM_TEST_009 = 9,
+		eWAVE_SYSTEM_TEST_010 = 10,
+		/// <summary>
+		/// The planet entries 11 to 60 follow the same order as WAVE_TABLE_ID 20 to 69, so the
+		/// table value is the system value plus 9. For example, WATER_A_010 here is 11 and in
+		/// WAVE_TABLE_ID it is 20.
+		/// </summary>
+		eWAVE_SYSTEM_WATER_A_010 = 11,
+		eWAVE_SYSTEM_WATER_A_020 = 12,
+		eWAVE_SYSTEM_SAND_A_010 = 13,
+		eWAVE_SYSTEM_SAND_A_020 = 14,
+		eWAVE_SYSTEM_JUNGLE_A_010 = 15,
+		eWAVE_SYSTEM_JUNGLE_A_020 = 16,
+		eWAVE_SYSTEM_ROCK_A_010 = 17,
+		eWAVE_SYSTEM_ROCK_A_020 = 18,
+		eWAVE_SYSTEM_WATER_A_030 = 19,
+		eWAVE_SYSTEM_WATER_A_040 = 20,
+		eWAVE_SYSTEM_SAND_A_030 = 21,
+		eWAVE_SYSTEM_SAND_A_040 = 22,
+		eWAVE_SYSTEM_JUNGLE_A_030 = 23,
+		eWAVE_SYSTEM_WATER_A_050 = 24,
+		eWAVE_SYSTEM_SAND_B_010 = 25,
+		eWAVE_SYSTEM_SAND_B_020 = 26,
+		eWAVE_SYSTEM_WATER_B_010 = 27,
+		eWAVE_SYSTEM_JUNGLE_A_040 = 28,
+		eWAVE_SYSTEM_SAND_B_030 = 29,
+		eWAVE_SYSTEM_SAND_B_040 = 30,
+		eWAVE_SYSTEM_ICE_A_010 = 31,
+		eWAVE_SYSTEM_ICE_A_020 = 32,
+		eWAVE_SYSTEM_ICE_A_030 = 33,
+		eWAVE_SYSTEM_ROCK_B_010 = 34,
+		eWAVE_SYSTEM_ROCK_B_020 = 35,
+		eWAVE_SYSTEM_ICE_B_010 = 36,
+		eWAVE_SYSTEM_ICE_B_020 = 37,
+		eWAVE_SYSTEM_ICE_B_030 = 38,
+		eWAVE_SYSTEM_ROCK_B_030 = 39,
+		eWAVE_SYSTEM_ROCK_B_040 = 40,
+		eWAVE_SYSTEM_SAND_B_050 = 41,
+		eWAVE_SYSTEM_SAND_B_060 = 42,
+		eWAVE_SYSTEM_ROCK_A_030 = 43,
+		eWAVE_SYSTEM_ROCK_A_040 = 44,
+		eWAVE_SYSTEM_ROCK_A_050 = 45,
+		eWAVE_SYSTEM_SAND_A_050 = 46,
+		eWAVE_SYSTEM_SAND_A_060 = 47,
+		eWAVE_SYSTEM_FIRE_A_010 = 48,
+		eWAVE_SYSTEM_FIRE_A_020 = 49,
+		eWAVE_SYSTEM_FIRE_A_030 = 50,
+		eWAVE_SYSTEM_IRON_A_010 = 51,
+		eWAVE_SYSTEM_ICE_B_040 = 52,
+		eWAVE_SYSTEM_JUNGLE_B_010 = 53,
+		eWAVE_SYSTEM_JUNGLE_B_020 = 54,
+		eWAVE_SYSTEM_FIRE_A_040 = 55,
+		eWAVE_SYSTEM_FIRE_A_050 = 56,
+		eWAVE_SYSTEM_WATER_B_030 = 57,
+		eWAVE_SYSTEM_WATER_B_040 = 58,
+		eWAVE_SYSTEM_IRON_A_020 = 59,
+		eWAVE_SYSTEM_IRON_A_030 = 60,
+	}
+}
