@@ -130,7 +130,7 @@ public class BattleUIManager : MonoBehaviourSceneSingleton<BattleUIManager>
 		}
 	}
 	
-	public static void DamageShow( int damage, Vector3 vPos, UIDamageAnimType nType = UIDamageAnimType.NORMAL )
+	public static void DamageShow( int damage, Vector3 vPos, UIDamageAnimType nType = UIDamageAnimType.EDAMAGE_NORMAL )
 	{
 		if( SInstance != null )
 		{

@@ -533,15 +533,6 @@ public enum ETEXT_PRIORITY_TYPE
 }
 
 /*
- * テキスト表示タイプ
- */
-public enum ETEXT_VIEW_TYPE
-{
-	eTOP,
-	eBOTTOM,
-}
-
-/*
  * UIローディングアニメーション
  */
 public enum EUI_LOADING_FULL_STATE

@@ -1,16 +1,5 @@
 using UnityEngine;
 
-public enum UIDamageAnimType : int
-{
-	EDAT_NORMAL_ONE,
-	EDAT_NORMAL_TWO,
-	EDAT_NORMAL_THREE,
-	EDAT_CRITICAL_ONE,
-	EDAT_CRITICAL_TWO,
-	EDAT_CRITICAL_THREE,
-	EDAT_PLAYER,
-};
-
 /// <summary>
 /// Round-robin pool of damage numbers; with N units the N+1th hit reuses the oldest unit even if it
 /// is still showing.
