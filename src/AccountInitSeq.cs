@@ -55,7 +55,7 @@ public class AccountInitSeq
 	/// </summary>
 	public void Update()
 	{
-		m_Fsm.Dispatch((int)SIGNAL.UPDATE);
+		m_Fsm.Dispatch(FSM.SIGNAL_UPDATE);
 
 		return;
 	}
@@ -137,7 +137,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Start_Auth");
 				m_Fsm.ChangeState(State_LoadAccount);
@@ -157,7 +157,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.UPDATE:
+		case FSM.SIGNAL_UPDATE:
 			{
 				DBGLog.Print("## AccountInitSeq.State_LoadAccount");
 
@@ -196,7 +196,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Login");
 				APIManager.GetInstance().Login(this.CB_Common, GameParam.GetKiiLoginName(), GameParam.GetKiiPassword());
@@ -228,7 +228,7 @@ public class AccountInitSeq
 	{
 		switch (sig)
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_ServiceStatus");
 				// This state uses CB_ServiceStatus instead of CB_Common because only it can
@@ -268,7 +268,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Finish_Auth");
 				m_Fsm.ChangeState(State_Start_KiiDataLoad);
@@ -293,7 +293,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Start_KiiDataLoad");
 				m_Fsm.ChangeState(State_LoadSkillItemData);
@@ -310,7 +310,7 @@ public class AccountInitSeq
 	/// <param name="sig">呼び出し元からのシグナル</param>
 	void State_LoadSkillItemData(int sig)
 	{
-		if( sig == (int)SIGNAL.ENTER ){
+		if( sig == FSM.SIG_ENTER ){
 			DBGLog.Print("## AccountInitSeq.State_LoadSkillItemData");
 			APIManager.GetInstance().LoadSkillItemData(this.CB_Common);
 		}
@@ -325,7 +325,7 @@ public class AccountInitSeq
 	/// <param name="sig">呼び出し元からのシグナル</param>
 	void State_LoadWeaponData(int sig)
 	{
-		if( sig == (int)SIGNAL.ENTER ){
+		if( sig == FSM.SIG_ENTER ){
 			DBGLog.Print("## AccountInitSeq.State_LoadWeaponData");
 			APIManager.GetInstance().LoadWeaponData(this.CB_Common);
 		}
@@ -338,7 +338,7 @@ public class AccountInitSeq
 	/// <param name="sig">呼び出し元からのシグナル</param>
 	void State_LoadCharacterData(int sig)
 	{
-		if( sig == (int)SIGNAL.ENTER ){
+		if( sig == FSM.SIG_ENTER ){
 			DBGLog.Print("## AccountInitSeq.State_LoadCharacterData");
 			APIManager.GetInstance().LoadCharacterData(this.CB_Common);
 		}
@@ -351,7 +351,7 @@ public class AccountInitSeq
 	/// <param name="sig">呼び出し元からのシグナル</param>
 	void State_LoadStallStatusData(int sig)
 	{
-		if( sig == (int)SIGNAL.ENTER ){
+		if( sig == FSM.SIG_ENTER ){
 			DBGLog.Print("## AccountInitSeq.State_LoadStallStatusData");
 			APIManager.GetInstance().LoadStallStatusData(this.CB_Common);
 		}
@@ -364,7 +364,7 @@ public class AccountInitSeq
 	/// <param name="sig">呼び出し元からのシグナル</param>
 	void State_LoadStallCustomData(int sig)
 	{
-		if( sig == (int)SIGNAL.ENTER ){
+		if( sig == FSM.SIG_ENTER ){
 			DBGLog.Print("## AccountInitSeq.State_LoadStallCustomData");
 			APIManager.GetInstance().LoadStallCustomData(this.CB_Common);
 		}
@@ -377,7 +377,7 @@ public class AccountInitSeq
 	/// <param name="sig">呼び出し元からのシグナル</param>
 	void State_LoadStallWeaponData(int sig)
 	{
-		if( sig == (int)SIGNAL.ENTER ){
+		if( sig == FSM.SIG_ENTER ){
 			DBGLog.Print("## AccountInitSeq.State_LoadStallWeaponData");
 			APIManager.GetInstance().LoadStallWeaponData(this.CB_Common);
 		}
@@ -390,7 +390,7 @@ public class AccountInitSeq
 	/// <param name="sig">呼び出し元からのシグナル</param>
 	void State_LoadQuestProgressData(int sig)
 	{
-		if( sig == (int)SIGNAL.ENTER ){
+		if( sig == FSM.SIG_ENTER ){
 			DBGLog.Print("## AccountInitSeq.State_LoadQuestProgressData");
 			APIManager.GetInstance().LoadQuestProgressData(this.CB_Common);
 		}
@@ -403,7 +403,7 @@ public class AccountInitSeq
 	/// <param name="sig">呼び出し元からのシグナル</param>
 	void State_LoadCollectionData(int sig)
 	{
-		if( sig == (int)SIGNAL.ENTER ){
+		if( sig == FSM.SIG_ENTER ){
 			DBGLog.Print("## AccountInitSeq.State_LoadCollectionData");
 			APIManager.GetInstance().LoadCollectionData(this.CB_Common);
 		}
@@ -416,7 +416,7 @@ public class AccountInitSeq
 	/// <param name="sig">呼び出し元からのシグナル</param>
 	void State_LoadPresentBoxData(int sig)
 	{
-		if( sig == (int)SIGNAL.ENTER ){
+		if( sig == FSM.SIG_ENTER ){
 			DBGLog.Print("## AccountInitSeq.State_LoadPresentBoxData");
 			APIManager.GetInstance().LoadPresentBoxData(this.CB_Common, false);
 		}
@@ -429,7 +429,7 @@ public class AccountInitSeq
 	/// <param name="sig">呼び出し元からのシグナル</param>
 	void State_LoadUserBasicData(int sig)
 	{
-		if( sig == (int)SIGNAL.ENTER ){
+		if( sig == FSM.SIG_ENTER ){
 			DBGLog.Print("## AccountInitSeq.State_LoadUserBasicData");
 			APIManager.GetInstance().LoadUserBasicData(this.CB_Common);
 		}
@@ -471,7 +471,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Finish_KiiDataLoad");
 				m_Fsm.ChangeState(State_Start_ServerUpdateSystem);
@@ -496,7 +496,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Start_ServerUpdateSystem");
 				m_Fsm.ChangeState(State_GetAppUserID);
@@ -515,7 +515,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_GetAppUserID");
 				APIManager.GetInstance().GetAppUserID(this.CB_Common);
@@ -545,7 +545,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_CreateAppUser");
 
@@ -582,7 +582,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_SaveAppUserID");
 
@@ -623,7 +623,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Finish_ServerUpdateSystem");
 				m_Fsm.ChangeState(State_Start_ServerUpdateApp);
@@ -648,7 +648,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Start_ServerUpdateApp");
 				m_Fsm.ChangeState(State_UpdateUserPublic);
@@ -667,7 +667,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_UpdateUserPublic");
 				APIManager.GetInstance().UpdateUserPublic(this.CB_Common);
@@ -697,7 +697,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_GetAppUser");
 				APIManager.GetInstance().GetAppUser(this.CB_Common);
@@ -727,7 +727,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_FlushOperation");
 				APIManager.GetInstance().FlushOperation(this.CB_Common);
@@ -757,7 +757,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_InitPlatform");
 				APIManager.GetInstance().InitPlatform(this.CB_Common);
@@ -787,7 +787,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Finish_ServerUpdateApp");
 				m_Fsm.ChangeState(State_Start_SystemInit);
@@ -812,7 +812,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Start_SystemInit");
 				m_Fsm.ChangeState(State_InitStore);		// ストアの初期化へ
@@ -831,7 +831,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_InitStore");
 
@@ -863,7 +863,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_GetStoreProduct");
 
@@ -895,7 +895,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_PaidPointRecovery");
 
@@ -927,7 +927,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_InitKPI");
 
@@ -950,7 +950,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Finish_SystemInit");
 				m_Fsm.ChangeState(State_Start_GameInit);		// ゲーム系初期化へ
@@ -974,7 +974,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Start_GameInit");
 				m_Fsm.ChangeState(State_AllPresentRecv);		// 全プレゼント受け取りへ
@@ -991,7 +991,7 @@ public class AccountInitSeq
 	/// <param name="sig">呼び出し元からのシグナル</param>
 	void State_AllPresentRecv(int sig)
 	{
-		if( sig == (int)SIGNAL.ENTER ){
+		if( sig == FSM.SIG_ENTER ){
 			DBGLog.Print("## AccountInitSeq.State_AllPresentRecv");
 			APIManager.GetInstance().RecvAllPresent(this.CB_Common);
 		}
@@ -1005,7 +1005,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_DownloadAsset");
 				m_Fsm.ChangeState(State_Finish_GameInit);
@@ -1024,7 +1024,7 @@ public class AccountInitSeq
 	{
 		switch( sig )
 		{
-		case (int)SIGNAL.ENTER:
+		case FSM.SIG_ENTER:
 			{
 				DBGLog.Print("## AccountInitSeq.State_Finish_GameInit");
 				m_Fsm.ChangeState(State_Finish);		// 終了へ
@@ -1044,7 +1044,7 @@ public class AccountInitSeq
 	/// <param name="result">API結果</param>
 	void CB_Common(APIResult result){
 
-		if( result.m_eClientResult == EAPI_CLIENT_RESULT.SUCCESS ){
+		if( result.m_eClientResult == EAPI_CL_RESULT.eOK ){
 			// 成功
 			m_Fsm.Dispatch(SIGNAL_API_SUCCESS);
 
@@ -1065,7 +1065,7 @@ public class AccountInitSeq
 	{
 		// A successful call whose API result is eERR_SERVICE_UNAVAILABLE_NOT_NOTIFY counts as
 		// maintenance; every other API result on client success counts as success.
-		if (result.m_eClientResult == EAPI_CLIENT_RESULT.SUCCESS){
+		if (result.m_eClientResult == EAPI_CL_RESULT.eOK){
 			// 成功
 			if (result.m_eApiResult == EAPI_RESULT.eERR_SERVICE_UNAVAILABLE_NOT_NOTIFY) {
 				// メンテナンス中

@@ -423,7 +423,7 @@ public class ActionCamera
 				return false;
 			}
 
-			if (cPlayer.GetStatus() != CharaStatus.Status.NORMAL){ 
+			if (cPlayer.GetStatus() != ECHARA_STATUS.eIDLE){ 
 				return false;
 			}
 			// Only an auto target found with range 4 and 360 degree search gets attacked; the
@@ -688,6 +688,15 @@ public class ActionCamera
 		}
 	}
 	
+	/// <summary>
+	/// トラックボールの回転軸（フリック方向に直交する軸）を返す
+	/// </summary>
+	public static void GetTraceBallRot (out Vector3 vAxis)
+	{
+		Vector2 vAccele = GetAccele();
+		vAxis = new Vector3(vAccele.y, -vAccele.x, 0.0f).normalized;
+	}
+
 	/// <summary>
 	/// フリックの入力を設定する
 	/// </summary>

@@ -15,7 +15,7 @@ public static class BustupEventListDB
 	public static BustupEventListInfoMstd m_cMstd		= null;
 	public static BustupEventListInfo m_cEmptyInfo		= new BustupEventListInfo();
 	public static BustupEventListInfo[] m_acEventInfo		= null;
-	public static BustupEventListInfo[][] m_acEventBootInfo		= new BustupEventListInfo[(int)BustupEventBootID.EBEBOOT.MAX][];
+	public static BustupEventListInfo[][] m_acEventBootInfo		= new BustupEventListInfo[(int)BustupEventBootID.EBEBOOT.eMAX][];
 
 	/** 
 	 * @brief JsonデシリアライズしてMstdテーブルを作る.
@@ -49,7 +49,7 @@ public static class BustupEventListDB
 			// 0-2 and 4-6 stay null.
 			m_acEventInfo = new BustupEventListInfo[a_nMaxID + 1];
 			
-			int a_nBootMax = (int)BustupEventBootID.EBEBOOT.MAX;
+			int a_nBootMax = (int)BustupEventBootID.EBEBOOT.eMAX;
 			List<BustupEventListInfo>[] a_acBootBuf = new List<BustupEventListInfo>[a_nBootMax];
 			//領域作成保護
 			for(int i = 0;i < a_nBootMax ;i++)

@@ -575,7 +575,7 @@ public class BustupEventManager : MonoBehaviour
 		UIBustupEventWindow.EasyEventStart();
 		UIBustupEventWindow.EasySetInputEnable(bFlag: true);
 		UIBustupEventWindow.EasySetStepType(m_eStepType);
-		UISceneManager.ClickLockMenuTop(bFlag: true);
+		UISceneManager.ClickLockMenuTop(bLock: true);
 		// Returns true here since bRead was checked above.
 		return bRead;
 	}
@@ -665,7 +665,7 @@ public class BustupEventManager : MonoBehaviour
 		BustupEventDataDB.DestroyReadData();
 		m_bEnableSkip = false;
 		m_eState = ESTATE.eEND_WAIT;
-		if (cRetVal.m_eClientResult == APIResult.ECLIENTRESULT.SUCCEEDED)
+		if (cRetVal.m_eClientResult == EAPI_CL_RESULT.eOK)
 		{
 			UIMenuTop menuTop = UISceneManager.GetUIBase(EUI_TYPE.eUIMENUTOP) as UIMenuTop;
 			if (menuTop != null)
@@ -707,7 +707,7 @@ public class BustupEventManager : MonoBehaviour
 		{
 			SoundManager.EasyPlayBGM(m_eBeforeBGMID, false, 0.5f, 0.5f);
 		}
-		UISceneManager.ClickLockMenuTop(bFlag: false);
+		UISceneManager.ClickLockMenuTop(bLock: false);
 		m_eState = ESTATE.eMIN;
 	}
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using JsonFx.Json;
 
 /// <summary>
 /// JSON root of the challenge master: the records sit in data, one per challenge set.

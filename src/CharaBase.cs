@@ -2168,18 +2168,18 @@ protected void InitAttachTrans()
 	int nJoint = m_cParamDB.GetBoneType();
 	if (m_cGameObject != null)
 	{
-		for (int i = 1; i < EffectJoint.JOINT_MAX; i++)
+		for (int i = 1; i < EffectJoint.EFJOINT_MAX; i++)
 		{
 			switch (i)
 			{
-				case EffectJoint.JOINT_MOVE:
+				case EffectJoint.EFJOINT_CHARA:
 					m_acAttachTrans[i] = m_cGameObject.transform;
 					break;
 
-				case EffectJoint.JOINT_WEAPON:
+				case EffectJoint.EFJOINT_WEAPON:
 					m_acAttachTrans[i] = GetWeaponEffectPos();
 					break;
-				case EffectJoint.JOINT_MAIN:
+				case EffectJoint.EFJOINT_MAIN:
 					m_acAttachTrans[i] = m_cMainTrans;
 					break;
 
@@ -2199,7 +2199,7 @@ protected void InitAttachTrans()
 //ⅰパラメータは装飾していする
 public Transform GetAttachTrans(int nEffectJointID)
 {
-	if (0 <= nEffectJointID && nEffectJointID < EffectJoint.JOINT_MAX)
+	if (0 <= nEffectJointID && nEffectJointID < EffectJoint.EFJOINT_MAX)
 	{
 		return m_acAttachTrans[nEffectJointID];
 	}

@@ -14,6 +14,6 @@ public struct CharaColor
 	{
 		m_fTime = 0,
 		m_vColor = Vector3.zero,
-		m_eStatus = ECHARA_COLOR.eNORMAL,
+		m_eStatus = ECHARA_COLOR.eNON,
 	};
 }

@@ -253,9 +253,9 @@ public class CharaEnemy  : CharaBase
 		m_cCrowdTarget = null;
 		m_bAttack = false;
 
-		// With UnKnown the state fields are left as they were. UpdateAI then returns early for
+		// With eNON the state fields are left as they were. UpdateAI then returns early for
 		// this type.
-		if (CharaData.s_cInstance != null && eAIType != EAISTATETYPE_TYPE.UnKnown)
+		if (CharaData.s_cInstance != null && eAIType != EAISTATETYPE_TYPE.eNON)
 		{
 			AIDataBase cAIDataBase = CharaData.s_cInstance.GetAIDataBase();
 			m_cAIStateType = cAIDataBase.GetAIStateType(m_eAIType);
@@ -1210,7 +1210,7 @@ public class CharaEnemy  : CharaBase
 	
 	protected virtual void UpdateAI()
 	{
-		if (m_eAIType == EAISTATETYPE_TYPE.UnKnown)
+		if (m_eAIType == EAISTATETYPE_TYPE.eNON)
 		{
 			return;
 		}

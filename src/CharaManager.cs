@@ -436,7 +436,7 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
             {
                 // Skulls are only instantiated for empty slots, so repeated setup reuses existing
                 // ones.
-                GameObject temp = ObjectManager.EasyGetGimmickPrefab(ObjectManager.OBJECT_TYPE.SKULL); //temp box
+                GameObject temp = ObjectManager.EasyGetGimmickPrefab((int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_SKULL); //temp box
                 m_cSkullGameObj[index] = Instantiate(temp) as GameObject;
             }
 
@@ -2377,8 +2377,8 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
                     // 「食事中」と「食事完了」は対象外にする。
                     // Skip "at the meal" and "meal completed".
 
-                    if ((cShop.GetEatStatus() == CharaShop.EAT_STATUS.eEAT) ||
-                        (cShop.GetEatStatus() == CharaShop.EAT_STATUS.eEAT_FINISH))
+                    if ((cShop.GetEatStatus() == CharaShop.EAT_STATUS_SIT_EAT_START) ||
+                        (cShop.GetEatStatus() == CharaShop.EAT_STATUS_SIT_EAT_END))
                     {
                         continue;
                     }
@@ -2522,7 +2522,7 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
 
                     // The food is removed from the held list only after its ID and boss-drop flag
                     // have been used for the sale and the stall supply.
-                    GameParam.SubActionFood(nFoodIndex);
+                    GameParam.SubActionFood(nFoodIndex, 1);
                     CharaUtil.UpdateSkillGauge(0);
                     CharaUtil.UpdateSkillGauge(1);
                 }

@@ -11,6 +11,7 @@ public static class CharaUtil
     static private bool s_bUpdateAttackVariations   = false;    // 1回しか更新しない
     static private float s_fPlayerAttackWait        = 0.0f;
     static private float s_fPlayerAttackWaitMax     = 0.5f;
+    static private float s_fPlayerAttackVariationTime = 0.0f;
 
 
     //---------------------------------------

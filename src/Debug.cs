@@ -44,6 +44,10 @@ public static class Debug
     {
     }
 
+    public static void LogAssertion(object message)
+    {
+    }
+
     public static void DrawLine(Vector3 vStart, Vector3 vEnd, Color cCol)
     {
     }

@@ -466,7 +466,7 @@ public class EffectUtil
 	public static void FootEffect( CharaBase cChara )
 	{
 		// Only the player makes footstep effects and sounds.
-		if( cChara.GetCharaType() != CharaBase.CHARA_TYPE.eCHARA_TYPE_PLAYER )
+		if( cChara.GetCharaType() != ECHARA_TYPE.ePLAYER )
 			return;
 
 

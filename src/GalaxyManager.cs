@@ -880,10 +880,10 @@ public class GalaxyManager
 				cParam.m_nMax = GameParam.GetResultBreakObjectMax();
 			}
 			else if(cParam.m_eType == ChallengeTypeID.CHALLENGE_TYPE_ID.eCHTYPE_PERFECT) {
-				cParam.m_nMax = ObjectManager.EasyGetStrongPointTypeNum((byte)EObjectStrongPointType.OBJECT_STRONG_POINT_TYPE_ENEMY_NEST);
+				cParam.m_nMax = ObjectManager.EasyGetStrongPointTypeNum(MapGenerator.EAREA_STRENGTH_ENEMY_NEST);
 			}
 			else if(cParam.m_eType == ChallengeTypeID.CHALLENGE_TYPE_ID.eCHTYPE_ALL_VISIT_HOUSE) {
-				cParam.m_nMax = ObjectManager.EasyGetStrongPointTypeNum((byte)EObjectStrongPointType.OBJECT_STRONG_POINT_TYPE_NEUTRAL_NEST);
+				cParam.m_nMax = ObjectManager.EasyGetStrongPointTypeNum(MapGenerator.EAREA_STRENGTH_NPC_HOUSE);
 			}
 			cParam.m_cDetail            = GameText.EasyGetText(cTypeDat.GetExplanationText());
 			// The detail text is built from the unconverted m_nMax, so for time-limit types it
@@ -977,7 +977,7 @@ public class GalaxyManager
 						//	店特定の武器使用不可
                         for (int j = 0; j < 2; j++)
                         {
-							if(GameParam.GetSushiStallWeaponID(j) != (int)WEAPON_ID.SUSHI_STALL_NULL) {
+							if(GameParam.GetSushiStallWeaponID(j) != (int)ESUSHISTALLWEAPON.NONE) {
 								cParam.m_bEnable = false;
 								cParam.m_bFailed = true;
 								cParam.m_cProgressTemplate = GameText.EasyGetText(EGAMETEXT.CHALLENGE_PROGRESS_FAILED);
@@ -1154,7 +1154,7 @@ public class GalaxyManager
 					if(cParam.m_nTargetID == cKillChara.m_nID) {
 						CharaData cCharaData    = CharaData.s_cInstance;
 						CharaParamData cCharaDat  = cCharaData.GetCharaParam(cKillChara.m_nID);
-						if(cCharaDat.GetBossFlag() != (int)EBossFlag.BOSS_FLAG_NOT) {
+						if(cCharaDat.GetBossFlag() != 0) {
 							cParam.m_bClear = true;
 						}
 						break;
@@ -1169,7 +1169,7 @@ public class GalaxyManager
 					if(cParam.m_nTargetID == cKillChara.m_nID) {
 						CharaData cCharaData    = CharaData.s_cInstance;
 						CharaParamData cCharaDat  = cCharaData.GetCharaParam(cKillChara.m_nID);
-						if(cCharaDat.GetBossFlag() != (int)EBossFlag.BOSS_FLAG_NOT) {
+						if(cCharaDat.GetBossFlag() != 0) {
 
 							float fKillTime = GameParam.GetResultBossKillTime();
 							if(fKillTime <= (float)cParam.m_nMax) {

@@ -24,6 +24,12 @@ public class GlobalParam : MonoBehaviour
 	public static float s_RealDeltaTime;
 	public static float s_RealPrevTime;
 
+	// ドロップ情報の識別ID(ドロップテーブルID)
+	public static class EIDENTIFIER_TYPE_FOR_DROPINFO
+	{
+		public const int eIDENTIFIER_TYPE_FOR_DROPINFO_ENEMYHOUSE = 76;	// 敵の家
+	}
+
 	// 固定パラメータ //
 
 	// UnityEngine.System より移植

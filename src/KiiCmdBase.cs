@@ -20,6 +20,12 @@ public abstract class KiiCmdBase
 	// API成功(処理を継続する)
 	protected const int SIGNAL_API_CONTINUE = 4;
 
+	// 作成完了
+	protected const int SIG_FINISH_CREATE = 5;
+
+	// 処理完了
+	protected const int SIG_FINISH_OP = 6;
+
 	protected FSM			m_Fsm			= new FSM();
 
 	private APIResult		m_Result;

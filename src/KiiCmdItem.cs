@@ -45,7 +45,7 @@ public class KiiCmdOpenPresent : KiiCmdBase
 	{
 		switch ( sig )
 		{
-			case (int)EFSM_SIGANL.eENTER:
+			case FSM.SIG_ENTER:
 			{
 				if ( m_PresentBoxUsrd == null )
 				{
@@ -71,12 +71,12 @@ public class KiiCmdOpenPresent : KiiCmdBase
 				}
 			}
 			break;
-			case (int)EFSM_SIGANL.eEXIT:
+			case FSM.SIG_EXIT:
 			{
 				m_PresentBoxUsrd	= null;
 			}
 			break;
-			case (int)EFSM_SIGANL.eUPDATE:
+			case FSM.SIGNAL_UPDATE:
 			{
 				m_OpenCmd.Update();
 				APIResult	apiResult	= m_OpenCmd.GetResult();
@@ -125,7 +125,7 @@ public class KiiCmdOpenPresentServer : KiiCmdServerCode
 	{
 		switch ( sig )
 		{
-			case (int)EFSM_SIGANL.eENTER:
+			case FSM.SIG_ENTER:
 			{
 				m_eResult	= EAPI_RESULT.eSUCCESS_RANGE_MIN;
 				m_RecvDto	= null;
@@ -142,14 +142,14 @@ public class KiiCmdOpenPresentServer : KiiCmdServerCode
 			break;
 
 			// サーバ失敗
-			case (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR:
+			case SIGNAL_API_FAIL:
 			{
 				FinishCommand( CreateResult( m_eResult ) );
 			}
 			break;
 			
 			// サーバ成功
-			case (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS:
+			case SIGNAL_API_SUCCESS:
 			{
 				InitRefreshList( m_RecvDto.refreshList, State_Finish );
 				StateTran_RefreshList();
@@ -162,7 +162,7 @@ public class KiiCmdOpenPresentServer : KiiCmdServerCode
 	{
 		switch ( sig )
 		{
-			case (int)EFSM_SIGANL.eENTER:
+			case FSM.SIG_ENTER:
 			{
 				FinishCommand( CreateResult( EAPI_RESULT.eSUCCESS_RANGE_MIN ) );
 			}
@@ -183,12 +183,12 @@ public class KiiCmdOpenPresentServer : KiiCmdServerCode
 
 			m_RecvDto	= recvDto;
 
-			m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS );
+			m_Fsm.Dispatch( SIGNAL_API_SUCCESS );
 		}
 		else
 		{
 			LogError( "CB_OpenPresent Fail: Result[{0}]", result );
-			m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR );
+			m_Fsm.Dispatch( SIGNAL_API_FAIL );
 		}
 	}
 }
@@ -489,7 +489,7 @@ public class KiiCmdPurchaseConsume : KiiCmdBase
 	{
 		switch ( sig )
 		{
-			case (int)EFSM_SIGANL.eENTER:
+			case FSM.SIG_ENTER:
 			{
 				m_eResult	= EAPI_RESULT.eSUCCESS_RANGE_MIN;
 				
@@ -507,14 +507,14 @@ public class KiiCmdPurchaseConsume : KiiCmdBase
 			break;
 			
 			// サーバ失敗
-			case (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR:
+			case SIGNAL_API_FAIL:
 			{
 				FinishCommand( CreateResult( m_eResult ) );
 			}
 			break;
 			
 			// サーバ成功
-			case (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS:
+			case SIGNAL_API_SUCCESS:
 			{
 				// サーバとの通信が成功したので、kpiを送る
 				KpiUtil.SendPurchasePaidPoint( m_Price, m_Transaction.productId );
@@ -531,13 +531,13 @@ public class KiiCmdPurchaseConsume : KiiCmdBase
 	{
 		switch ( sig )
 		{
-			case (int)EFSM_SIGANL.eENTER:
+			case FSM.SIG_ENTER:
 			{
 				StoreManager.ConsumeProduct( m_Transaction.transactionId, CB_ConsumeProductSuccess, CB_ConsumeProductError );
 			}
 			break;
 			
-			case (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR:
+			case SIGNAL_API_FAIL:
 			{
 				// 消費に失敗はエラー。2重処理を防ぐ
 				FinishCommand( CreateResult( EAPI_RESULT.eERR_BAD_REQUEST ) );
@@ -545,7 +545,7 @@ public class KiiCmdPurchaseConsume : KiiCmdBase
 			break;
 			
 			// 成功
-			case (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS:
+			case SIGNAL_API_SUCCESS:
 			{
 				FinishCommand( CreateResult( EAPI_RESULT.eSUCCESS_RANGE_MIN ) );
 			}
@@ -565,26 +565,26 @@ public class KiiCmdPurchaseConsume : KiiCmdBase
 			GameParam.SetPaidPointFree( recvDto.paidPointFree );
 			GameParam.SetPaymentTotal( recvDto.paymentTotal );
 			
-			m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS );
+			m_Fsm.Dispatch( SIGNAL_API_SUCCESS );
 		}
 		else
 		{
 			LogError( "CB_PurchasePaidPoint_Google: Result[Fail] Code[{0}]", result );
-			m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR );
+			m_Fsm.Dispatch( SIGNAL_API_FAIL );
 		}
 	}
 
 	/// 課金の消費が成功した
 	private void CB_ConsumeProductSuccess( PurchaseTransaction transaction )
 	{
-		m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS );
+		m_Fsm.Dispatch( SIGNAL_API_SUCCESS );
 	}
 
 	/// 課金の消費が失敗した
 	private void CB_ConsumeProductError( string msg )
 	{
 		LogError( "CB_ConsumeProductError: Result[Fail] Msg[{0}]", msg );
-		m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR );
+		m_Fsm.Dispatch( SIGNAL_API_FAIL );
 	}
 }
 
@@ -602,7 +602,7 @@ public class KiiCmdPurchaseGetProductData : KiiCmdBase
 	{
 		switch ( sig )
 		{
-			case (int)EFSM_SIGANL.eENTER:
+			case FSM.SIG_ENTER:
 			{
 				ShopDatabaseManager		managerIns		= ShopDatabaseManager.GetInstance();
 				if( managerIns == null )
@@ -635,14 +635,14 @@ public class KiiCmdPurchaseGetProductData : KiiCmdBase
 			break;
 			
 			// エラー
-			case (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR:
+			case SIGNAL_API_FAIL:
 			{
 				FinishCommand( CreateResult( EAPI_RESULT.eERR_BAD_REQUEST ) );
 			}
 			break;
 			
 			// 成功
-			case (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS:
+			case SIGNAL_API_SUCCESS:
 			{
 				FinishCommand( CreateResult( EAPI_RESULT.eSUCCESS_RANGE_MIN ) );
 			}
@@ -654,14 +654,14 @@ public class KiiCmdPurchaseGetProductData : KiiCmdBase
 	/// GetProductData成功
 	private void CB_GetProductDataSuccess( List<StoreProductInfo> productList )
 	{
-		m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS );
+		m_Fsm.Dispatch( SIGNAL_API_SUCCESS );
 	}
 
 	/// GetProductData失敗
 	private void CB_GetProductDataError( string msg )
 	{
 		LogError( "CB_GetProductData: Result[Fail] Msg[{0}]", msg );
-		m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR );
+		m_Fsm.Dispatch( SIGNAL_API_FAIL );
 	}
 }
 
@@ -680,21 +680,21 @@ public class KiiCmdPurchaseInit : KiiCmdBase
 	{
 		switch ( sig )
 		{
-			case (int)EFSM_SIGANL.eENTER:
+			case FSM.SIG_ENTER:
 			{
 				StoreManager.Init( CB_StoreManagerInitSuccess, CB_StoreManagerInitError );
 			}
 			break;
 			
 			// エラー
-			case (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR:
+			case SIGNAL_API_FAIL:
 			{
 				FinishCommand( CreateResult( EAPI_RESULT.eERR_BAD_REQUEST ) );
 			}
 			break;
 			
 			// 成功
-			case (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS:
+			case SIGNAL_API_SUCCESS:
 			{
 				FinishCommand( CreateResult( EAPI_RESULT.eSUCCESS_RANGE_MIN ) );
 			}
@@ -706,14 +706,14 @@ public class KiiCmdPurchaseInit : KiiCmdBase
 	/// StoreManager Init成功
 	private void CB_StoreManagerInitSuccess()
 	{
-		m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS );
+		m_Fsm.Dispatch( SIGNAL_API_SUCCESS );
 	}
 
 	/// StoreManager Init失敗
 	private void CB_StoreManagerInitError( string error )
 	{
 		LogError( "CB_StoreManagerInitSuccess: Result[Fail], Error[{0}]", error );
-		m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR );
+		m_Fsm.Dispatch( SIGNAL_API_FAIL );
 	}
 }
 
@@ -762,7 +762,7 @@ public class KiiCmdPurchasePaidPoint : KiiCmdBase
 	{
 		switch( sig )
 		{
-		case (int)EFSM_SIGANL.eENTER:
+		case FSM.SIG_ENTER:
 			StoreProductInfo	storeProduct	= StoreManager.GetProductInfo( m_ProductID );
 			if( storeProduct == null )
 			{
@@ -795,18 +795,18 @@ public class KiiCmdPurchasePaidPoint : KiiCmdBase
 	{
 		switch ( sig )
 		{
-		case (int)EFSM_SIGANL.eENTER:
+		case FSM.SIG_ENTER:
 			StoreManager.OpenPaymentDialog( m_ProductID, CB_OpenPaymentDialogSuccess, CB_OpenPaymentDialogCancel, CB_OpenPaymentDialogError );
 			break;
 
 			// 決済処理をキャンセル
-		case (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR:
+		case SIGNAL_API_FAIL:
 		case SIGNAL_API_CANCEL:
 			m_Fsm.ChangeState( State_CallCancel );
 			break;
 
 			// 成功
-		case (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS:
+		case SIGNAL_API_SUCCESS:
 			// 課金処理を行う
 			m_Fsm.ChangeState( State_Purchase );
 			break;
@@ -818,13 +818,13 @@ public class KiiCmdPurchasePaidPoint : KiiCmdBase
 	{
 		switch ( sig )
 		{
-		case (int)EFSM_SIGANL.eENTER:
+		case FSM.SIG_ENTER:
 			// 課金処理を行う
 			m_Cmd = new KiiCmdPurchaseConsume( m_Transaction, m_Price );
 			m_Cmd.Call();
 			break;
 
-		case (int)EFSM_SIGANL.eEXIT:
+		case FSM.SIG_EXIT:
 			// 処理終了
 			m_Transaction	= null;
 			break;
@@ -850,7 +850,7 @@ public class KiiCmdPurchasePaidPoint : KiiCmdBase
 	{
 		switch ( sig )
 		{
-		case (int)EFSM_SIGANL.eENTER:
+		case FSM.SIG_ENTER:
 			// サーバへ連絡
 			m_Cmd = new KiiCmdPurchasePaidPointCancel( m_ProductID );
 			m_Cmd.Call();
@@ -876,12 +876,12 @@ public class KiiCmdPurchasePaidPoint : KiiCmdBase
 	{
 		switch ( sig )
 		{
-		case (int)EFSM_SIGANL.eEXIT:
+		case FSM.SIG_EXIT:
 			// 処理終了
 			m_Cmd	= null;
 			break;
 
-		case (int)EFSM_SIGANL.eUPDATE:
+		case FSM.SIGNAL_UPDATE:
 			m_Cmd.Update();
 			APIResult	retCmd	= m_Cmd.GetResult();
 			if( retCmd != null )
@@ -920,7 +920,7 @@ public class KiiCmdPurchasePaidPoint : KiiCmdBase
 	private void CB_OpenPaymentDialogSuccess( PurchaseTransaction transaction )
 	{
 		m_Transaction	= transaction;
-		m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS );
+		m_Fsm.Dispatch( SIGNAL_API_SUCCESS );
 	}
 
 	/// 課金ダイアログを開くのにキャンセル
@@ -933,7 +933,7 @@ public class KiiCmdPurchasePaidPoint : KiiCmdBase
 	private void CB_OpenPaymentDialogError( string msg )
 	{
 		LogError( "CB_OpenPaymentDialogError: Result[Fail] Msg[{0}]", msg );
-		m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR );
+		m_Fsm.Dispatch( SIGNAL_API_FAIL );
 	}
 }
 
@@ -968,7 +968,7 @@ public class KiiCmdPurchasePaidPointBegin : KiiCmdBase
 	{
 		switch ( sig )
 		{
-		case (int)EFSM_SIGANL.eENTER:
+		case FSM.SIG_ENTER:
 			m_Result = EAPI_RESULT.eSUCCESS_RANGE_MIN;
 			
 			// 送信するデータを作成
@@ -984,12 +984,12 @@ public class KiiCmdPurchasePaidPointBegin : KiiCmdBase
 
 		// -------------------------------------------------------------------------------------
 		// ここで終了させる
-		case (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR:
+		case SIGNAL_API_FAIL:
 			{
 				FinishCommand( CreateResult( m_Result ) );
 			}
 			break;
-		case (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS:
+		case SIGNAL_API_SUCCESS:
 			{
 				FinishCommand( CreateResult( m_Result ) );
 			}
@@ -1003,12 +1003,12 @@ public class KiiCmdPurchasePaidPointBegin : KiiCmdBase
 
 		if ( KiiUtil.IsServerCodeSuccess( result ) == true )
 		{
-			m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS );
+			m_Fsm.Dispatch( SIGNAL_API_SUCCESS );
 		}
 		else
 		{
 			LogError( "CB_PurchasePaidPointBegin: Result[Fail], Code[{0}]", result );
-			m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR );
+			m_Fsm.Dispatch( SIGNAL_API_FAIL );
 		}
 	}
 }
@@ -1043,7 +1043,7 @@ public class KiiCmdPurchasePaidPointCancel : KiiCmdBase
 	{
 		switch ( sig )
 		{
-		case (int)EFSM_SIGANL.eENTER:
+		case FSM.SIG_ENTER:
 			m_Result = EAPI_RESULT.eSUCCESS_RANGE_MIN;
 			
 			// 送信するデータを作成
@@ -1059,12 +1059,12 @@ public class KiiCmdPurchasePaidPointCancel : KiiCmdBase
 
 		// -------------------------------------------------------------------------------------
 		// ここで終了させる
-		case (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR:
+		case SIGNAL_API_FAIL:
 			{
 				FinishCommand( CreateResult( m_Result ) );
 			}
 			break;
-		case (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS:
+		case SIGNAL_API_SUCCESS:
 			{
 				FinishCommand( CreateResult( m_Result ) );
 			}
@@ -1078,12 +1078,12 @@ public class KiiCmdPurchasePaidPointCancel : KiiCmdBase
 		
 		if ( KiiUtil.IsServerCodeSuccess( result ) == true )
 		{
-			m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS );
+			m_Fsm.Dispatch( SIGNAL_API_SUCCESS );
 		}
 		else
 		{
 			LogError( "CB_PurchasePaidPointCancel: Result[Fail], Code[{0}]", result );
-			m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR );
+			m_Fsm.Dispatch( SIGNAL_API_FAIL );
 		}
 	}
 }
@@ -1124,7 +1124,7 @@ public class KiiCmdPurchasePaidPointRecovery : KiiCmdBase
 	{
 		switch ( sig )
 		{
-		case (int)EFSM_SIGANL.eENTER:
+		case FSM.SIG_ENTER:
 			// 未処理の購入品があるか
 			m_UnfinishTransactionList = StoreManager.GetUnfinishedTransactionList();
 			if ( m_UnfinishTransactionList == null ||
@@ -1145,17 +1145,17 @@ public class KiiCmdPurchasePaidPointRecovery : KiiCmdBase
 	{
 		switch ( sig )
 		{
-		case (int)EFSM_SIGANL.eENTER:
+		case FSM.SIG_ENTER:
 			string	productID	= GetProductPrice( m_Transaction.productId );
 			m_Cmd = new KiiCmdPurchaseConsume( m_Transaction, productID );
 			m_Cmd.Call();
 			break;
 			
-		case (int)EFSM_SIGANL.eEXIT:
+		case FSM.SIG_EXIT:
 			m_Cmd	= null;
 			break;
 			
-		case (int)EFSM_SIGANL.eUPDATE:
+		case FSM.SIGNAL_UPDATE:
 			m_Cmd.Update();
 			APIResult	retCmd	= m_Cmd.GetResult();
 			if ( retCmd != null )
@@ -1180,13 +1180,13 @@ public class KiiCmdPurchasePaidPointRecovery : KiiCmdBase
 	{
 		switch ( sig )
 		{
-		case (int)EFSM_SIGANL.eENTER:
+		case FSM.SIG_ENTER:
 			APIManager.GetInstance().UIBlock( false );
 			UISystemDialog	dialog	= MonoBehaviourSingleton<UIManager>.Instance.GetSystemDialog();
 			dialog.ShowButton1( string.Empty, GameText.EasyGetText( EGAMETEXT.PAID_POINT_RECOVERY ), GameText.EasyGetText( EGAMETEXT.YES ), CB_Dialog );
 			break;
 
-		case (int)EFSM_SIGANL.eEXIT:
+		case FSM.SIG_EXIT:
 		{
 			// トランザクションを初期化
 			m_Transaction	= null;
@@ -1250,7 +1250,7 @@ public class KiiCmdGetInformation : KiiCmdBase
 	{
 		switch ( sig )
 		{
-		case (int)EFSM_SIGANL.eENTER:
+		case FSM.SIG_ENTER:
 			{
 				// サーバに送信するデータ
 				KiiServerCodeDto.Send_GetInformation	sendDto = new KiiServerCodeDto.Send_GetInformation();
@@ -1262,8 +1262,8 @@ public class KiiCmdGetInformation : KiiCmdBase
 			break;
 
 			// サーバ失敗
-		case (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR:
-		case (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS:
+		case SIGNAL_API_FAIL:
+		case SIGNAL_API_SUCCESS:
 			{
 				FinishCommand( CreateResult( m_eResult ) );
 			}
@@ -1284,12 +1284,12 @@ public class KiiCmdGetInformation : KiiCmdBase
 				GameParam.SetInformation( recvDto.infoList );
 			}
 			
-			m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_SUCCESS );
+			m_Fsm.Dispatch( SIGNAL_API_SUCCESS );
 		}
 		else
 		{
 			LogError( "CB_GetInformation: Result[Fail], Code[{0}]", result );
-			m_Fsm.Dispatch( (int)EKII_CMD_RUN_SIGNAL.eRUN_ERROR );
+			m_Fsm.Dispatch( SIGNAL_API_FAIL );
 		}
 	}
 }

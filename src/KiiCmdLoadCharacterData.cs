@@ -105,7 +105,7 @@ public class KiiCmdLoadCharacterData : KiiCmdBase
 		if (e != null)
 		{									// エラー発生時
 			this.LogError ("CB_LoadData: Result[Fail] Exception[{0}]",e);	// エラー結果
-			this.m_Fsm.Dispatch (SIG_ONERROR);								// エラー結果
+			this.m_Fsm.Dispatch (FSM.SIG_ONERROR);								// エラー結果
 		}
 		else
 		{												// 成功時
@@ -140,7 +140,7 @@ public class KiiCmdLoadCharacterData : KiiCmdBase
 		}
 		else{
 			this.LogError("CB_Create: Result[Fail] Code[{0}]", result);	// エラー結果
-			m_Fsm.Dispatch( SIG_ONERROR );
+			m_Fsm.Dispatch( FSM.SIG_ONERROR );
 		}
 	}
 	#endregion

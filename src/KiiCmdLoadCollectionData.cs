@@ -126,7 +126,7 @@ public class KiiCmdLoadCollectionData : KiiCmdBase
 		}
 		else{
 			this.LogError("CB_SushiCollection: Result[Fail] Code[{0}]", result);	// エラー結果
-			m_Fsm.Dispatch( SIG_ONERROR );
+			m_Fsm.Dispatch( FSM.SIG_ONERROR );
 		}
 	}
 	
@@ -143,7 +143,7 @@ public class KiiCmdLoadCollectionData : KiiCmdBase
 		}
 		else{
 			this.LogError("CB_EnemyCollection: Result[Fail] Code[{0}]", result);	// エラー結果
-			m_Fsm.Dispatch( SIG_ONERROR );
+			m_Fsm.Dispatch( FSM.SIG_ONERROR );
 		}
 	}
 	
@@ -160,7 +160,7 @@ public class KiiCmdLoadCollectionData : KiiCmdBase
 		}
 		else{
 			this.LogError("CB_Tutorial: Result[Fail] Code[{0}]", result);	// エラー結果
-			m_Fsm.Dispatch( SIG_ONERROR );
+			m_Fsm.Dispatch( FSM.SIG_ONERROR );
 		}
 	}
 	#endregion

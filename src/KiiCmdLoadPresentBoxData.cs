@@ -76,7 +76,7 @@ public class KiiCmdLoadPresentBoxData : KiiCmdBase
 		}
 		break;
 
-		case SIG_UPDATE:		// 更新
+		case FSM.SIGNAL_UPDATE:		// 更新
 		{
 			m_Cmd.Update();
 
@@ -301,7 +301,7 @@ public class KiiCmdLoadPresentBoxData : KiiCmdBase
 			m_DeleteCount = 0;
 			break;
 			
-		case SIG_UPDATE:
+		case FSM.SIGNAL_UPDATE:
 		{
 			m_CmdDeletePresent.Update(); // コマンドを進める
 			
@@ -374,7 +374,7 @@ public class KiiCmdLoadPresentBoxData : KiiCmdBase
 		{													// エラー発生時
 			this.LogError ("CB_LoadData: Result[Fail] Exception[{0}]", e);		// エラー結果
 			this.m_ResultException = e;
-			this.m_Fsm.Dispatch (SIG_ONERROR);								// エラー結果
+			this.m_Fsm.Dispatch (FSM.SIG_ONERROR);								// エラー結果
 		}
 		else
 		{												// 成功時

@@ -67,7 +67,7 @@ public class KiiCmdLoadQuestProgressData : KiiCmdBase
 		}
 		else{
 			this.LogError("CB_QuestProgress: Result[Fail] Code[{0}]", result);	// エラー結果
-			m_Fsm.Dispatch( SIG_ONERROR );
+			m_Fsm.Dispatch( FSM.SIG_ONERROR );
 		}
 	}
 	

@@ -66,7 +66,7 @@ public class KiiCmdLoadStallCustomData : KiiCmdBase
 		}
 		else{
 			this.LogError("CB_StallCustom: Result[Fail] Code[{0}]", result);	// エラー結果
-			m_Fsm.Dispatch( SIG_ONERROR );
+			m_Fsm.Dispatch( FSM.SIG_ONERROR );
 		}
 	}
 	

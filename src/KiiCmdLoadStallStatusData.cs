@@ -66,7 +66,7 @@ public class KiiCmdLoadStallStatusData : KiiCmdBase
 		}
 		else{
 			this.LogError("CB_StallStatus: Result[Fail] Code[{0}]", result);	// エラー結果
-			m_Fsm.Dispatch( SIG_ONERROR );
+			m_Fsm.Dispatch( FSM.SIG_ONERROR );
 		}
 	}
 	

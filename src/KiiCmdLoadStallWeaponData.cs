@@ -105,7 +105,7 @@ public class KiiCmdLoadStallWeaponData : KiiCmdBase
 			// Saved before dispatch; the error state builds its result from it.
 			this.m_ResultException = e;
 			this.LogError ("CB_LoadData: Result[Fail] Exception[{0}]",e);	// エラー結果
-			this.m_Fsm.Dispatch (SIG_ONERROR);								// エラー結果
+			this.m_Fsm.Dispatch (FSM.SIG_ONERROR);								// エラー結果
 		}
 		else
 		{												// 成功時
@@ -139,7 +139,7 @@ public class KiiCmdLoadStallWeaponData : KiiCmdBase
 		}
 		else{
 			this.LogError("CB_Create: Result[Fail] Code[{0}]", result);	// エラー結果
-			m_Fsm.Dispatch( SIG_ONERROR );
+			m_Fsm.Dispatch( FSM.SIG_ONERROR );
 		}
 	}
 	#endregion

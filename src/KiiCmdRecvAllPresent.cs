@@ -62,7 +62,7 @@ public class KiiCmdRecvAllPresent : KiiCmdBase
 		}
 		else{
 			LogError("CB_RecvAllPresent: Result[Fail] Code[{0}]", result);	// エラー結果
-			m_Fsm.Dispatch( SIG_ONERROR );
+			m_Fsm.Dispatch( FSM.SIG_ONERROR );
 		}
 	}
 

@@ -208,17 +208,17 @@ public class ObjectManager
 		CreateDropItem( m_acDropRare, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_RARE, m_cDropItemSet );
 
 		// EXP
-		CreateDropItem( m_acDropExp01, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_EXP01, m_cDropItemSet );
-		CreateDropItem( m_acDropExp02, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_EXP02, m_cDropItemSet );
-		CreateDropItem( m_acDropExp03, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_EXP03, m_cDropItemSet );
-		CreateDropItem( m_acDropExp04, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_EXP04, m_cDropItemSet );
+		CreateDropItem( m_acDropExp01, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_EXP_01, m_cDropItemSet );
+		CreateDropItem( m_acDropExp02, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_EXP_02, m_cDropItemSet );
+		CreateDropItem( m_acDropExp03, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_EXP_03, m_cDropItemSet );
+		CreateDropItem( m_acDropExp04, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_EXP_04, m_cDropItemSet );
 
 		// ヒール
-		CreateDropItem( m_acDropHealS, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_HEAL_S, m_cDropItemSet );
-		CreateDropItem( m_acDropHealM, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_HEAL_M, m_cDropItemSet );
+		CreateDropItem( m_acDropHealS, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_POTION_S, m_cDropItemSet );
+		CreateDropItem( m_acDropHealM, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_POTION_M, m_cDropItemSet );
 		// m_acDropOther is not pre-filled here. GetEnableDropItemOther creates its items on
 		// demand.
-		CreateDropItem( m_acDropHealL, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_HEAL_L, m_cDropItemSet );	
+		CreateDropItem( m_acDropHealL, (int)MapGimmickID.MAP_GIMMICK_ID.eGIMMICK_DROPITEM_POTION_L, m_cDropItemSet );	
 	}
 
 	//----------------------------------------------------------------------------------

@@ -132,7 +132,7 @@ public class ObjectStrongPoint : ObjectBase
 		}
 
 		// レアの巣のエフェクト
-		if (m_nNestType == (int)ENEST_TYPE.ENEST_TYPE_RARE)
+		if (m_nNestType == WaveManager.ENEST_TYPE_RARE)
 		{
 			EffectManager.EasyPlayEffect(EffectID.EEFECT_ID.eEF_RARE_NEST_01, transform, true);
 		}
@@ -363,7 +363,7 @@ public class ObjectStrongPoint : ObjectBase
 			SoundManager.EasyPlaySE(SoundLabel.SE.NEST_DESTROY01, gameObject);
 
 			// レアの巣のエフェクト削除
-			if (m_nNestType == (int)ENEST_TYPE.ENEST_TYPE_RARE)
+			if (m_nNestType == WaveManager.ENEST_TYPE_RARE)
 			{
 				EffectManager.EasyHideEffect(EffectID.EEFECT_ID.eEF_RARE_NEST_01);
 			}
@@ -563,12 +563,12 @@ public class ObjectStrongPoint : ObjectBase
 		}
 		
 		// ドロップ
-		if (m_nNestType == (int)ENEST_TYPE.ENEST_TYPE_STANDARD)
+		if (m_nNestType == WaveManager.ENEST_TYPE_NORMAL)
 		{
 			DropManager.EasyCreateDropInfo(ref m_cDropItem, 75);
 		}
 		// レアが破壊時にドロップするもの
-		else if (m_nNestType == (int)ENEST_TYPE.ENEST_TYPE_RARE)
+		else if (m_nNestType == WaveManager.ENEST_TYPE_RARE)
 		{
 			DropManager.EasyCreateDropInfo(ref m_cDropItem, 77);
 		}
@@ -712,7 +712,7 @@ public class ObjectStrongPoint : ObjectBase
 		cAddCharaInfo.m_nWave		= 1;
 		cAddCharaInfo.m_vPos = m_vPosition;
 
-		CharaEnemy cCharaChar = cCharaMgr.NewWaveChara(cAddCharaInfo, (m_nNestType == (int)ENEST_TYPE.ENEST_TYPE_RARE)) as CharaEnemy;	//! レアならばレアWAVEを指定可能にしている
+		CharaEnemy cCharaChar = cCharaMgr.NewWaveChara(cAddCharaInfo, (m_nNestType == WaveManager.ENEST_TYPE_RARE)) as CharaEnemy;	//! レアならばレアWAVEを指定可能にしている
 		if (cCharaChar != null)
 		{
 			int nTarget = m_sSpawnInfo.m_nTarget;

@@ -796,7 +796,7 @@ public class SceneAction : SceneObject
 
 	private void CB_GameClearAPI(APIResult result)
 	{
-		if (result.m_eClientResult == EAPI_CL_RESULT.eSUCESS)
+		if (result.m_eClientResult == EAPI_CL_RESULT.eOK)
 		{
 			this.m_eGameClearAPIResult = SceneAction.EGAMECLEAR_API_RESULT.OK;
 		}

@@ -282,5 +282,8 @@ public static class SoundLabel {
 		EN_BOSS_DEAD_03,	//!< チェリーウバ
 		EN_BOSS_DEAD_04,	//!< オレンジシドン
 		EN_BOSS_DEAD_05,	//!< 三寸レイダー
+		SUB_WINDOW08,		//!< ブーストボタン（オフ）
+		SUB_WINDOW09,		//!< ブーストボタン（オン）
+		station_kick,		//!< 屋台キック
 	}
 }

@@ -4,7 +4,6 @@ using UnityEngine;
 
 using KiiCorp.Cloud.Storage;
 using KiiCorp.Cloud.Analytics;
-using Jsonp;
 
 /// <summary>
 /// Quest list panel reached through a single static instance; list entries are built lazily on the

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using KiiCorp.Cloud.Storage;
 using KiiCorp.Cloud.Analytics;
-using Jsonp;
 
 /// <summary>
 /// Full-screen tap catcher; the touch flag lasts only from a click until the end of that frame.

@@ -699,7 +699,7 @@ public class UICharaChange : UIPartsBase
 	void DesideCharaDialogCallback(APIResult ret)
 	{
 		// On failure the click locks are left in place and m_nDecide does not change.
-		if (ret.m_eClientResult == APIResult.ECLIENT_ERROR.SUCCESS)
+		if (ret.m_eClientResult == EAPI_CL_RESULT.eOK)
 		{
 			SetLockClick(false);
 

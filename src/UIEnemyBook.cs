@@ -800,7 +800,7 @@ public class UIEnemyBook : UIPartsBase
 	private void CB_API_CheckReward( APIResult cAPIResult )
 	{
 		// 成功
-		if(cAPIResult.m_eClientResult == EAPI_CL_RESULT.eNONE)
+		if(cAPIResult.m_eClientResult == EAPI_CL_RESULT.eOK)
 		{
 			m_bSendRewardSuccess = true;
 		}

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using KiiCorp.Cloud.Storage;
 using KiiCorp.Cloud.Analytics;
-using Jsonp;
 
 /// <summary>
 /// Health bar that follows one enemy and hides 5 seconds after its last refresh.

@@ -1200,7 +1200,7 @@ public class UIGiftBox : UIPartsBase
 	protected void CB_API_LoadPresentBoxData(APIResult cAPIResult)
 	{
 		//通信成功.
-		if (EAPI_CL_RESULT.eSUCESS == cAPIResult.m_eClientResult)
+		if (EAPI_CL_RESULT.eOK == cAPIResult.m_eClientResult)
 		{
 			//次へ.
 			ChangeOtherState(EOTHERS_STATE.eCONNECT_LOADLIST);
@@ -1352,7 +1352,7 @@ public class UIGiftBox : UIPartsBase
 	/// </summary>
 	protected void CB_API_OpenPresentBoxData(APIResult cAPIResult)
 	{
-		if (EAPI_CL_RESULT.eSUCESS == cAPIResult.m_eClientResult)
+		if (EAPI_CL_RESULT.eOK == cAPIResult.m_eClientResult)
 		{
 			// receive open pressent
 			RegistOpenGetAllArray(m_strCurrentPresentCode, false);	//成功.

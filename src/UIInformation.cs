@@ -243,7 +243,7 @@ public class UIInformation : UIPartsBase
 	private void CB_API_GetInfomation( APIResult cAPIResult )
 	{
 		//成功
-		if( cAPIResult.m_eClientResult == EAPI_CL_RESULT.eSUCCESS )
+		if( cAPIResult.m_eClientResult == EAPI_CL_RESULT.eOK )
 		{
 			m_bReadInfomation = true;
 		}

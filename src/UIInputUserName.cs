@@ -373,7 +373,7 @@ public class UIInputUserName : UIPartsBase
 	private void CB_UserCreate( APIResult cAPIResult )
 	{
 		//成功
-		if( cAPIResult.m_eClientResult == EAPI_CL_RESULT.eSUCCESS )
+		if( cAPIResult.m_eClientResult == EAPI_CL_RESULT.eOK )
 		{
 			// Callbacks only set the state; the work is done in the next Update.
 			m_eThisState = EOTHERS_STATE.eEXEC_SEND_RESULT_SUCCESS;
@@ -395,7 +395,7 @@ public class UIInputUserName : UIPartsBase
 	private void CB_UserRename( APIResult cAPIResult )
 	{
 		//成功
-		if( cAPIResult.m_eClientResult == EAPI_CL_RESULT.eSUCCESS )
+		if( cAPIResult.m_eClientResult == EAPI_CL_RESULT.eOK )
 		{
 			m_eThisState = EOTHERS_STATE.eEXEC_SEND_RESULT_SUCCESS;
 		}

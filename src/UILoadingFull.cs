@@ -343,8 +343,8 @@ public class UILoadingFull : MonoBehaviour
 			return ;
 		}
 
-		// In state NONE the bar is neither eased nor faked.
-		if( m_State != EUI_LOADING_FULL_STATE.NONE )
+		// In state SLEEP the bar is neither eased nor faked.
+		if( m_State != EUI_LOADING_FULL_STATE.SLEEP )
 		{
 			if( m_bDummyProgressMode )
 			{
@@ -399,8 +399,7 @@ public class UILoadingFull : MonoBehaviour
 	
 	public bool GetCloseComplete()
 	{
-		// Completion is checked against NONE, while closing ends in SLEEP.
-		if( m_State == EUI_LOADING_FULL_STATE.NONE )
+		if( m_State == EUI_LOADING_FULL_STATE.SLEEP )
 		{ return true; }
 		return false;
 	}

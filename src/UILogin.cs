@@ -150,7 +150,7 @@ public class UILogin : UIPartsBase
 	//	API callback
 	private void APICallback( APIResult result )
 	{
-		if( result.m_eClientResult == GlobalDefine.EClientResult.Success ){
+		if( result.m_eClientResult == EAPI_CL_RESULT.eOK ){
 			m_bConnecting	= false;
 
 			// A count of zero or less leaves the window closed and plays nothing.

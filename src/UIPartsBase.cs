@@ -27,6 +27,9 @@ public class UIPartsBase : MonoBehaviour
 		Icon,
 		Select,
 		Category,
+		Wait,
+
+		RUN = Open,
 	}
 
 	public const int PARTS_NUMBER_ERROR = -1;

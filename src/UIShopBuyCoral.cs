@@ -162,7 +162,7 @@ public class UIShopBuyCoral : UIPartsBase {
     private void APIPurchasePaidPointRecoveryCallback(APIResult result) {
         // Both branches unlock the same way, then the list is rehidden because recovery may have
         // changed the payment total.
-        if( result.m_eClientResult == APIClientResult.SUCCESS ) {
+        if( result.m_eClientResult == EAPI_CL_RESULT.eOK ) {
             SetLockClick( false );
             UISceneManager.ClickLockMenuTop( false );
         } else {
@@ -246,7 +246,7 @@ public class UIShopBuyCoral : UIPartsBase {
     private void PurchaseCallback(APIResult result) {
         SetLockClick(false);
         UISceneManager.ClickLockMenuTop(false);
-        if(result.m_eClientResult==APIClientResult.SUCCESS) {
+        if(result.m_eClientResult==EAPI_CL_RESULT.eOK) {
             string s = GameText.EasyGetText( EGAMETEXT.UI_SHOP_BUY_END );
             s = s.Replace("<name>",m_listData[m_nSelectIndex].m_cData.GetDialogItemName());
             UISystemDialog dialog = MonoBehaviourSingleton<UIManager>.Instance.GetSystemDialog();

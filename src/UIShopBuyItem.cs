@@ -260,7 +260,7 @@ public class UIShopBuyItem : UIPartsBase {
     private void PurchaseCallback(APIResult result) {
         SetLockClick(false);
         UISceneManager.ClickLockMenuTop(false);
-        if(result.m_eClientResult==APIClientResult.SUCCESS) {
+        if(result.m_eClientResult==EAPI_CL_RESULT.eOK) {
             string s = GameText.EasyGetText( EGAMETEXT.UI_SHOP_BUY_END );
             s = s.Replace("<name>",m_listData[m_nSelectIndex].m_cData.GetDialogItemName());
             UISystemDialog dialog = MonoBehaviourSingleton<UIManager>.Instance.GetSystemDialog();

@@ -590,15 +590,15 @@ public class UISkillGacha : UIPartsBase {
 		case EGACHA_TYPE.eSKILL_NORMAL:
 			
 			// BuyLotterySkillItem here only checks whether a purchase can be made; price is filled
-			// in through ref for the shortage dialogs. The request to the server is sent later
+			// in through out for the shortage dialogs. The request to the server is sent later
 			// from the dialog callback.
-			gpResult = GameParamChecker.BuyLotterySkillItem( GAMEPARAM_NORMAL_SKILL_GACHA,  ref price );
+			gpResult = GameParamChecker.BuyLotterySkillItem( GAMEPARAM_NORMAL_SKILL_GACHA,  out price );
 
 			break;
 
 		case EGACHA_TYPE.eSKILL_RARE:
 
-			gpResult = GameParamChecker.BuyLotterySkillItem( GAMEPARAM_RARE_SKILL_GACHA , ref price);
+			gpResult = GameParamChecker.BuyLotterySkillItem( GAMEPARAM_RARE_SKILL_GACHA , out price);
 			
 			break;
 
@@ -612,15 +612,15 @@ public class UISkillGacha : UIPartsBase {
 
 		switch( gpResult.m_nResultCord  )
 		{
-			case APIResultCode.NO_PAID_POINT:
+			case ClientResultDefine.NO_POINT:
 				UIDialogShow_NoPaidPoint( price, Dialog_NoPaidPointError_Func );
 				abort = true;
 				break;
-			case APIResultCode.NO_GAME_MONEY:
+			case ClientResultDefine.NO_GAMEMONEY:
 				UIDialogShow_NoGameMoney( price, Dialog_NoMoneyError_Func );
 				abort = true;
 				break;
-			case APIResultCode.BOX_OVER_FLOW:
+			case ClientResultDefine.BOX_OVERFLOW:
 				UIDialogShow1( EGAMETEXT.DIALOG_CONFIRM_TITLE, sDialogMessage, EGAMETEXT.OK, Dialog_BoxOverFlowError_Func );
 				abort = true;
 				break;
@@ -751,7 +751,7 @@ public class UISkillGacha : UIPartsBase {
 	void ConnectingSaverSkillGacha( APIResult ret )
 	{
 		//	成功
-		if( ret.m_eClientResult == APIResultCode.SUCCEED ){
+		if( ret.m_eClientResult == EAPI_CL_RESULT.eOK ){
 			//	キャスト成功
 			APIResultLotterySkillItem franchise = ret as APIResultLotterySkillItem;
 

@@ -592,7 +592,7 @@ public class UISushiBook : UIPartsBase{
 	/// no longer run.
 	/// </summary>
 	private void	CB_API_CheckReward( APIResult cAPIResult ){
-		if( cAPIResult.m_eClientResult == EAPI_CL_RESULT.eSUCCESS ){
+		if( cAPIResult.m_eClientResult == EAPI_CL_RESULT.eOK ){
 			m_bSendRewardSuccess	= true;
 		}else if( cAPIResult.m_eClientResult == EAPI_CL_RESULT.eREOPEN ){
 			ChangeState( EOTHERS_STATE.eEXEC_ERROR );

@@ -326,7 +326,7 @@ public class UISushiStallChange : UIPartsBase
 		UISceneManager.ClickLockMenuTop( false );
 
 		// On failure the row stays locked and the equipped row is unchanged.
-		if( result.m_eClientResult == EAPICLIENT.OK )
+		if( result.m_eClientResult == EAPI_CL_RESULT.eOK )
 		{
 			//	ここでデータを決める
 			GameParam.SetGameMoney( m_nTempGameMoney );
@@ -386,7 +386,7 @@ public class UISushiStallChange : UIPartsBase
 	{
 		UISceneManager.ClickLockMenuTop( false );
 		SetLockClick( false );
-		if( result.m_eClientResult == EAPICLIENT.OK )
+		if( result.m_eClientResult == EAPI_CL_RESULT.eOK )
 		{
 			//	選択
 			m_curSelect.SetEquip( true );

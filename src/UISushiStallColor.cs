@@ -297,7 +297,7 @@ public class UISushiStallColor : UIPartsBase
 		SetLockClick( false );
 		UISceneManager.ClickLockMenuTop( false );
 
-		if( result.m_eClientResult == EAPICLIENT.OK )
+		if( result.m_eClientResult == EAPI_CL_RESULT.eOK )
 		{
 			//	ここでデータを決める
 			GameParam.SetGameMoney( m_nTempMoney );
@@ -360,7 +360,7 @@ public class UISushiStallColor : UIPartsBase
 		SetLockClick( false );
 		UISceneManager.ClickLockMenuTop( false );
 		// On failure the equipped mark stays on the previous colour.
-		if( result.m_eClientResult == EAPICLIENT.OK )
+		if( result.m_eClientResult == EAPI_CL_RESULT.eOK )
 		{
 			// 前回選択したやつは非選択状態に
 			m_curEquip.SetEquip( false );

@@ -446,7 +446,7 @@ public class UISushiStallTop : UIPartsBase
     {
         SetLockClick(false); UISceneManager.ClickLockMenuTop(false);
 
-        if (result.m_eClientResult == ECLIENTRESULT.OK)
+        if (result.m_eClientResult == EAPI_CL_RESULT.eOK)
         {
             //成功時の処理
             GameParam.SetGameMoney(m_nTempMoney);

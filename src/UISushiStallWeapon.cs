@@ -239,7 +239,7 @@ public class UISushiStallWeapon : UIPartsBase
 		UISceneManager.ClickLockMenuTop( false );
 		// On failure clicks are unlocked but equip markers and m_cEquipWeapon are left as they
 		// were, so the screen keeps showing the previous equipment.
-		if ( result.m_eClientResult == EClientResult.SUCCESS )
+		if ( result.m_eClientResult == EAPI_CL_RESULT.eOK )
 		{
 			//装備した武器を有効にする
 			m_curWeapon.SetEquip( true, m_nCurStallIndex );
@@ -389,7 +389,7 @@ public class UISushiStallWeapon : UIPartsBase
 	{
 			SetLockClick( false );
 			UISceneManager.ClickLockMenuTop( false );
-			if ( result.m_eClientResult == EClientResult.SUCCESS )
+			if ( result.m_eClientResult == EAPI_CL_RESULT.eOK )
 			{
 					// 武器を買いました
 				GameParam.SetGameMoney( m_nTempMoney );
@@ -554,7 +554,7 @@ public class UISushiStallWeapon : UIPartsBase
 	{
 			SetLockClick( false );
 			UISceneManager.ClickLockMenuTop( false );
-			if ( result.m_eClientResult == EClientResult.SUCCESS )
+			if ( result.m_eClientResult == EAPI_CL_RESULT.eOK )
 			{
 				GameParam.SetGameMoney( m_nTempMoney );
                 // The store record is updated in place, so the list entry that was given this same

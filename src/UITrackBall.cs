@@ -17,7 +17,7 @@ public class UITrackBall : MonoBehaviour {
 		/// 	JUMPRUN,			// 攻撃中_ジャンプ中
 		/// </summary>
 
-		if( (eStatus == ECHARA_STATUS.eWAIT ) ||
+		if( (eStatus == ECHARA_STATUS.eIDLE ) ||
 		    (eStatus == ECHARA_STATUS.eDAMAGE) ){
 
 			// The ball rotates only while the player is waiting or being knocked back.

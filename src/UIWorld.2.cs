@@ -192,7 +192,7 @@ public class UIWorld : UIPartsBase
 
 		// The scale tween is replayed only after the first open. On the very first call the tween
 		// reference is still unset until SetupGalaxy has run.
-		if( GetState() != STATE.Null )
+		if( GetState() != STATE.NON )
 		{
 			ChangeState( STATE.Open );
 			m_cTweenSclSushiStall.enabled = true;
@@ -897,7 +897,7 @@ public class UIWorld : UIPartsBase
 	/// <param name="result"></param>
 	private void SelectAPICallback(APIResult result)
 	{
-		if( result.m_eClientResult == APIDefine.EApi_RESULT.CLIENT_OK )
+		if( result.m_eClientResult == EAPI_CL_RESULT.eOK )
 		{
 			// デフォルトの機能の無効化
 			m_bSclReverseFinished = true;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using KiiCorp.Cloud;
 using KiiCorp.Cloud.Storage;
-using KiiUnitySDK;
-using CharaMst;
-using PaidItemMst;
 
 
 namespace KiiServerCodeDto

@@ -1,0 +1,329 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+/// <summary>
+/// Does Unity's part for the game's scripts and no more: builds the boot objects that the first
+/// scene held, runs frames, takes typed commands and prints what the screen would show.
+/// </summary>
+public class GameHost
+{
+	/// <summary>The resident objects of the first scene, in the order the scene held them.</summary>
+	static readonly string[] s_astrBootObjects =
+	{
+		"GlobalParam", "GameSceneManager", "APIManager", "NoahHandler", "BustupEventManager",
+		"UIManager", "UISceneManager", "SoundManager", "GameDataManager", "CharaManager",
+		"GameTextMonoBehaviorSingleton", "UICameraObtavex", "NGUICamera", "AudioListenerManager",
+		"SushiStallWeaponBulletManager", "AssetBundleManager", "SceneManager",
+	};
+
+	/// <summary>The scene groups of SceneManager: the world sub-scenes load with SceneWorld, the battle UI with SceneAction.</summary>
+	static readonly string[][] s_astrSceneGroups =
+	{
+		new[] { "SceneWorld", "SceneStatus", "SceneSushiStall", "SceneGacha", "SceneInGameShop", "SceneOthers" },
+		new[] { "SceneAction", "SceneAction_UI" },
+	};
+
+	static readonly Assembly s_cGame = typeof(SceneManager).Assembly;
+
+	readonly TextWriter m_cOut;
+
+	public GameHost(TextWriter cOut)
+	{
+		m_cOut = cOut;
+		Engine.Log = Print;
+	}
+
+	void Print(string strLine)
+	{
+		m_cOut.WriteLine(strLine);
+	}
+
+	/// <summary>Finds a game class (or an NGUI/engine class) by its name.</summary>
+	public static Type FindType(string strName)
+	{
+		Type cType = s_cGame.GetType(strName);
+		if (cType != null)
+		{
+			return cType;
+		}
+		foreach (Assembly cAsm in AppDomain.CurrentDomain.GetAssemblies())
+		{
+			cType = cAsm.GetType(strName);
+			if (cType != null)
+			{
+				return cType;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Builds the boot objects and, with a scene name, starts on that scene or on the class of that
+	/// name (as the editor does for the debug viewers) instead of SceneAppStart.
+	/// </summary>
+	public void Boot(string strScene = null)
+	{
+		foreach (string strName in s_astrBootObjects)
+		{
+			if (strScene != null && strName == "SceneManager")
+			{
+				continue;
+			}
+			Type cType = FindType(strName);
+			if (cType == null)
+			{
+				Print("[host] boot object " + strName + ": no such class in the build");
+				continue;
+			}
+			GameObject cObj = strName == "NoahHandler" ? Engine.CreateBootObject("Noah", BeforeAwake, cType) : Engine.CreateBootObject(strName, BeforeAwake, cType);
+		}
+		if (strScene != null)
+		{
+			Type cType = FindType(strScene);
+			if (cType != null && !typeof(SceneObject).IsAssignableFrom(cType))
+			{
+				Engine.CreateBootObject(strScene, BeforeAwake, cType);
+			}
+			else
+			{
+				Engine.LoadScene(strScene);
+			}
+		}
+	}
+
+	/// <summary>What the first scene's inspector held for the boot objects.</summary>
+	static void BeforeAwake(Component cComp)
+	{
+		if (cComp is SceneManager)
+		{
+			var acGroup = s_astrSceneGroups.Select(astrScene => new SceneManager.SceneGroup
+			{
+				groupName = astrScene[0],
+				sceneInfos = astrScene.Select(s => new SceneManager.SceneInfo { sceneName = s }).ToArray(),
+			}).ToArray();
+			SetField(cComp, "m_SceneGroups", acGroup);
+		}
+	}
+
+	public void Frames(int nCount)
+	{
+		for (int i = 0; i < nCount; i++)
+		{
+			Engine.RunFrame();
+		}
+	}
+
+	/// <summary>Runs frames until the condition holds or the count runs out; true when it held.</summary>
+	public bool FramesUntil(Func<bool> cCond, int nMax)
+	{
+		for (int i = 0; i < nMax; i++)
+		{
+			if (cCond())
+			{
+				return true;
+			}
+			Engine.RunFrame();
+		}
+		return cCond();
+	}
+
+	/// <summary>Runs one typed command; false on quit.</summary>
+	public bool Execute(string strLine)
+	{
+		string[] astr = strLine.Trim().Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries);
+		if (astr.Length == 0 || astr[0].StartsWith("#"))
+		{
+			return true;
+		}
+		try
+		{
+			switch (astr[0])
+			{
+				case "frames": Frames(astr.Length > 1 ? int.Parse(astr[1]) : 1); break;
+				case "tap": Tap(astr[1], astr[2]); break;
+				case "call": Call(astr[1], astr[2], astr.Length > 3 ? astr[3] : null); break;
+				case "set": Set(astr[1], astr[2], astr.Length > 3 ? astr[3] : ""); break;
+				case "gui": Engine.SetGuiClick(strLine.Trim().Substring(3).Trim()); break;
+				case "touch": Engine.SetMouse(ParseFloat(astr[1]), ParseFloat(astr[2]), true); break;
+				case "release": Engine.SetMouse(Input.mousePosition.x, Input.mousePosition.y, false); break;
+				case "show": Print(Show()); break;
+				case "quit": return false;
+				default: Print("[host] unknown command: " + astr[0]); break;
+			}
+		}
+		catch (Exception e) when (!(e is OutOfMemoryException))
+		{
+			Print("[host] " + strLine.Trim() + ": " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e));
+		}
+		return true;
+	}
+
+	static float ParseFloat(string str)
+	{
+		return float.Parse(str, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>The live, active component of a class by its name.</summary>
+	public static Component Find(string strClass)
+	{
+		Type cType = FindType(strClass);
+		if (cType == null)
+		{
+			throw new ArgumentException("no class " + strClass);
+		}
+		Component cComp = Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Component>(true))
+			.Where(c => cType.IsInstanceOfType(c))
+			.OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
+		if (cComp == null)
+		{
+			throw new ArgumentException("no live " + strClass);
+		}
+		return cComp;
+	}
+
+	/// <summary>
+	/// A click on the button of that name under the UI part: its onClick runs; where the UI has no
+	/// such button, one is added and the click is delivered as UIPartsBase's registration would.
+	/// </summary>
+	public void Tap(string strClass, string strButton)
+	{
+		Component cUI = Find(strClass);
+		Transform cBtn = FindChild(cUI.transform, strButton);
+		if (cBtn == null)
+		{
+			cBtn = new GameObject(strButton).transform;
+			cBtn.parent = cUI.transform;
+			UIButton cButton = cBtn.gameObject.AddComponent<UIButton>();
+			EventDelegate cEv = new EventDelegate(cUI, "OnClick");
+			cEv.parameters[0] = new EventDelegate.Parameter(cBtn.gameObject, "obj");
+			EventDelegate.Add(cButton.onClick, cEv);
+		}
+		if (!UICamera.Click(cBtn.gameObject))
+		{
+			Print("[host] tap " + strButton + ": input is blocked");
+		}
+	}
+
+	static Transform FindChild(Transform cParent, string strName)
+	{
+		foreach (Transform cChild in cParent)
+		{
+			if (cChild.name == strName)
+			{
+				return cChild;
+			}
+			Transform cFound = FindChild(cChild, strName);
+			if (cFound != null)
+			{
+				return cFound;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>Calls a handler bound in the inspector (or a static method of the class).</summary>
+	public object Call(string strClass, string strMethod, string strArg)
+	{
+		Type cType = FindType(strClass) ?? throw new ArgumentException("no class " + strClass);
+		const BindingFlags FLAGS = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+		MethodInfo cMethod = cType.GetMethods(FLAGS | BindingFlags.Instance | BindingFlags.Static)
+			.Where(m => m.Name == strMethod && m.GetParameters().Length == (strArg == null ? 0 : 1))
+			.FirstOrDefault() ?? throw new ArgumentException("no method " + strClass + "." + strMethod);
+		object cTarget = cMethod.IsStatic ? null : Find(strClass);
+		object[] acArg = strArg == null ? new object[0] : new[] { Convert(strArg, cMethod.GetParameters()[0].ParameterType, cTarget as Component) };
+		object cRet = cMethod.Invoke(cTarget, acArg);
+		if (cMethod.ReturnType != typeof(void))
+		{
+			Print("[host] " + strClass + "." + strMethod + " = " + cRet);
+		}
+		return cRet;
+	}
+
+	static object Convert(string str, Type cType, Component cOwner)
+	{
+		if (cType == typeof(GameObject))
+		{
+			Transform cChild = cOwner != null ? FindChild(cOwner.transform, str) : null;
+			return cChild != null ? cChild.gameObject : new GameObject(str);
+		}
+		if (cType.IsEnum)
+		{
+			return Enum.Parse(cType, str);
+		}
+		return System.Convert.ChangeType(str, cType, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>What a text input writes into its label (or a plain field).</summary>
+	public void Set(string strClass, string strField, string strText)
+	{
+		Component cComp = Find(strClass);
+		FieldInfo cField = FindField(cComp.GetType(), strField) ?? throw new ArgumentException("no field " + strClass + "." + strField);
+		object cValue = cField.GetValue(cComp);
+		if (cValue is UILabel cLabel)
+		{
+			cLabel.text = strText;
+		}
+		else if (cValue is UIInput cInput)
+		{
+			cInput.value = strText;
+		}
+		else
+		{
+			cField.SetValue(cComp, Convert(strText, cField.FieldType, cComp));
+		}
+	}
+
+	static FieldInfo FindField(Type cType, string strName)
+	{
+		for (; cType != null; cType = cType.BaseType)
+		{
+			FieldInfo cField = cType.GetField(strName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			if (cField != null)
+			{
+				return cField;
+			}
+		}
+		return null;
+	}
+
+	static void SetField(object cObj, string strName, object cValue)
+	{
+		FindField(cObj.GetType(), strName).SetValue(cObj, cValue);
+	}
+
+	/// <summary>The scene, the open UI parts and the text of their visible labels.</summary>
+	public string Show()
+	{
+		var cSb = new StringBuilder();
+		SceneObject cScene = SceneManager.GetCurrentSceneObject();
+		cSb.Append("scene: ").Append(cScene != null ? cScene.name : Application.loadedLevelName);
+		if (cScene != null)
+		{
+			FieldInfo cState = cScene.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+				.FirstOrDefault(f => f.FieldType.IsEnum && (f.Name.Contains("State") || f.Name.Contains("Step")));
+			if (cState != null)
+			{
+				cSb.Append(" (").Append(cState.GetValue(cScene)).Append(')');
+			}
+		}
+		cSb.AppendLine();
+		foreach (UIPartsBase cUI in Engine.Roots.SelectMany(r => r.GetComponentsInChildren<UIPartsBase>()))
+		{
+			cSb.Append("  ui ").Append(cUI.GetType().Name).Append(" [").Append(cUI.GetState()).AppendLine("]");
+			foreach (UILabel cLabel in cUI.GetComponentsInChildren<UILabel>())
+			{
+				if (cLabel.enabled && !string.IsNullOrEmpty(cLabel.text) && cLabel.GetComponentInParent<UIPartsBase>() == cUI)
+				{
+					cSb.Append("    ").Append(cLabel.name).Append(": ").AppendLine(cLabel.text.Replace("\n", " / "));
+				}
+			}
+		}
+		return cSb.ToString().TrimEnd();
+	}
+}
