@@ -200,7 +200,7 @@ public class GameHost
 			cBtn = new GameObject(strButton).transform;
 			cBtn.parent = cUI.transform;
 			UIButton cButton = cBtn.gameObject.AddComponent<UIButton>();
-			EventDelegate cEv = new EventDelegate(cUI, "OnClick");
+			EventDelegate cEv = new EventDelegate((MonoBehaviour)cUI, "OnClick");
 			cEv.parameters[0] = new EventDelegate.Parameter(cBtn.gameObject, "obj");
 			EventDelegate.Add(cButton.onClick, cEv);
 		}
@@ -269,10 +269,6 @@ public class GameHost
 		{
 			cLabel.text = strText;
 		}
-		else if (cValue is UIInput cInput)
-		{
-			cInput.value = strText;
-		}
 		else
 		{
 			cField.SetValue(cComp, Convert(strText, cField.FieldType, cComp));
@@ -297,6 +293,19 @@ public class GameHost
 		FindField(cObj.GetType(), strName).SetValue(cObj, cValue);
 	}
 
+	static UIPartsBase OwnerOf(Component cComp)
+	{
+		for (Transform t = cComp.transform; t != null; t = t.parent)
+		{
+			UIPartsBase cUI = t.GetComponent<UIPartsBase>();
+			if (cUI != null)
+			{
+				return cUI;
+			}
+		}
+		return null;
+	}
+
 	/// <summary>The scene, the open UI parts and the text of their visible labels.</summary>
 	public string Show()
 	{
@@ -318,7 +327,7 @@ public class GameHost
 			cSb.Append("  ui ").Append(cUI.GetType().Name).Append(" [").Append(cUI.GetState()).AppendLine("]");
 			foreach (UILabel cLabel in cUI.GetComponentsInChildren<UILabel>())
 			{
-				if (cLabel.enabled && !string.IsNullOrEmpty(cLabel.text) && cLabel.GetComponentInParent<UIPartsBase>() == cUI)
+				if (cLabel.enabled && !string.IsNullOrEmpty(cLabel.text) && OwnerOf(cLabel) == cUI)
 				{
 					cSb.Append("    ").Append(cLabel.name).Append(": ").AppendLine(cLabel.text.Replace("\n", " / "));
 				}

@@ -1693,7 +1693,7 @@ public int GetAction()
 		return m_cCharaMotion.GetAction();
 	}
 
-	return ( int )ANIM.ACT_IDLE_1;
+	return CharaActionID.m_nACT_IDLE;
 }
 
 //===========================================================================
@@ -1846,7 +1846,7 @@ public int GetMotionType()
 //===========================================================================
 public void			ActionStop( bool bForce = false )
 {
-	SetAction( ( int )ANIM.ACT_IDLE_1 , bForce );
+	SetAction( CharaActionID.m_nACT_IDLE , bForce );
 }
 
 //===========================================================================
@@ -1856,7 +1856,7 @@ public void			ActionStop( bool bForce = false )
 //===========================================================================
 public void			ActionRun( bool bForce = false )
 {
-	SetAction( ( int )ANIM.ACT_WALK_1, bForce );
+	SetAction( CharaActionID.m_nACT_WALK, bForce );
 }
 
 //===========================================================================
@@ -1866,7 +1866,7 @@ public void			ActionRun( bool bForce = false )
 //===========================================================================
 public void			ActionAttack( bool bForce = false )
 {
-	SetAction( ( int )ANIM.ACT_ATT_1, bForce );
+	SetAction( CharaActionID.m_nACT_ATTACK, bForce );
 }
 
 //===========================================================================
@@ -1876,7 +1876,7 @@ public void			ActionAttack( bool bForce = false )
 //===========================================================================
 public void			ActionAttack2( bool bForce = false )
 {
-	SetAction( ( int )ANIM.ACT_ATT_2, bForce );
+	SetAction( CharaActionID.m_nACT_ATTACK2, bForce );
 }
 
 //===========================================================================
@@ -1886,7 +1886,7 @@ public void			ActionAttack2( bool bForce = false )
 //===========================================================================
 public void			ActionAttack3( bool bForce = false )
 {
-	SetAction( ( int )ANIM.ACT_ATT_3, bForce );
+	SetAction( CharaActionID.m_nACT_ATTACK3, bForce );
 }
 
 //===========================================================================

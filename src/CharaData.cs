@@ -12,6 +12,12 @@ public class CharaData
 
 	public const int PLAYER_RESOURCE_UNDEFINE = -1;	// 未定義のプレイヤーリソースID
 
+	// キャラ動作テーブルID（CharaParamData.Act）のうち、処理を分けるもの
+	public enum MOTION_TYPE
+	{
+		CONTROL = 6,	// 上から物を落とすボス（InitFallBall）
+	}
+
 	// ------------------------------ 外部データ ------------------------------ //
 	private CharaParamDB	m_cCharaParamDB		= new CharaParamDB();	// キャラパラメーターテーブル
 	private CharaActionDB	m_cCharaActionDB	= new CharaActionDB();	// キャラ動作テーブル

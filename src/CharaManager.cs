@@ -1478,7 +1478,7 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
             CharaBase cSoldier = cManager.AddSoldier(cAddInfo);
             if (cSoldier != null)
             {
-                cSoldier.SetAction((int)CharaEnemy.ACTION_ID.eSO01_HAMMERKEEP, false);
+                cSoldier.SetAction(CharaActionID.m_nACT_ENTRY, false);
             }
         }
     }

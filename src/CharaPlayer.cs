@@ -551,7 +551,7 @@ public class CharaPlayer : CharaBase
 
 	public bool IsDown()
 	{
-		return( GetAction() == (int)ECHARA_ACTION.ATTACK_DOWN );
+		return( GetAction() == CharaActionID.m_nACT_FALL );
 	}
 
 	private void UpdateKnockBack()
@@ -609,18 +609,18 @@ public class CharaPlayer : CharaBase
 			bRunning = true;
 			if( ActionCamera.GetInputFlag() ) {
 				// 入力されている間は移動モーション
-				SetAction( ( int )ECHARA_ACTION.MOVE, bFinishMotion );
+				SetAction( CharaActionID.m_nACT_WALK, bFinishMotion );
 				// After input stops, the move motion is held for 0.3 seconds before the stop
 				// motion, so short gaps between inputs don't flicker the animation.
 				m_fInputTime = 0.3f;
 			} else {
 				// 移動慣性が小さいときは走りモーション
 				if( fAcceleDis < 3.0f ) {
-					SetAction( ( int )ECHARA_ACTION.RUN, bFinishMotion );
+					SetAction( CharaActionID.m_nACT_RUN, bFinishMotion );
 				}
 				// 移動慣性の値によるモーション
 				else {
-					SetAction( ( int )ECHARA_ACTION.MOVE, bFinishMotion );
+					SetAction( CharaActionID.m_nACT_WALK, bFinishMotion );
 				}
 				m_fInputTime = 0.0f;
 			}
@@ -628,7 +628,7 @@ public class CharaPlayer : CharaBase
 			// 移動させる量が０の場合は少しの間持続させる
 			m_fInputTime -= GlobalParam.s_DeltaTime;
 			if( m_fInputTime > 0.0f ) {
-				SetAction( ( int )ECHARA_ACTION.MOVE, bFinishMotion );
+				SetAction( CharaActionID.m_nACT_WALK, bFinishMotion );
 			} else {
 				m_fInputTime = 0.0f;
 				// 停止アニメーション
@@ -674,17 +674,17 @@ public class CharaPlayer : CharaBase
 
 		// 空中にいる時
 		if( m_fJetFallY > 0.0f ) {
-			SetAction( ( int )ECHARA_ACTION.UP, true );
+			SetAction( CharaActionID.m_nACT_ROCKET, true );
 		}
 		// 落下状態の時
 		if( m_bFall ) {
-			SetAction( ( int )ECHARA_ACTION.UP, true );
+			SetAction( CharaActionID.m_nACT_ROCKET, true );
 		}
 
 		// 死んだ？
 		if( m_nLife <= 0 ) {
 			SoundManager.EasyPlaySE( SoundLabel.SE.COLLAPSE01, GetGameObject(), true, 0.0f );
-			SetAction( ( int )ECHARA_ACTION.COLLAPSE, true );
+			SetAction( CharaActionID.m_nACT_DEAD, true );
 		}
 
 		UpdatePlayerAction();
@@ -720,9 +720,9 @@ public class CharaPlayer : CharaBase
 		// ダメージ無効時間
 		if( m_fNoDamage > 0.0f ) {
 			// Invulnerability above 10 seconds comes from dodging (it is set to 20). It is dropped
-			// right away once the action is back to MOVE or a lower id, so leftover dodge
+			// right away once the action is back to walking or a lower id, so leftover dodge
 			// invulnerability doesn't carry into normal play.
-			if( m_fNoDamage > 10.0f && nNowAction <= (int)ECHARA_ACTION.MOVE ) {
+			if( m_fNoDamage > 10.0f && nNowAction <= CharaActionID.m_nACT_WALK ) {
 				m_fNoDamage = 0.0f;
 			}
 			m_fNoDamage -= GlobalParam.s_DeltaTime;
@@ -737,13 +737,13 @@ public class CharaPlayer : CharaBase
 		// If the character is already down, it is switched to WAIT and the motion is stepped once,
 		// so setting the down action again restarts the animation instead of being ignored as the
 		// same action.
-		if( GetAction() == (int)ECHARA_ACTION.ATTACK_DOWN ) {
-			SetAction( (int)ECHARA_ACTION.WAIT, true );
+		if( GetAction() == CharaActionID.m_nACT_FALL ) {
+			SetAction( CharaActionID.m_nACT_IDLE, true );
 			if( m_cCharaMotion != null ) {
 				m_cCharaMotion.Update();
 			}
 		}
-		SetAction( (int)ECHARA_ACTION.ATTACK_DOWN, true );
+		SetAction( CharaActionID.m_nACT_FALL, true );
 	}
 
 	public int ExecObjectAttack()
@@ -775,7 +775,7 @@ public class CharaPlayer : CharaBase
 	private void UpdateDead()
 	{
 		// 死んだとき
-		SetAction( (int)ECHARA_ACTION.COLLAPSE, true );		// 崩れるアクションにしておく
+		SetAction( CharaActionID.m_nACT_DEAD, true );		// 崩れるアクションにしておく
 		UpdateDashEffect( false );
 		UpdatePlayerAction();
 		UpdateColor();
@@ -1201,7 +1201,7 @@ public class CharaPlayer : CharaBase
 		// A dodge lasts at most 3 seconds. It also ends earlier when its animation finishes or the
 		// character falls.
 		m_fDodgeTime	= 3.0f;	// 回避の最大継続時間
-		SetAction( (int)ECHARA_ACTION.DODGE, true );
+		SetAction( CharaActionID.m_nACT_DODGE, true );
 	}
 
 	public void ActionSkill( int nSkillIndex, bool bForce = false )
@@ -1209,9 +1209,9 @@ public class CharaPlayer : CharaBase
 		OccurEventUtility.OccurrenceUseSkill();
 
 		if( nSkillIndex == 0 ) {
-			StartActiveSkill( 0, (int)ECHARA_ACTION.SKILL, bForce );
+			StartActiveSkill( 0, CharaActionID.m_nACT_ACTIVE_SKILL1, bForce );
 		} else if( nSkillIndex == 1 ) {
-			StartActiveSkill( 1, (int)ECHARA_ACTION.SKILL_SECOND, bForce );
+			StartActiveSkill( 1, CharaActionID.m_nACT_PASSIVE_SKILL1, bForce );
 		}
 	}
 
@@ -1268,8 +1268,8 @@ public class CharaPlayer : CharaBase
 	{
 		int nAction = GetAction();
 
-		if( nAction == (int)ECHARA_ACTION.SKILL || 
-			nAction == (int)ECHARA_ACTION.SKILL_SECOND ||
+		if( nAction == CharaActionID.m_nACT_ACTIVE_SKILL1 || 
+			nAction == CharaActionID.m_nACT_PASSIVE_SKILL1 ||
 			m_nActiveSkillChain != 0 ) {
 			return true;
 		}
@@ -1294,7 +1294,7 @@ public class CharaPlayer : CharaBase
 		UpdateFall();
 		// 落下状態の時
 		if( m_bFall ) {
-			SetAction( ( int )ECHARA_ACTION.UP, true );
+			SetAction( CharaActionID.m_nACT_ROCKET, true );
 			EndDodge();
 		}
 
@@ -1352,7 +1352,7 @@ public class CharaPlayer : CharaBase
 			if( m_fAttackTime <= 994.9f ) {
 				// チェインのアクション待機状態を終了
 				CharaUtil.SetPlayerRunning( false );
-				SetAction( (int)ECHARA_ACTION.SKILL_SECOND_2, true );
+				SetAction( CharaActionID.m_nACT_SPECIAL_ATACK2, true );
 				m_nActiveSkillChain	= 3;
 			}
 		} else if( m_nActiveSkillChain == 3 ) {
@@ -1371,7 +1371,7 @@ public class CharaPlayer : CharaBase
 		} else if( IsAnimationFinish() ) {
 			if( m_nActiveSkillChain == 1 ) {	// 1回スキル使用済みなら=和風刀装備時
 				// 和風チェイン用の待機状態に
-				SetAction( (int)ECHARA_ACTION.SKILL_SECOND_1, true );
+				SetAction( CharaActionID.m_nACT_SPECIAL_ATACK1, true );
 				CharaUtil.SetPlayerRunning( true );
 				// This large attack time works as a timer for the chain wait, not as a real hit
 				// window.
@@ -1395,7 +1395,7 @@ public class CharaPlayer : CharaBase
 		UpdateFall();
 		// 落下状態の時
 		if( m_bFall ) {
-			SetAction( ( int )ECHARA_ACTION.UP, true );
+			SetAction( CharaActionID.m_nACT_ROCKET, true );
 			EndActiveSkill();
 			m_nActiveSkillChain	= 0;
 			m_nActiveSkillUI	= 0;
@@ -1500,18 +1500,18 @@ public class CharaPlayer : CharaBase
 		if( m_eStatus == ECHARA_STATUS.eDAMAGE || m_eStatus == ECHARA_STATUS.eDEAD ) {
 			return false;
 		}
-		return GetAction() == (int)ECHARA_ACTION.HOLD_SUSHI;
+		return GetAction() == CharaActionID.m_nACT_HOLD_SUSHI;
 	}
 
 	public void ActionHoldSushi()
 	{
-		SetAction( (int)ECHARA_ACTION.HOLD_SUSHI, true );
+		SetAction( CharaActionID.m_nACT_HOLD_SUSHI, true );
 	}
 
 	private void UpdateHoldSushi()
 	{
 		if( GetLife() <= 0 ) {
-			SetAction( (int)ECHARA_ACTION.COLLAPSE, false );
+			SetAction( CharaActionID.m_nACT_DEAD, false );
 			SetStatus( ECHARA_STATUS.eDEAD );
 		}
 		UpdatePlayerAction();

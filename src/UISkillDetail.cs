@@ -332,30 +332,30 @@ public class UISkillDetail : UIPartsBase
         }
     }
     /// <summary>
-    /// Maps a condition sentence to a PARAM_INDEX by the first keyword it contains, checked in this
+    /// Maps a condition sentence to an ESTATUS_ICON_TYPE by the first keyword it contains, checked in this
     /// order, so a sentence with several keywords takes the earliest. Returns -1 when none match.
     /// </summary>
     private int StringToType(string sSentence)
     {
         if (sSentence.Contains("体力"))
         {
-            return (int)PARAM_INDEX.LIFE;
+            return (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_LIFE;
         }
         else if (sSentence.Contains("攻撃"))
         {
-            return (int)PARAM_INDEX.ATTACK;
+            return (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_ATTACK;
         }
         else if (sSentence.Contains("防御"))
         {
-            return (int)PARAM_INDEX.DEFENSE;
+            return (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_DEFENSE;
         }
         else if (sSentence.Contains("スキル"))
         {
-            return (int)PARAM_INDEX.SKILL;
+            return (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_SKILL;
         }
         else if (sSentence.Contains("クリティカル"))
         {
-            return (int)PARAM_INDEX.CRITICAL;
+            return (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_CRITICAL;
         }
 
         return -1;
@@ -410,19 +410,19 @@ public class UISkillDetail : UIPartsBase
         {
             switch (nAtrType[i])
             {
-                case (int)PARAM_INDEX.LIFE:
+                case (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_LIFE:
                     m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cAtrLabel[i].text = cSetData.m_cSkillItemUsrd.life.ToString();
                     break;
-                case (int)PARAM_INDEX.ATTACK:
+                case (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_ATTACK:
                     m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cAtrLabel[i].text = cSetData.m_cSkillItemUsrd.attack.ToString();
                     break;
-                case (int)PARAM_INDEX.DEFENSE:
+                case (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_DEFENSE:
                     m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cAtrLabel[i].text = cSetData.m_cSkillItemUsrd.defense.ToString();
                     break;
-                case (int)PARAM_INDEX.CRITICAL:
+                case (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_CRITICAL:
                     m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cAtrLabel[i].text = cSetData.m_cSkillItemUsrd.critical.ToString();
                     break;
-                case (int)PARAM_INDEX.SKILL:
+                case (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_SKILL:
                     m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cAtrLabel[i].text = cSetData.m_cSkillItemUsrd.skill.ToString();
                     break;
             }

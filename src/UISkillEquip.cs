@@ -9,6 +9,17 @@ using UnityEngine;
 /// </summary>
 public class UISkillEquip : UIPartsBase
 {
+	/// <summary>
+	/// スキル板の解放ボーナスの番号（IsSkillOpen などの nOpenID）.
+	/// </summary>
+	private enum BONUS_INDEX
+	{
+		eCOMMON = 0,	// 共通アビリティ
+		eATTACK,		// 解放条件1（攻撃）
+		eDEFENSE,		// 解放条件2（防御）
+		eMAX,
+	}
+
 	#region 変数
     private float m_fViewPosY;
     private float m_fViewActiveMinY;                                  // 描画を有効にする下端
@@ -194,40 +205,40 @@ public class UISkillEquip : UIPartsBase
 				for( int j = 0; j < 2; j++ )
 				{		
     				int nBonus = nValue[ j ];
-					switch( (ABILITY_KIND)nBonus )
+					switch( (UIStatusUtil.ESTATUS_ICON_TYPE)nBonus )
     				{
-					case ABILITY_KIND.BONUS_LIFE :
+					case UIStatusUtil.ESTATUS_ICON_TYPE.eICON_LIFE :
 						
 						lnSkillItem.m_nAtrVal[ j ] = cSkillList[i].m_cSkillItemUsrd.life;
-						lnSkillItem.m_nAtrType[ j ] = (int)ABILITY_KIND.BONUS_LIFE;
+						lnSkillItem.m_nAtrType[ j ] = (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_LIFE;
 						
 						break;
 						
-					case ABILITY_KIND.BONUS_ATTACK :
+					case UIStatusUtil.ESTATUS_ICON_TYPE.eICON_ATTACK :
 						
 						lnSkillItem.m_nAtrVal[ j ] = cSkillList[i].m_cSkillItemUsrd.attack;
-						lnSkillItem.m_nAtrType[ j ] = (int)ABILITY_KIND.BONUS_ATTACK;
+						lnSkillItem.m_nAtrType[ j ] = (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_ATTACK;
 						
 						break;
 						
-					case ABILITY_KIND.BONUS_DEFENSE :
+					case UIStatusUtil.ESTATUS_ICON_TYPE.eICON_DEFENSE :
 						
 						lnSkillItem.m_nAtrVal[ j ] = cSkillList[i].m_cSkillItemUsrd.defense;
-						lnSkillItem.m_nAtrType[ j ] = (int)ABILITY_KIND.BONUS_DEFENSE;
+						lnSkillItem.m_nAtrType[ j ] = (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_DEFENSE;
 						
 						break;
 						
-					case ABILITY_KIND.BONUS_CRITICAL :
+					case UIStatusUtil.ESTATUS_ICON_TYPE.eICON_CRITICAL :
 						
 						lnSkillItem.m_nAtrVal[ j ] = cSkillList[i].m_cSkillItemUsrd.critical;
-						lnSkillItem.m_nAtrType[ j ] = (int)ABILITY_KIND.BONUS_CRITICAL;
+						lnSkillItem.m_nAtrType[ j ] = (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_CRITICAL;
 						
 						break;
 						
-					case ABILITY_KIND.BONUS_SKILL :
+					case UIStatusUtil.ESTATUS_ICON_TYPE.eICON_SKILL :
 						
 						lnSkillItem.m_nAtrVal[ j ] = cSkillList[i].m_cSkillItemUsrd.skill;
-						lnSkillItem.m_nAtrType[ j ] = (int)ABILITY_KIND.BONUS_SKILL;
+						lnSkillItem.m_nAtrType[ j ] = (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_SKILL;
 						
 						break;
 					}
@@ -308,37 +319,37 @@ public class UISkillEquip : UIPartsBase
 				int[] nValue = UIStatusUtil.GetAttrType( cItem );
 				for( int j = 0; j < 2; j++ )
 				{
-					switch( (ABILITY_KIND)nValue[ j ] )
+					switch( (UIStatusUtil.ESTATUS_ICON_TYPE)nValue[ j ] )
 					{
-					case ABILITY_KIND.BONUS_LIFE:
+					case UIStatusUtil.ESTATUS_ICON_TYPE.eICON_LIFE:
 						
 						lnData.m_nAtrVal[ j ] = cItem.m_cSkillItemUsrd.life;
 						m_lcEquipViweList[i].m_cAtrLabel[ j ].text = cItem.m_cSkillItemUsrd.life.ToString();
 						
 						break;
 						
-					case ABILITY_KIND.BONUS_ATTACK:
+					case UIStatusUtil.ESTATUS_ICON_TYPE.eICON_ATTACK:
 						
 						lnData.m_nAtrVal[ j ] = cItem.m_cSkillItemUsrd.attack;
 						m_lcEquipViweList[i].m_cAtrLabel[ j ].text = cItem.m_cSkillItemUsrd.attack.ToString();
 	
 						break;
 						
-					case ABILITY_KIND.BONUS_DEFENSE:
+					case UIStatusUtil.ESTATUS_ICON_TYPE.eICON_DEFENSE:
 
 						lnData.m_nAtrVal[ j ] = cItem.m_cSkillItemUsrd.defense;
 						m_lcEquipViweList[i].m_cAtrLabel[ j ].text = cItem.m_cSkillItemUsrd.defense.ToString();
 						
 						break;
 						
-					case ABILITY_KIND.BONUS_CRITICAL:
+					case UIStatusUtil.ESTATUS_ICON_TYPE.eICON_CRITICAL:
 						
 						lnData.m_nAtrVal[ j ] = cItem.m_cSkillItemUsrd.critical;
 						m_lcEquipViweList[i].m_cAtrLabel[ j ].text = cItem.m_cSkillItemUsrd.critical.ToString();
 						
 						break;
 						
-					case ABILITY_KIND.BONUS_SKILL:
+					case UIStatusUtil.ESTATUS_ICON_TYPE.eICON_SKILL:
 
 						lnData.m_nAtrVal[ j ] = cItem.m_cSkillItemUsrd.skill;
 						m_lcEquipViweList[i].m_cAtrLabel[ j ].text = cItem.m_cSkillItemUsrd.skill.ToString();
@@ -480,11 +491,11 @@ public class UISkillEquip : UIPartsBase
     /// </summary>
     private int StringToType(string sSentence)
     {
-        if (sSentence.Contains("体力")) return (int)ABILITY_KIND.BONUS_LIFE;
-        if (sSentence.Contains("攻撃")) return (int)ABILITY_KIND.BONUS_ATTACK;
-        if (sSentence.Contains("防御")) return (int)ABILITY_KIND.BONUS_DEFENSE;
-        if (sSentence.Contains("スキル")) return (int)ABILITY_KIND.BONUS_SKILL;
-        if (sSentence.Contains("クリティカル")) return (int)ABILITY_KIND.BONUS_CRITICAL;
+        if (sSentence.Contains("体力")) return (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_LIFE;
+        if (sSentence.Contains("攻撃")) return (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_ATTACK;
+        if (sSentence.Contains("防御")) return (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_DEFENSE;
+        if (sSentence.Contains("スキル")) return (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_SKILL;
+        if (sSentence.Contains("クリティカル")) return (int)UIStatusUtil.ESTATUS_ICON_TYPE.eICON_CRITICAL;
         return -1;
     }
 

@@ -179,26 +179,26 @@ public class UIWeaponEquip : UIPartsBase
 
                 switch (cSEntList[ii].m_nIconID)
                 {
-                    case (int)AccessoryData.EICON_ID.eWEAPON_POWER:
+                    case WeaponBallIcon.ATTACK:
                         cData.m_nValLeft = cSEntList[ii].m_cWeaponBallUsrd.attack;
                         break;
-                    case (int)AccessoryData.EICON_ID.eWEAPON_WEIGHT:
+                    case WeaponBallIcon.WEIGHT:
                         cData.m_nValLeft = cSEntList[ii].m_cWeaponBallUsrd.weight;
                         break;
 
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_0:
+                    case WeaponBallIcon.FIRE:
                         cData.m_nValLeft = cSEntList[ii].m_cWeaponBallUsrd.attrPower;
                         break;
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_1:
+                    case WeaponBallIcon.WATER:
                         cData.m_nValLeft = cSEntList[ii].m_cWeaponBallUsrd.attrPower;
                         break;
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_2:
+                    case WeaponBallIcon.ICE:
                         cData.m_nValLeft = cSEntList[ii].m_cWeaponBallUsrd.attrPower;
                         break;
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_3:
+                    case WeaponBallIcon.THUNDER:
                         cData.m_nValLeft = cSEntList[ii].m_cWeaponBallUsrd.attrPower;
                         break;
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_4:
+                    case WeaponBallIcon.GROUND:
                         cData.m_nValLeft = cSEntList[ii].m_cWeaponBallUsrd.attrPower;
                         break;
                 }
@@ -283,20 +283,20 @@ public class UIWeaponEquip : UIPartsBase
                 cData.m_nIconID = cSkill.m_nIconID;
                 switch (cSkill.m_nIconID)
                 {
-                    case (int)AccessoryData.EICON_ID.eWEAPON_POWER:
+                    case WeaponBallIcon.ATTACK:
                         nAddPower += cSkill.m_cWeaponBallUsrd.attack;
                         cData.m_nValLeft = cSkill.m_cWeaponBallUsrd.attack;
                         break;
-                    case (int)AccessoryData.EICON_ID.eWEAPON_WEIGHT:
+                    case WeaponBallIcon.WEIGHT:
                         nAddWeight += cSkill.m_cWeaponBallUsrd.weight;
                         cData.m_nValLeft = cSkill.m_cWeaponBallUsrd.weight;
                         break;
 
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_0:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_1:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_2:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_3:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_4:
+                    case WeaponBallIcon.FIRE:
+                    case WeaponBallIcon.WATER:
+                    case WeaponBallIcon.ICE:
+                    case WeaponBallIcon.THUNDER:
+                    case WeaponBallIcon.GROUND:
                         cData.m_nValLeft = cSkill.m_cWeaponBallUsrd.attrPower;
                         // This is an assignment, not a sum, so only the last element orb's power
                         // is added to the base; the one-element rule keeps at most one such orb.
@@ -352,18 +352,18 @@ public class UIWeaponEquip : UIPartsBase
         {
             switch (m_lnEquipList[ii].m_nIconID)
             {
-                case (int)AccessoryData.EICON_ID.eWEAPON_POWER:
+                case WeaponBallIcon.ATTACK:
                     nAddPower += m_lnEquipList[ii].m_cSkillItemData.m_cWeaponBallUsrd.attack;
                     break;
-                case (int)AccessoryData.EICON_ID.eWEAPON_WEIGHT:
+                case WeaponBallIcon.WEIGHT:
                     nAddWeight += m_lnEquipList[ii].m_cSkillItemData.m_cWeaponBallUsrd.weight;
                     break;
 
-                case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_0:
-                case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_1:
-                case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_2:
-                case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_3:
-                case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_4:
+                case WeaponBallIcon.FIRE:
+                case WeaponBallIcon.WATER:
+                case WeaponBallIcon.ICE:
+                case WeaponBallIcon.THUNDER:
+                case WeaponBallIcon.GROUND:
                     nAddAtri += m_lnEquipList[ii].m_cSkillItemData.m_cWeaponBallUsrd.attrPower;
                     m_cAttrSpr.spriteName = "ui_status_weapon_icon_" + m_lnEquipList[ii].m_nIconID.ToString("00");
                     m_cNoAttrLabel.enabled = false;
@@ -384,10 +384,10 @@ public class UIWeaponEquip : UIPartsBase
                 {
                     switch (m_lnEquipList[jj].m_nIconID)
                     {
-                        case (int)AccessoryData.EICON_ID.eWEAPON_POWER:
+                        case WeaponBallIcon.ATTACK:
                             nAddPower -= m_lnEquipList[jj].m_cSkillItemData.m_cWeaponBallUsrd.attack;
                             break;
-                        case (int)AccessoryData.EICON_ID.eWEAPON_WEIGHT:
+                        case WeaponBallIcon.WEIGHT:
                             nAddWeight -= m_lnEquipList[jj].m_cSkillItemData.m_cWeaponBallUsrd.weight;
                             break;
                     }
@@ -398,18 +398,18 @@ public class UIWeaponEquip : UIPartsBase
             // gives nAddPower = 30 - 30 + 45 = 15, shown as "+15".
             switch (m_lnNewEquipList[ii].m_nIconID)
             {
-                case (int)AccessoryData.EICON_ID.eWEAPON_POWER:
+                case WeaponBallIcon.ATTACK:
                     nAddPower += m_lnNewEquipList[ii].m_cSkillItemData.m_cWeaponBallUsrd.attack;
                     break;
-                case (int)AccessoryData.EICON_ID.eWEAPON_WEIGHT:
+                case WeaponBallIcon.WEIGHT:
                     nAddWeight += m_lnNewEquipList[ii].m_cSkillItemData.m_cWeaponBallUsrd.weight;
                     break;
 
-                case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_0:
-                case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_1:
-                case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_2:
-                case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_3:
-                case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_4:
+                case WeaponBallIcon.FIRE:
+                case WeaponBallIcon.WATER:
+                case WeaponBallIcon.ICE:
+                case WeaponBallIcon.THUNDER:
+                case WeaponBallIcon.GROUND:
                     // This is an assignment, not +=, so the attribute diff shows the value of the
                     // last new element orb in the list and drops whatever the equipped loop summed
                     // above.
@@ -843,11 +843,11 @@ public class UIWeaponEquip : UIPartsBase
         bool bAllAtriEquip = false;
         switch (cCheckData.m_cSkillItemData.m_nIconID)
         {
-            case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_0:
-            case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_1:
-            case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_2:
-            case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_3:
-            case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_4:
+            case WeaponBallIcon.FIRE:
+            case WeaponBallIcon.WATER:
+            case WeaponBallIcon.ICE:
+            case WeaponBallIcon.THUNDER:
+            case WeaponBallIcon.GROUND:
                 bAllAtriEquip = true;
                 break;
         }
@@ -861,11 +861,11 @@ public class UIWeaponEquip : UIPartsBase
             {
                 switch (m_lnNewEquipList[ii].m_cSkillItemData.m_nIconID)
                 {
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_0:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_1:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_2:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_3:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_4:
+                    case WeaponBallIcon.FIRE:
+                    case WeaponBallIcon.WATER:
+                    case WeaponBallIcon.ICE:
+                    case WeaponBallIcon.THUNDER:
+                    case WeaponBallIcon.GROUND:
                         // 属性IDがインデックスにされているので、違う属性IDである、＝選択した
                         // インデックスの装備スロットIDではない
                         if (m_lnNewEquipList[ii].m_nEquipIndex != m_nSelect)
@@ -879,11 +879,11 @@ public class UIWeaponEquip : UIPartsBase
             {
                 switch (m_lnEquipList[ii].m_cSkillItemData.m_nIconID)
                 {
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_0:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_1:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_2:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_3:
-                    case (int)AccessoryData.EICON_ID.eWEAPON_ELEMENT_4:
+                    case WeaponBallIcon.FIRE:
+                    case WeaponBallIcon.WATER:
+                    case WeaponBallIcon.ICE:
+                    case WeaponBallIcon.THUNDER:
+                    case WeaponBallIcon.GROUND:
                         if (m_lnEquipList[ii].m_nEquipIndex != m_nSelect)
                         {
                             return false;
@@ -1071,7 +1071,7 @@ public class UIWeaponEquip : UIPartsBase
             int nLockIndex = -1;
 
             // 属性, もしくはパワー・ウエイトが武器スキル選択に来たのであれば、選択できるものはひとつだけ.
-            if (m_lcStoreDataList[nSelect].m_nIconID < (int)AccessoryData.EICON_ID.eWEAPON_POWER)
+            if (m_lcStoreDataList[nSelect].m_nIconID < WeaponBallIcon.ATTACK)
             {
                 // まだ武器専用スキルが入っていなければ固定値を計算します
 
@@ -1081,7 +1081,7 @@ public class UIWeaponEquip : UIPartsBase
                     // 新規パワーとウエイトの入っている武器を外す
                     for (int ii = 0; ii < m_lnNewEquipList.Count; ++ii)
                     {
-                        if (m_lnNewEquipList[ii].m_nIconID < (int)AccessoryData.EICON_ID.eWEAPON_POWER)
+                        if (m_lnNewEquipList[ii].m_nIconID < WeaponBallIcon.ATTACK)
                         {
                             nLockIndex = m_lnNewEquipList[ii].m_nEquipIndex;
                         }
@@ -1092,7 +1092,7 @@ public class UIWeaponEquip : UIPartsBase
                 // same one-element rule.
                 for (int ii = 0; ii < m_lnEquipList.Count; ++ii)
                 {
-                    if (m_lnEquipList[ii].m_nIconID < (int)AccessoryData.EICON_ID.eWEAPON_POWER)
+                    if (m_lnEquipList[ii].m_nIconID < WeaponBallIcon.ATTACK)
                     {
                         nLockIndex = m_lnEquipList[ii].m_nEquipIndex;
                     }

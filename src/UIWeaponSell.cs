@@ -239,19 +239,19 @@ public class UIWeaponSell : UIPartsBase
                 cWeaponStoreData.m_nSellVal = 100;
 
                 // ウェポンアトリビュート表示
-                switch ((EWEAPON_ICON)cWeaponStoreData.m_nIconID)
+                switch (cWeaponStoreData.m_nIconID)
                 {
-                    case EWEAPON_ICON.EWEAPON_ICON_10:
+                    case WeaponBallIcon.ATTACK:
                         cWeaponStoreData.m_nValLeft = cWepaonEntityList[i].m_cWeaponBallUsrd.attack;
                         break;
-                    case EWEAPON_ICON.EWEAPON_ICON_11:
+                    case WeaponBallIcon.WEIGHT:
                         cWeaponStoreData.m_nValLeft = cWepaonEntityList[i].m_cWeaponBallUsrd.weight;
                         break;
-                    case EWEAPON_ICON.EWEAPON_ICON_00:
-                    case EWEAPON_ICON.EWEAPON_ICON_01:
-                    case EWEAPON_ICON.EWEAPON_ICON_02:
-                    case EWEAPON_ICON.EWEAPON_ICON_03:
-                    case EWEAPON_ICON.EWEAPON_ICON_04:
+                    case WeaponBallIcon.FIRE:
+                    case WeaponBallIcon.WATER:
+                    case WeaponBallIcon.ICE:
+                    case WeaponBallIcon.THUNDER:
+                    case WeaponBallIcon.GROUND:
                         cWeaponStoreData.m_nValLeft = cWepaonEntityList[i].m_cWeaponBallUsrd.attrPower;
                         break;
                 }
