@@ -16,7 +16,7 @@ public class GameHost
 	/// <summary>The resident objects of the first scene, in the order the scene held them.</summary>
 	static readonly string[] s_astrBootObjects =
 	{
-		"GlobalParam", "GameSceneManager", "APIManager", "NoahHandler", "BustupEventManager",
+		"GlobalParam", "GameSceneManager", "APIManager", "NoahHandler", "BustupEventManager", "UIBustupEventWindow",
 		"UIManager", "UISceneManager", "SoundManager", "GameDataManager", "CharaManager",
 		"GameTextMonoBehaviorSingleton", "UICameraObtavex", "NGUICamera", "AudioListenerManager",
 		"SushiStallWeaponBulletManager", "AssetBundleManager", "SceneManager",
@@ -69,6 +69,7 @@ public class GameHost
 	/// </summary>
 	public void Boot(string strScene = null)
 	{
+		Engine.SceneBeforeAwake = BeforeAwake;
 		foreach (string strName in s_astrBootObjects)
 		{
 			if (strScene != null && strName == "SceneManager")
@@ -97,7 +98,7 @@ public class GameHost
 		}
 	}
 
-	/// <summary>What the first scene's inspector held for the boot objects.</summary>
+	/// <summary>What the scenes' inspectors held for the boot objects and the scenes' objects.</summary>
 	static void BeforeAwake(Component cComp)
 	{
 		if (cComp is SceneManager)
@@ -109,6 +110,18 @@ public class GameHost
 			}).ToArray();
 			SetField(cComp, "m_SceneGroups", acGroup);
 		}
+		if ((cComp is UISystemDialog || cComp is UISystemDialogItemInfo) && cComp.GetComponent<Animation>() == null)
+		{
+			cComp.gameObject.AddComponent<Animation>();	// the dialog prefabs carry their open/close clips
+		}
+		if (cComp is SoundManager)
+		{
+			GameObject cSeBank = new GameObject("_seBank");	// the prefab held two banks: BGM and SE
+			cSeBank.transform.parent = cComp.transform;
+			SetField(cComp, "_seBank", cSeBank.AddComponent<SoundBank>());
+		}
+		ViewerScenes.BeforeAwake(cComp);
+		WorldScene.BeforeAwake(cComp);
 	}
 
 	public void Frames(int nCount)
@@ -150,7 +163,8 @@ public class GameHost
 				case "call": Call(astr[1], astr[2], astr.Length > 3 ? astr[3] : null); break;
 				case "set": Set(astr[1], astr[2], astr.Length > 3 ? astr[3] : ""); break;
 				case "gui": Engine.SetGuiClick(strLine.Trim().Substring(3).Trim()); break;
-				case "touch": Engine.SetMouse(ParseFloat(astr[1]), ParseFloat(astr[2]), true); break;
+				case "touch": Engine.SetMouse(ParseFloat(astr[1]), ParseFloat(astr[2]), true, astr.Length > 3 ? int.Parse(astr[3]) : 0); break;
+				case "key": Engine.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), astr[1]), astr.Length < 3 || astr[2] != "up"); break;
 				case "release": Engine.SetMouse(Input.mousePosition.x, Input.mousePosition.y, false); break;
 				case "show": Print(Show()); break;
 				case "quit": return false;
@@ -233,14 +247,18 @@ public class GameHost
 		Type cType = FindType(strClass) ?? throw new ArgumentException("no class " + strClass);
 		const BindingFlags FLAGS = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
 		MethodInfo cMethod = cType.GetMethods(FLAGS | BindingFlags.Instance | BindingFlags.Static)
-			.Where(m => m.Name == strMethod && m.GetParameters().Length == (strArg == null ? 0 : 1))
+			.Where(m => m.Name == strMethod && m.GetParameters().Count(p => !p.IsOptional) <= (strArg == null ? 0 : 1) && m.GetParameters().Length >= (strArg == null ? 0 : 1))
 			.FirstOrDefault() ?? throw new ArgumentException("no method " + strClass + "." + strMethod);
 		object cTarget = cMethod.IsStatic ? null : Find(strClass);
-		object[] acArg = strArg == null ? new object[0] : new[] { Convert(strArg, cMethod.GetParameters()[0].ParameterType, cTarget as Component) };
+		object[] acArg = cMethod.GetParameters().Select(p => p.DefaultValue).ToArray();	// optional parameters keep their defaults
+		if (strArg != null)
+		{
+			acArg[0] = Convert(strArg, cMethod.GetParameters()[0].ParameterType, cTarget as Component);
+		}
 		object cRet = cMethod.Invoke(cTarget, acArg);
 		if (cMethod.ReturnType != typeof(void))
 		{
-			Print("[host] " + strClass + "." + strMethod + " = " + cRet);
+			Print("[host] " + strClass + "." + strMethod + " = " + (cRet is Array acRet ? "[" + string.Join(",", acRet.Cast<object>()) + "]" : cRet));
 		}
 		return cRet;
 	}
@@ -315,7 +333,7 @@ public class GameHost
 		if (cScene != null)
 		{
 			FieldInfo cState = cScene.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-				.FirstOrDefault(f => f.FieldType.IsEnum && (f.Name.Contains("State") || f.Name.Contains("Step")));
+				.FirstOrDefault(f => f.FieldType.IsEnum && (f.Name.Contains("State") || f.Name.Contains("Step") || f.Name.Contains("Sequence") || f.Name.Contains("Status")));
 			if (cState != null)
 			{
 				cSb.Append(" (").Append(cState.GetValue(cScene)).Append(')');
@@ -332,6 +350,26 @@ public class GameHost
 					cSb.Append("    ").Append(cLabel.name).Append(": ").AppendLine(cLabel.text.Replace("\n", " / "));
 				}
 			}
+			foreach (UITexture cTex in cUI.GetComponentsInChildren<UITexture>())
+			{
+				if (cTex.enabled && cTex.mainTexture != null && OwnerOf(cTex) == cUI)
+				{
+					cSb.Append("    ").Append(cTex.name).Append(": [").Append(cTex.mainTexture.name).AppendLine("]");
+				}
+			}
+		}
+		foreach (UISystemDialog cDialog in Engine.Roots.SelectMany(r => r.GetComponentsInChildren<UISystemDialog>()))
+		{
+			cSb.Append("  dialog ").AppendLine(string.Join(" | ", cDialog.GetComponentsInChildren<UILabel>()
+				.Where(l => l.enabled && !string.IsNullOrEmpty(l.text)).Select(l => l.name + ": " + l.text.Replace("\n", " / "))));
+		}
+		if (Engine.GuiTexts.Count > 0)
+		{
+			cSb.Append("  gui: ").AppendLine(string.Join(" | ", Engine.GuiTexts.Select(s => s.Replace("\n", " / "))));
+		}
+		if (Engine.PlayedClips.Count > 0)
+		{
+			cSb.Append("  played: ").AppendLine(string.Join(", ", Engine.PlayedClips));
 		}
 		return cSb.ToString().TrimEnd();
 	}

@@ -2,7 +2,7 @@
 // MB_MultiMaterial), used by CombineMeshSet, CombineMultiMeshSet and CharaManager. It combines
 // nothing and builds no atlas: the source objects keep their meshes and renderers. It only holds
 // what the code sets and gives back what the code reads: after Apply the combiner's result object
-// exists, with one child whose SkinnedMeshRenderer is the target renderer.
+// exists, with one child whose SkinnedMeshRenderer is the target renderer, drawing with the result materials.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -55,16 +55,23 @@ public class MB3_MeshBakerCommon : MB3_MeshBakerRoot
 		return true;
 	}
 
-	/// <summary>Makes the result object (a child of the baker) with one child carrying the target renderer, once.</summary>
+	/// <summary>Makes the result object (a child of the baker) with one child carrying the target renderer, once;
+	/// the target renderer draws with the bake results' materials.</summary>
 	public void Apply(MB3_MeshCombiner.GenerateUV2Delegate uv2GenerationMethod = null)
 	{
-		if (m_meshCombiner.resultSceneObject != null) return;
-		var result = new GameObject("CombinedMesh-" + name);
-		result.transform.parent = transform;
-		var mesh = new GameObject(name + "-mesh");
-		mesh.transform.parent = result.transform;
-		m_meshCombiner.targetRenderer = mesh.AddComponent<SkinnedMeshRenderer>();
-		m_meshCombiner.resultSceneObject = result;
+		if (m_meshCombiner.resultSceneObject == null)
+		{
+			var result = new GameObject("CombinedMesh-" + name);
+			result.transform.parent = transform;
+			var mesh = new GameObject(name + "-mesh");
+			mesh.transform.parent = result.transform;
+			m_meshCombiner.targetRenderer = mesh.AddComponent<SkinnedMeshRenderer>();
+			m_meshCombiner.resultSceneObject = result;
+		}
+		MB2_TextureBakeResults r = textureBakeResults;
+		if (r != null)
+			m_meshCombiner.targetRenderer.sharedMaterials = r.doMultiMaterial
+				? System.Array.ConvertAll(r.resultMaterials, m => m.combinedMaterial) : new[] { r.resultMaterial };
 	}
 }
 

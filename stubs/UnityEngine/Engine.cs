@@ -54,13 +54,17 @@ namespace UnityEngine
 		public static GameObject CreateBootObject(string name, Action<Component> beforeAwake, params Type[] components) { return Loader.Build(name, components, false, beforeAwake); }
 		public static T CreateBootObject<T>(string name) where T : Component { return CreateBootObject(name, typeof(T)).GetComponent<T>(); }
 
+		/// <summary>What a loaded scene's inspector held: set on each component of the scene before it wakes.</summary>
+		public static Action<Component> SceneBeforeAwake;
+
 		/// <summary>What Application.LoadLevel does, at once.</summary>
 		public static void LoadScene(string name) { Scenes.Load(name, false); }
 
 		public static IEnumerable<GameObject> Roots { get { return Runtime.Roots(); } }
 
 		public static void SetGuiClick(string text) { GUI.s_click = text; }
-		public static void SetMouse(float x, float y, bool down) { Input.s_mouse = new Vector3(x, y, 0f); Input.s_down = down; }
+		/// <summary>Presses (with that mouse button; touches are 0) or releases the button held.</summary>
+		public static void SetMouse(float x, float y, bool down, int button = 0) { Input.s_mouse = new Vector3(x, y, 0f); Input.s_down = down; if (down) Input.s_button = button; }
 		public static void SetKey(KeyCode k, bool down) { if (down) Input.s_keys.Add(k); else Input.s_keys.Remove(k); }
 
 		public static List<string> OpenedURLs { get; } = new List<string>();

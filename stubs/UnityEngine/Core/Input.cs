@@ -7,13 +7,15 @@ namespace UnityEngine
 	{
 		internal static Vector3 s_mouse;
 		internal static bool s_down, s_wasDown;
+		/// <summary>The mouse button the press is made with (0 left, 1 right); touches are button 0.</summary>
+		internal static int s_button;
 		internal static readonly HashSet<KeyCode> s_keys = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get { return s_mouse; } }
-		public static bool GetMouseButton(int button) { return button == 0 && s_down; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && s_down && !s_wasDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !s_down && s_wasDown; }
-		public static int touchCount { get { return s_down ? 1 : 0; } }
+		public static bool GetMouseButton(int button) { return button == s_button && s_down; }
+		public static bool GetMouseButtonDown(int button) { return button == s_button && s_down && !s_wasDown; }
+		public static bool GetMouseButtonUp(int button) { return button == s_button && !s_down && s_wasDown; }
+		public static int touchCount { get { return s_down && s_button == 0 ? 1 : 0; } }
 		public static bool GetKey(KeyCode key) { return s_keys.Contains(key); }
 
 		internal static void EndFrame()
@@ -24,6 +26,7 @@ namespace UnityEngine
 		{
 			s_mouse = new Vector3(0f, 0f, 0f);
 			s_down = s_wasDown = false;
+			s_button = 0;
 			s_keys.Clear();
 		}
 	}

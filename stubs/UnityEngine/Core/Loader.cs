@@ -164,7 +164,7 @@ namespace UnityEngine
 				s_loaded = name;
 			}
 			Type t = Loader.FindComponentType(name);
-			Loader.Build(name, t != null && typeof(MonoBehaviour).IsAssignableFrom(t) ? new[] { t } : Type.EmptyTypes, false);
+			Loader.Build(name, t != null && typeof(MonoBehaviour).IsAssignableFrom(t) ? new[] { t } : Type.EmptyTypes, false, Engine.SceneBeforeAwake);
 		}
 		internal static void Reset() { s_pending.Clear(); s_loaded = ""; }
 	}

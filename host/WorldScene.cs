@@ -1,0 +1,63 @@
+using UnityEngine;
+
+/// <summary>
+/// What the world map's prefab held, set before UIWorld wakes: under the galaxy parent one
+/// "GalaxyNN" page per galaxy of the table, each with the planet buttons "Select00".."Select10"
+/// and their parts (names as UIWorld.SetupGalaxyGameObject reads them); the stall root's move and
+/// scale tweens; the boss button's animation; and the particle system of the stall's booster effect.
+/// </summary>
+public static class WorldScene
+{
+	public static void BeforeAwake(Component cComp)
+	{
+		if (!(cComp is UIWorld cWorld) || GalaxyManager.s_cInstance == null)
+		{
+			return;
+		}
+		foreach (GalaxyData cGalaxy in GalaxyManager.s_cInstance.GetAllGalaxyData())
+		{
+			if (cGalaxy == null)
+			{
+				continue;	// the table is indexed by galaxy ID
+			}
+			Transform cPage = Child(cWorld.m_objGalaxyParent, "Galaxy" + cGalaxy.ID.ToString("00"));
+			for (int i = 0; i < GalaxyManager.PLANETNUM_IN_GALAXY; i++)
+			{
+				Transform cSelect = Child(cPage, "Select" + i.ToString("00"));
+				cSelect.localPosition = new Vector3(100f * i, 0f, 0f);
+				cSelect.gameObject.AddComponent<UIButton>();
+				if (i == GalaxyManager.PLANETNUM_IN_GALAXY - 1)
+				{
+					cSelect.gameObject.AddComponent<Animation>();
+				}
+				foreach (string strPart in new[] { "Planet", "Back", "Comp", "New", "Clear" })
+				{
+					Child(cSelect, strPart).gameObject.AddComponent<UISprite>();
+				}
+				Child(cSelect, "Rank").gameObject.AddComponent<UILabel>();
+				Transform cGauge = Child(cSelect, "GaugeFrame");
+				cGauge.gameObject.AddComponent<UISprite>();
+				Child(cGauge, "Gauge").gameObject.AddComponent<UISprite>();
+				Child(cSelect, "NumProgress").gameObject.AddComponent<UILabel>();
+				Child(cSelect, "Obj_Blind").gameObject.AddComponent<UIWidget>();
+			}
+		}
+		cWorld.m_objSushiStallRoot.AddComponent<TweenPosition>();
+		cWorld.m_objSushiStallRoot.AddComponent<TweenScale>();
+		if (EffectManager.s_cInstance != null)
+		{
+			GameObject cBooster = EffectManager.s_cInstance.LoadResource(EffectID.EEFECT_ID.eEF_YTI_BOOSTER_01);
+			if (cBooster != null && cBooster.GetComponent<ParticleSystem>() == null)
+			{
+				cBooster.AddComponent<ParticleSystem>();
+			}
+		}
+	}
+
+	static Transform Child(Transform cParent, string strName)
+	{
+		var cChild = new GameObject(strName).transform;
+		cChild.parent = cParent;
+		return cChild;
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the program (the host) as its own process on typed commands, in a working folder of its
+/// own (save files, the Kii store), and hands back what it printed.
+/// </summary>
+public sealed class HostRun : IDisposable
+{
+	public readonly string WorkDir = Path.Combine(Path.GetTempPath(), "hostrun_" + Guid.NewGuid().ToString("N"));
+
+	public HostRun()
+	{
+		Directory.CreateDirectory(WorkDir);
+	}
+
+	/// <summary>The repository's Resources folder.</summary>
+	public static string ResourcesDir([System.Runtime.CompilerServices.CallerFilePath] string strSource = "")
+	{
+		for (var d = new DirectoryInfo(Path.GetDirectoryName(strSource)); d != null; d = d.Parent)
+		{
+			if (File.Exists(Path.Combine(d.FullName, "Game.sln")))
+			{
+				return Path.Combine(d.FullName, "Resources");
+			}
+		}
+		throw new DirectoryNotFoundException("Game.sln");
+	}
+
+	/// <summary>Starts the host with these commands (and optional arguments) and waits for it.</summary>
+	public string Run(string strCommands, string strArgs = "")
+	{
+		string strFile = Path.Combine(WorkDir, "commands.txt");
+		File.WriteAllText(strFile, strCommands.Replace("\r", "") + "\nquit\n");
+		var cInfo = new ProcessStartInfo("dotnet", "\"" + typeof(GameHost).Assembly.Location + "\" " + strArgs + " \"" + strFile + "\"")
+		{
+			WorkingDirectory = WorkDir,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true,
+			UseShellExecute = false,
+		};
+		cInfo.Environment["UNITY_RESOURCES"] = ResourcesDir();
+		cInfo.Environment.Remove("KII_STORE_DIR");
+		using (Process cProc = Process.Start(cInfo))
+		{
+			var strErr = cProc.StandardError.ReadToEndAsync();
+			string strOut = cProc.StandardOutput.ReadToEnd();
+			Assert.True(cProc.WaitForExit(300000), "the host did not stop");
+			return strOut + strErr.Result;
+		}
+	}
+
+	public void Dispose()
+	{
+		try { Directory.Delete(WorkDir, true); } catch (IOException) { }
+	}
+}

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using KiiCorp.Cloud.Storage;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Issue 7: user data written by a KiiCmd* operation is read back into GameParam by its KiiCmdLoad* command.</summary>
+public class KiiUserDataTest : IDisposable
+{
+	readonly string m_strStore = Path.Combine(Path.GetTempPath(), "kiitest_" + Guid.NewGuid().ToString("N"));
+
+	public KiiUserDataTest()
+	{
+		Engine.Reset();
+		Kii.StoreDir = m_strStore;
+		GameParam.InitParam();
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Kii.StoreDir = null;
+		try { Directory.Delete(m_strStore, true); } catch (IOException) { }
+	}
+
+	/// <summary>Runs a command as APIManager does: Call, then Update each frame until it has a result.</summary>
+	static EAPI_RESULT Run(KiiCmdBase cCmd)
+	{
+		cCmd.Call();
+		for (int i = 0; i < 300 && cCmd.GetResult() == null; i++)
+		{
+			Engine.RunFrame();
+			cCmd.Update();
+		}
+		Assert.NotNull(cCmd.GetResult());
+		return cCmd.GetResult().m_eApiResult;
+	}
+
+	[Fact]
+	public void SushiCollectionCheckIsStoredAndLoadedBackIntoGameParam()
+	{
+		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, Run(new KiiCmdCreateUser("user1", "pass1", "Taro")));
+		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, Run(new KiiCmdLoadCollectionData()));   // creates the collection objects
+		Assert.False(GameParam.GetSushiCollectionCheckFlag(3));
+
+		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, Run(new KiiCmdSushiCollectionCheck(new[] { 3, 5 })));
+
+		// Forget the local copy, then read it back from the store.
+		GameParam.SetSushiCollectionUsrd(new SushiCollectionUsrd());
+		GameParam.InitParam();
+		Assert.False(GameParam.GetSushiCollectionCheckFlag(3));
+		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, Run(new KiiCmdLoadCollectionData()));
+		Assert.True(GameParam.GetSushiCollectionCheckFlag(3));
+		Assert.True(GameParam.GetSushiCollectionCheckFlag(5));
+		Assert.False(GameParam.GetSushiCollectionCheckFlag(4));
+	}
+}
