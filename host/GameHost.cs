@@ -70,6 +70,7 @@ public class GameHost
 	public void Boot(string strScene = null)
 	{
 		Engine.SceneBeforeAwake = BeforeAwake;
+		Engine.OnPlaceholder = Prefabs.OnPlaceholder;
 		foreach (string strName in s_astrBootObjects)
 		{
 			if (strScene != null && strName == "SceneManager")
@@ -122,6 +123,10 @@ public class GameHost
 		}
 		ViewerScenes.BeforeAwake(cComp);
 		WorldScene.BeforeAwake(cComp);
+		StatusScene.BeforeAwake(cComp);
+		BattleScene.BeforeAwake(cComp);
+		GachaShopScene.BeforeAwake(cComp);
+		OthersScene.BeforeAwake(cComp);
 	}
 
 	public void Frames(int nCount)

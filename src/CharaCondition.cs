@@ -5,13 +5,13 @@ using UnityEngine;
 public struct CharaCondition
 {
 	/// <summary>
-	/// default(CharaCondition) leaves both IDs at 0. Reset from s_sInit so "no effect" reads as -1.
+	/// Reset from s_sInit: no effect (0, as EasyPlayEffect answers when none plays) and no action (-1).
 	/// </summary>
 	public ConditionData	m_cConditionData;       // 状態データ
 	public float			m_fTime;                // 効果時間
 	public float			m_fDisTime;             // 効果切れるまでの時間
 	/// <summary>
-	/// A value of -1 means no effect is playing.
+	/// A value of 0 means no effect is playing.
 	/// </summary>
 	public int				m_nEffectPlay;          // 再生中のエフェクト
 	public int				m_nActionID;            // エフェクト制御用
@@ -22,7 +22,7 @@ public struct CharaCondition
 		m_cConditionData = null,
 		m_fTime = 0.0f,
 		m_fDisTime = 0.0f,
-		m_nEffectPlay = -1,
+		m_nEffectPlay = 0,
 		m_nActionID = -1,
 	};
 }

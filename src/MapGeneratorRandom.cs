@@ -10,6 +10,26 @@ public class MapGeneratorRandom : MapGenerator
 	// 内側の壁になる割合
 	private const float WALL_RATE = 0.2f;
 
+	// エリアの分割数（縦横）
+	private const int AREA_DIVISION = 3;
+
+	private int m_nNestNum;
+	private int m_nHouseNum;
+	private int[] m_anAreaStrength;
+
+	/// <summary>
+	/// 現マップ情報とマップ生成情報を用意（フルパラメータ生成用）
+	/// The planet's map size, for this generator and for MapManager's cell/position conversions,
+	/// and its numbers of monster nests and NPC houses.
+	/// </summary>
+	override public void SetPlanetData(ref PlanetData cPlanet)
+	{
+		SetMapSize(cPlanet.GetMapHeight(), cPlanet.GetMapWidth());
+		MapManager.s_cInstance.SetMapSize(m_nMapHeight, m_nMapHeightHalf, m_nMapWidth, m_nMapWidthHalf);
+		m_nNestNum	= cPlanet.GetMonsterNestNum();
+		m_nHouseNum	= cPlanet.GetNPCHouseNum();
+	}
+
 	/// <summary>
 	/// パラメータからマップ生成（フルパラメータ生成用）
 	/// The outer ring is hill wall; every inner cell is drawn from the seed set by SetRandomSeed:
@@ -64,5 +84,98 @@ public class MapGeneratorRandom : MapGenerator
 
 		// 見た目解析
 		AnalyseMapPart();
+
+		// エリア：AREA_DIVISION x AREA_DIVISION blocks; the centre one holds the stall, then come
+		// the monster nests, the NPC houses, and rubble in the rest.
+		m_anAreaID			= new byte[nMapH, nMapW];
+		for(int i = 0; i < nMapH; i++)
+		{
+			for(int j = 0; j < nMapW; j++)
+			{
+				m_anAreaID[i, j]	= (byte)(i * AREA_DIVISION / nMapH * AREA_DIVISION + j * AREA_DIVISION / nMapW);
+			}
+		}
+		int nAreaNum		= AREA_DIVISION * AREA_DIVISION;
+		m_anAreaStrength	= new int[nAreaNum];
+		int nCount			= 0;
+		for(int nArea = 0; nArea < nAreaNum; nArea++)
+		{
+			if(nArea == nAreaNum / 2)
+			{
+				m_anAreaStrength[nArea]	= EAREA_STRENGTH_STALL;
+				continue;
+			}
+			m_anAreaStrength[nArea]	= (nCount < m_nNestNum) ? EAREA_STRENGTH_ENEMY_NEST : (nCount < m_nNestNum + m_nHouseNum) ? EAREA_STRENGTH_NPC_HOUSE : EAREA_STRENGTH_RUBBLE;
+			nCount++;
+		}
+	}
+
+	/// <summary>
+	/// 特殊地形ポイント取得
+	/// The floor nearest the centre of each area.
+	/// </summary>
+	override public Vector3[] GetStrongPosition()
+	{
+		Vector3[] avPosition	= new Vector3[m_anAreaStrength.Length];
+		for(int nArea = 0; nArea < avPosition.Length; nArea++)
+		{
+			int nPosH			= (nArea / AREA_DIVISION * 2 + 1) * m_nMapHeight / (AREA_DIVISION * 2);
+			int nPosW			= (nArea % AREA_DIVISION * 2 + 1) * m_nMapWidth / (AREA_DIVISION * 2);
+			avPosition[nArea]	= MapManager.EasyPointToPosition(nPosH, nPosW);
+			NearestFloor(ref avPosition[nArea]);
+		}
+		return (avPosition);
+	}
+
+	/// <summary>
+	/// エリア強度情報取得
+	/// </summary>
+	override public int[] GetAreaStrength()
+	{
+		return (m_anAreaStrength);
+	}
+
+	/// <summary>
+	/// エリア強度情報設定
+	/// </summary>
+	override public void SetAreaStrength(int nAreaID, int nStrength)
+	{
+		m_anAreaStrength[nAreaID]	= nStrength;
+	}
+
+	/// <summary>
+	/// 屋台ポイント取得
+	/// The floor nearest the map's centre.
+	/// </summary>
+	override public Vector3 GetStallPosition()
+	{
+		Vector3 vPosition = GlobalParam.vZero;
+		NearestFloor(ref vPosition);
+		return (vPosition);
+	}
+
+	/// <summary>
+	/// プレイヤーポイント
+	/// The player starts at the stall.
+	/// </summary>
+	override public void PlacePlayer(ref Vector3 rvPosition)
+	{
+		rvPosition = GetStallPosition();
+	}
+
+	/// <summary>
+	/// 敵配置
+	/// Each enemy stands on the floor nearest a random inner cell.
+	/// </summary>
+	override public void PlaceEnemy(ref PlaceEnemyInfo[] acPlaceEnemyInfo)
+	{
+		foreach(PlaceEnemyInfo cInfo in acPlaceEnemyInfo)
+		{
+			if(cInfo != null)
+			{
+				cInfo.m_vPosition = MapManager.EasyPointToPosition(Random.Range(1, m_nMapHeight - 1), Random.Range(1, m_nMapWidth - 1));
+				NearestFloor(ref cInfo.m_vPosition);
+			}
+		}
 	}
 }

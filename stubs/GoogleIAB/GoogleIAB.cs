@@ -1,7 +1,8 @@
 // Stand-in for Prime31's Google in-app billing plug-in (GoogleIAB, GooglePurchase, GoogleSkuInfo),
-// used by StoreManager. It answers unpaid: billing is supported, the store lists no product and the
-// inventory holds no purchase, and a purchase attempt ends in purchaseFailedEvent. Only a test's own
-// call (TestAddSku, TestSetPurchased) lists a product or lets a purchase succeed.
+// used by StoreManager. It answers unpaid: billing is supported, the store lists the products its
+// console was given (AddSku; the host gives the app's coral packs), the inventory holds no purchase,
+// and a purchase attempt ends in purchaseFailedEvent. Only a test's own call (TestSetPurchased) lets
+// a purchase succeed.
 // Results arrive as GoogleIABManager's events on a later frame.
 using System.Collections.Generic;
 
@@ -60,9 +61,10 @@ public static class GoogleIAB
 		}
 	}
 
-	/// <summary>Test only: the store lists this product from now on.</summary>
-	public static void TestAddSku(string productId, string title, string description, long priceAmountMicros)
+	/// <summary>The store's console: the store lists this product from now on (once, with the latest details).</summary>
+	public static void AddSku(string productId, string title, string description, long priceAmountMicros)
 	{
+		s_Catalogue.RemoveAll(s => s.productId == productId);
 		s_Catalogue.Add(new GoogleSkuInfo() { productId = productId, title = title, description = description, priceAmountMicros = priceAmountMicros });
 	}
 

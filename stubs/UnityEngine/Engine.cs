@@ -57,6 +57,10 @@ namespace UnityEngine
 		/// <summary>What a loaded scene's inspector held: set on each component of the scene before it wakes.</summary>
 		public static Action<Component> SceneBeforeAwake;
 
+		/// <summary>What a prefab held, for a placeholder prefab that Resources.Load builds: called with the path
+		/// and the new object (an asset, not woken), so the host can add the components and children it carried.</summary>
+		public static Action<string, GameObject> OnPlaceholder;
+
 		/// <summary>What Application.LoadLevel does, at once.</summary>
 		public static void LoadScene(string name) { Scenes.Load(name, false); }
 

@@ -76,6 +76,15 @@ namespace UnityEngine
 			return go;
 		}
 
+		/// <summary>Runs the action with new objects made as parts of an asset (not registered, not woken).</summary>
+		internal static void AsAsset(Action action)
+		{
+			bool was = GameObject.s_buildingAsset;
+			GameObject.s_buildingAsset = true;
+			try { action(); }
+			finally { GameObject.s_buildingAsset = was; }
+		}
+
 		static void Fill(Component c, List<Component> reuse, Assembly game)
 		{
 			foreach (FieldInfo f in Cloner.Fields(c.GetType()))

@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Resources, TextAsset, ScriptableObject, WWW and AssetBundle.
 // Resources.Load reads Engine.ResourcesRoot/<path>.<any extension>; art that has no file (a GameObject,
 // texture or clip) is a blank placeholder named after the path's last part, and a placeholder GameObject
-// whose name is a component class carries that class (built by the loader, see Loader.cs). A TextAsset
+// whose name is a component class carries that class (built by the loader, see Loader.cs), plus what the
+// host's Engine.OnPlaceholder adds for that path (what the prefab carried). A TextAsset
 // with no file is null, so the game's own null checks stay in force.
 using System;
 using System.Collections.Generic;
@@ -102,15 +103,22 @@ namespace UnityEngine
 			if (type == typeof(Object) || type == typeof(GameObject))
 			{
 				Type game = Loader.FindComponentType(name);
-				return Loader.Build(name, game != null ? new[] { game } : Type.EmptyTypes, true);
+				return Prefab(path, name, game != null ? new[] { game } : Type.EmptyTypes);
 			}
 			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
-				return Loader.Build(name, new[] { type }, true).GetComponent(type);
+				return Prefab(path, name, new[] { type }).GetComponent(type);
 			if (type.IsAssignableFrom(typeof(Texture2D))) return new Texture2D(2, 2) { name = name };
 			if (type == typeof(AudioClip)) return new AudioClip { name = name };
 			if (type == typeof(Material)) return new Material((Shader)null) { name = name };
 			if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) { Object so = ScriptableObject.CreateInstance(type); so.name = name; return so; }
 			return null;
+		}
+
+		static GameObject Prefab(string path, string name, Type[] components)
+		{
+			GameObject go = Loader.Build(name, components, true);
+			if (Engine.OnPlaceholder != null) Loader.AsAsset(() => Engine.OnPlaceholder(path, go));
+			return go;
 		}
 
 		internal static void Reset() { s_cache.Clear(); }

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// What the game's prefabs carried, for the placeholders that Resources.Load builds in their place
+/// (Engine.OnPlaceholder): the components, children and inspector values, by resource path.
+/// </summary>
+public static class Prefabs
+{
+	static readonly Dictionary<string, Action<GameObject>> s_cTable = new Dictionary<string, Action<GameObject>>
+	{
+		// A map part: a mesh with a material.
+		{ "Map/MapPart", cObj =>
+			{
+				cObj.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = "MapPart", vertexCount = 24 };
+				cObj.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("MapPart"));
+			} },
+		// The part set: each part list holds one part.
+		{ "Map/MapPartData", cObj =>
+			{
+				MapPartData cPartData = cObj.GetComponent<MapPartData>();
+				foreach (FieldInfo cField in typeof(MapPartData).GetFields())
+				{
+					if (cField.FieldType == typeof(List<GameObject>))
+					{
+						((List<GameObject>)cField.GetValue(cPartData)).Add((GameObject)Resources.Load("Map/MapPart"));
+					}
+				}
+			} },
+		// The map set combines the parts with its Mesh Baker.
+		{ "Map/1.0.0/MapSet", cObj => cObj.AddComponent<CombineMultiMeshSet>().m_cMeshBakerPrefab = BakerPrefab() },
+		// An area's strong point: a collider and the three models it switches between.
+		{ "object/1.0.0/gim_common/gim_strong_point", cObj =>
+			{
+				ObjectStrongPoint cPoint = cObj.AddComponent<ObjectStrongPoint>();
+				cObj.AddComponent<BoxCollider>();
+				cPoint.m_cEnemyNest = Model(cObj, "EnemyNest");
+				cPoint.m_cNeutralRubble = Model(cObj, "NeutralRubble");
+				cPoint.m_cNPCHouse = Model(cObj, "NPCHouse");
+			} },
+		// The stall bodies: four seats along the counter and the joints the two weapons sit on.
+		{ "SushiStall/Parts/gim_yatai_01", StallBody },
+		{ "SushiStall/Parts/gim_yatai_02", StallBody },
+		// The stall weapons: a body, the arm that turns to its target and the muzzle.
+		{ "SushiStall/Weapon/gim_heiki_non", StallWeapon },
+		{ "SushiStall/Weapon/gim_heiki_gatling", StallWeapon },
+		{ "SushiStall/Weapon/gim_heiki_laser", StallWeapon },
+	};
+
+	static void StallBody(GameObject cObj)
+	{
+		for (int i = 0; i < 4; i++)
+		{
+			Node(cObj, "seat" + i.ToString("00"), new Vector3(i - 1.5f, 0f, 1.2f));
+		}
+		Node(cObj, "weapon_front", new Vector3(0f, 1.5f, 1f));
+		Node(cObj, "weapon_back", new Vector3(0f, 1.5f, -1f));
+	}
+
+	static void StallWeapon(GameObject cObj)
+	{
+		Node(Node(Node(cObj, "body", Vector3.zero), "arm", Vector3.zero), "effect", new Vector3(0f, 0f, 0.5f));
+	}
+
+	/// <summary>Adds what the prefab at that path carried to its placeholder.</summary>
+	public static void OnPlaceholder(string strPath, GameObject cObj)
+	{
+		if (s_cTable.TryGetValue(strPath, out Action<GameObject> cSupply))
+		{
+			cSupply(cObj);
+		}
+	}
+
+	/// <summary>An empty child at that local position.</summary>
+	static GameObject Node(GameObject cParent, string strName, Vector3 vLocalPos)
+	{
+		var cChild = new GameObject(strName);
+		cChild.transform.parent = cParent.transform;
+		cChild.transform.localPosition = vLocalPos;
+		return cChild;
+	}
+
+	/// <summary>A child with a model: a renderer with a material.</summary>
+	static GameObject Model(GameObject cParent, string strName)
+	{
+		var cChild = new GameObject(strName);
+		cChild.transform.parent = cParent.transform;
+		cChild.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find(strName));
+		return cChild;
+	}
+
+	/// <summary>The Mesh Baker prefab that the map set and CharaManager held.</summary>
+	public static GameObject BakerPrefab()
+	{
+		return Resources.Load<MB3_MeshBaker>("Map/MB3_MeshBaker").gameObject;
+	}
+}
