@@ -5,8 +5,9 @@ using UnityEngine;
 /// <summary>
 /// What the battle scene held beside SceneAction, built when it wakes: the camera, the battle HUD
 /// (BattleUIManager and its parts, wired by the loader), the skill and dodge buttons, and the groups
-/// the characters' shadows and the gimmicks go under. Also the stall's projectile templates that the
-/// resident SushiStallWeaponBulletManager held.
+/// the characters' shadows and the gimmicks go under. Also what residents held for the battle: the
+/// player's Mesh Baker prefab (CharaManager) and the stall's projectile templates
+/// (SushiStallWeaponBulletManager).
 /// </summary>
 public static class BattleScene
 {
@@ -37,6 +38,10 @@ public static class BattleScene
 			Get<List<GameObject>>(cStall, "m_RoutePos").Add(Child<Transform>(cStall.transform, "RouteR", new Vector3(3f, 0f, 0f)).gameObject);
 			new GameObject("Group_ShdowChara");
 			new GameObject("Group_Gimmick");
+		}
+		if (cComp is CharaManager cCharaManager)
+		{
+			cCharaManager.m_cMeshBakerPrefab = Prefabs.BakerPrefab();
 		}
 		if (cComp is SushiStallWeaponBulletManager cBullets)
 		{

@@ -1,3 +1,6 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -11,22 +14,55 @@ public class StoryEventJobTest
 	const string FIRST_LAUNCH = "frames 300\ntap UITitle OK\nframes 60\ntap UITerms Select02\nframes 60\n"
 		+ "set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 300\n";
 
+	/// <summary>What each `show` printed, in order.</summary>
+	static string[] Shows(string strLog)
+	{
+		return strLog.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray();
+	}
+
 	[Fact]
-	public void OpeningEventPlaysOnFirstLaunchAndItsFlagIsSaved()
+	public void EventsPlayTapThroughAndTheirFlagsAndParamsAreSavedAndOpenTheStallMenu()
 	{
 		using (var run = new HostRun())
 		{
-			string log = run.Run(FIRST_LAUNCH + "show\ntap UIBustupEventWindow Tap\nframes 60\ncall GameParam GetEventFlag 1");
-			Assert.Contains("[ Check Event Timing : eBEBOOT_OPENING ] [ Find Event ID : 1 ]", log);
-			Assert.Contains("m_cMessage: EVENT 0001", log);
-			Assert.Contains("m_cCharaLeft: [ui_event_chr_001]", log);
-			Assert.Contains("GameParam.GetEventFlag = True", log);
+			string strLog = run.Run(FIRST_LAUNCH + "show\ntap UIBustupEventWindow Tap\nframes 60\ncall GameParam GetEventFlag 1");
+			string[] astrShow = Shows(strLog);
+			Assert.Contains("[ Check Event Timing : eBEBOOT_OPENING ] [ Find Event ID : 1 ]", strLog);
+			Assert.Contains("m_cMessage: EVENT 0001", astrShow[0]);
+			Assert.Contains("m_cCharaLeft: [ui_event_chr_001]", astrShow[0]);
+			Assert.Contains("GameParam.GetEventFlag = True", strLog);
 
-			// The next launch reads the flag back from the server and does not play the opening again.
-			log = run.Run("frames 300\ntap UITitle OK\nframes 300\ncall GameParam GetEventFlag 1\ncall GameParam GetEventFlag 3");
-			Assert.Contains("[ Check Event Timing : eBEBOOT_OPENING ] [ Find Event ID : 0 ]", log);
-			Assert.Contains("GameParam.GetEventFlag = True", log);
-			Assert.Contains("GameParam.GetEventFlag = False", log);
+			// stands for the tutorial's clear (job 5), as StartupJobTest does: the next launch goes to the galaxy map
+			string strBasic = Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), "user_basic.json", SearchOption.AllDirectories).Single();
+			File.WriteAllText(strBasic, Regex.Replace(File.ReadAllText(strBasic), "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 100"));
+
+			strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\n"
+				+ "call GameParam GetEventFlag 1\ntap UIMenuTop Category03\nframes 30\nshow\n"
+				+ "call BustupEventManager EasyPlayEvent 3\nframes 10\nshow\ntap UIBustupEventWindow Tap\nframes 10\nshow\n"
+				+ "tap UIBustupEventWindow Tap\nframes 60\nshow\ntap UIBustupEventWindow Tap\nframes 100\nshow\n"
+				+ "tap UIBustupEventWindow Tap\nframes 60\nshow\n"
+				+ "call GameParam GetEventFlag 3\ncall GameParam GetEventFlag 4\ncall GameParam GetEventParam 2\n"
+				+ "call GameParam GetStallTypeUnlock 2\ncall BustupEventManager EasyCheckStartEvent eBEBOOT_COMMON\n"
+				+ "tap UIMenuTop Category03\nframes 30\nshow");
+			astrShow = Shows(strLog);
+			Assert.StartsWith("scene: SceneWorld", astrShow[0]);
+			Assert.Contains("GameParam.GetEventFlag = True", strLog.Substring(0, strLog.IndexOf("EasyPlayEvent")));	// read back from the server
+			Assert.DoesNotContain("UISushiStallTop [Open]", astrShow[0]);	// param 2 not set yet: the stall button is locked
+			Assert.Contains("m_cMessage: Welcome back to the stall.", astrShow[1]);
+			Assert.Contains("m_cCharaRight: [ui_event_chr_009]", astrShow[1]);
+			Assert.Contains("m_cMessage: Let's set it up!", astrShow[2]);
+			Assert.Contains("m_cCharaLeft: [ui_event_chr_001]", astrShow[2]);
+			Assert.Contains("m_cMessage: The stall is yours now.", astrShow[3]);
+			Assert.Contains("m_cStill: [still_001]", astrShow[3]);
+			Assert.Contains("m_cMessage: Customise it from the stall menu.", astrShow[4]);	// the chained event
+			Assert.DoesNotContain("m_cCharaLeft", astrShow[4]);
+			Assert.Contains("ui UIBustupEventWindow [Close]", astrShow[5]);
+			Assert.DoesNotContain("m_cChara", astrShow[5]);
+			Assert.DoesNotContain("GameParam.GetEventFlag = False", strLog);
+			Assert.Contains("GameParam.GetEventParam = 1", strLog);
+			Assert.Contains("GameParam.GetStallTypeUnlock = True", strLog);
+			Assert.Contains("BustupEventManager.EasyCheckStartEvent = 0", strLog);	// both played: neither is chosen again
+			Assert.Contains("ui UISushiStallTop [Open]", astrShow[6]);
 		}
 	}
 

@@ -5,7 +5,8 @@
 // points), and a store purchase is never verified, so nothing is paid.
 // Its own data is kept in the store as app-scope objects: gs_app_user_tbl/<Kii user ID> holds
 // appUserId, paidPoint, paidPointFree, paymentTotal, loginDays and lastLoginDay (a test may put
-// paid points there); gs_paid_point_present_tbl/<id> holds the paidPoint of a paid-point present.
+// paid points there); gs_paid_point_present_tbl/<id> holds the paidPoint of a paid-point present;
+// gs_information_tbl/<id> holds a notice (order, startTimestamp, title, content) that get_information lists.
 using System;
 using JsonOrg;
 using LitJson;
@@ -28,6 +29,7 @@ namespace KiiCorp.Cloud.Storage
 
 		const string BN_APP_USER = "gs_app_user_tbl";
 		const string BN_PAID_POINT_PRESENT = "gs_paid_point_present_tbl";
+		const string BN_INFORMATION = "gs_information_tbl";
 		const string BN_PRESENTBOX = "us_user_presentbox_tbl";
 		const string BN_SKILL_ITEM = "us_skill_item_tbl";
 
@@ -54,7 +56,7 @@ namespace KiiCorp.Cloud.Storage
 			case "open_present":
 				return OpenPresent(kiiUserId, scope, Str(req, "presentObjectId")).ToString();
 			case "get_information":
-				return Reply(SUCCESS).Put("infoList", new JsonArray()).ToString();
+				return Information().ToString();
 			case "request_operation":
 				return RequestOperation(kiiUserId, scope, req).ToString();
 			case "buy_lottery_skill":
@@ -122,6 +124,16 @@ namespace KiiCorp.Cloud.Storage
 			user["lastLoginDay"] = new JsonData(today);
 			SaveAppUser(kiiUserId, user);
 			return Reply(SUCCESS).Put("loginDays", user["loginDays"]);
+		}
+
+		/// <summary>The notices the store holds, in the shape of InfomationUsrd.</summary>
+		static JsonObject Information()
+		{
+			JsonArray list = new JsonArray();
+			foreach (KiiObject o in KiiStore.List(string.Empty, BN_INFORMATION))
+				list.Put(new JsonObject().Put("order", o.GetInt("order", 0)).Put("startTimestamp", o.GetLong("startTimestamp", 0))
+					.Put("title", o.GetString("title", string.Empty)).Put("content", o.GetString("content", string.Empty)));
+			return Reply(SUCCESS).Put("infoList", list);
 		}
 
 		/// <summary>Moves a paid-point present's points to the user and marks the present opened.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the legacy Animation component: named states with lengths whose time advances while
 // they play. Clips come from assets that are not here, so a state asked for by name without a clip is
-// made on the spot with zero length: a UI transition then ends at once.
+// made on the spot with zero length: a UI transition then ends at once. A clip's events (what the clip
+// asset held) call their function on the animated object, as SendMessage, when its time passes them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +16,14 @@ namespace UnityEngine
 		/// <summary>Read-only in Unity; settable here so that a harness can give a clip the length its asset had.</summary>
 		public float length { get; set; }
 		public WrapMode wrapMode { get; set; }
+		internal readonly List<AnimationEvent> m_events = new List<AnimationEvent>();
+		public void AddEvent(AnimationEvent evt) { m_events.Add(evt); }
+	}
+
+	public sealed class AnimationEvent
+	{
+		public string functionName { get; set; }
+		public float time { get; set; }
 	}
 
 	public class TrackedReference
@@ -58,8 +67,13 @@ namespace UnityEngine
 		internal void Tick(float dt)
 		{
 			if (!m_playing) return;
+			float from = time;
 			time += dt * speed;
-			if (!Loops && time >= length) { m_playing = false; time = 0f; }
+			bool end = !Loops && time >= length;
+			if (m_clip != null)
+				foreach (AnimationEvent e in m_clip.m_events.ToArray())
+					if (e.time >= from && (e.time < time || end)) m_animation.gameObject.SendMessage(e.functionName);
+			if (end) { m_playing = false; time = 0f; }
 		}
 	}
 
