@@ -126,6 +126,7 @@ public class GameHost
 		StatusScene.BeforeAwake(cComp);
 		BattleScene.BeforeAwake(cComp);
 		GachaShopScene.BeforeAwake(cComp);
+		StallScene.BeforeAwake(cComp);
 		OthersScene.BeforeAwake(cComp);
 	}
 

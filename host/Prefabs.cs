@@ -40,6 +40,21 @@ public static class Prefabs
 				cPoint.m_cNeutralRubble = Model(cObj, "NeutralRubble");
 				cPoint.m_cNPCHouse = Model(cObj, "NPCHouse");
 			} },
+		// The characters' motions (names as motion_db gives them): the moves loop, the others play once.
+		{ "Motion/Animation", cObj =>
+			{
+				Animation cAnim = cObj.GetComponent<Animation>();
+				foreach (string strMove in new[] { "idle", "walk", "run" })
+				{
+					cAnim.AddClip(new AnimationClip { name = strMove, length = 1f, wrapMode = WrapMode.Loop }, strMove);
+				}
+				cAnim.AddClip(new AnimationClip { name = "attack", length = 0.5f }, "attack");
+				cAnim.AddClip(new AnimationClip { name = "damage", length = 0.3f }, "damage");
+				cAnim.AddClip(new AnimationClip { name = "dead", length = 1f }, "dead");
+			} },
+		// The cut-in camera and the point it looks at, each moved by its animation.
+		{ "CameraMotion/EvMotionObj", cObj => { cObj.AddComponent<Animation>(); cObj.AddComponent<EventCamera>(); } },
+		{ "CameraMotion/EvMotionLookAtObj", cObj => cObj.AddComponent<Animation>() },
 		// The stall bodies: four seats along the counter and the joints the two weapons sit on.
 		{ "SushiStall/Parts/gim_yatai_01", StallBody },
 		{ "SushiStall/Parts/gim_yatai_02", StallBody },
@@ -64,10 +79,38 @@ public static class Prefabs
 		Node(Node(Node(cObj, "body", Vector3.zero), "arm", Vector3.zero), "effect", new Vector3(0f, 0f, 0.5f));
 	}
 
+	/// <summary>What every prefab in a folder carried.</summary>
+	static readonly Dictionary<string, Action<GameObject>> s_cFolders = new Dictionary<string, Action<GameObject>>
+	{
+		// A character: its skeleton down to the wrists the weapons attach to, and a skinned mesh.
+		{ "Chara/Model/1.0.0/", cObj =>
+			{
+				foreach (string strJoint in new[] { WeaponManager.c_strJointLeft, WeaponManager.c_strJointRight })
+				{
+					Transform cNode = cObj.transform;
+					foreach (string strName in strJoint.Split('/'))
+					{
+						cNode = cNode.Find(strName) ?? Node(cNode.gameObject, strName, Vector3.zero).transform;
+					}
+				}
+				GameObject cMesh = Node(cObj, "mesh", Vector3.zero);
+				SkinnedMeshRenderer cSkin = cMesh.AddComponent<SkinnedMeshRenderer>();
+				cSkin.sharedMesh = new Mesh { name = cObj.name, vertexCount = 500 };
+				cSkin.sharedMaterial = new Material(Shader.Find("Chara")) { name = cObj.name };
+			} },
+		// A weapon: its mesh and the point its attack effects start from.
+		{ "Weapon/Model/1.0.0/", cObj =>
+			{
+				Node(cObj, "null_effect", new Vector3(0f, 0f, 0.8f));
+				cObj.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = cObj.name, vertexCount = 100 };
+				cObj.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Weapon")) { name = cObj.name };
+			} },
+	};
+
 	/// <summary>Adds what the prefab at that path carried to its placeholder.</summary>
 	public static void OnPlaceholder(string strPath, GameObject cObj)
 	{
-		if (s_cTable.TryGetValue(strPath, out Action<GameObject> cSupply))
+		if (s_cTable.TryGetValue(strPath, out Action<GameObject> cSupply) || s_cFolders.TryGetValue(strPath.Substring(0, strPath.LastIndexOf('/') + 1), out cSupply))
 		{
 			cSupply(cObj);
 		}

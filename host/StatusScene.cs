@@ -127,7 +127,7 @@ public static class StatusScene
 			Cell(Child(cPlate, strCell), astrParts);
 			lcPlate.Add(cPlate.gameObject);
 		}
-		Cell(Child(Get<GameObject>(cUI, "m_cStrengthResult").transform, strCell), astrParts);
+		Cell(Child(Get<GameObject>(cUI, "m_cStrengthResult").transform, "WeaponList"), astrParts);	// both screens' result cell
 	}
 
 	/// <summary>Gives a cell its parts: a label where the name says so, otherwise a sprite.</summary>

@@ -5,11 +5,19 @@ using UnityEngine;
 /// "GalaxyNN" page per galaxy of the table, each with the planet buttons "Select00".."Select10"
 /// and their parts (names as UIWorld.SetupGalaxyGameObject reads them); the stall root's move and
 /// scale tweens; the boss button's animation; and the particle system of the stall's booster effect.
+/// Beside the world UI, the quest detail panel (UIWorldQuest) with its five challenge rows; and the
+/// events of the page clips: UIWorld's page turn calls EventGalaxyChange, the background's clips
+/// call their end events.
 /// </summary>
 public static class WorldScene
 {
 	public static void BeforeAwake(Component cComp)
 	{
+		if (cComp is UIWorldBG)
+		{
+			Clips(cComp, "ChangePageEndEvent", "UIBG_Next", "UIBG_Prev");
+			Clips(cComp, "ChangePageFirstEndEvent", "UIBG_Start");
+		}
 		if (!(cComp is UIWorld cWorld) || GalaxyManager.s_cInstance == null)
 		{
 			return;
@@ -42,6 +50,8 @@ public static class WorldScene
 				Child(cSelect, "Obj_Blind").gameObject.AddComponent<UIWidget>();
 			}
 		}
+		Clips(cWorld, "EventGalaxyChange", "UIPlanet_Page", "UIPlanet_PageL");
+		Engine.CreateBootObject("UIWorldQuest", QuestRows, typeof(UIWorldQuest)).transform.parent = cWorld.transform.parent;
 		cWorld.m_objSushiStallRoot.AddComponent<TweenPosition>();
 		cWorld.m_objSushiStallRoot.AddComponent<TweenScale>();
 		if (EffectManager.s_cInstance != null)
@@ -51,6 +61,45 @@ public static class WorldScene
 			{
 				cBooster.AddComponent<ParticleSystem>();
 			}
+		}
+	}
+
+	static void QuestRows(Component cComp)
+	{
+		if (!(cComp is UIWorldQuest))
+		{
+			return;
+		}
+		var lstRow = (System.Collections.Generic.List<GameObject>)typeof(UIWorldQuest)
+			.GetField("m_cQuestObject", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(cComp);
+		for (int i = 0; i < GalaxyManager.CHALLENGE_NUM; i++)
+		{
+			Transform cRow = Child(cComp.transform, "Quest" + i.ToString("00"));
+			foreach (string strLabel in new[] { "Label_QuestTitle", "Label_Count", "Label_RewradItem" })
+			{
+				Child(cRow, strLabel).gameObject.AddComponent<UILabel>();
+			}
+			foreach (string strSprite in new[] { "Sprite_CheckIcon", "Sprite_ItemIcon", "Sprite_giftIcon" })
+			{
+				Child(cRow, strSprite).gameObject.AddComponent<UISprite>();
+			}
+			lstRow.Add(cRow.gameObject);
+		}
+	}
+
+	/// <summary>Clips of these names on the object's animation, each with the event calling the function at its start.</summary>
+	static void Clips(Component cComp, string strFunction, params string[] astrClip)
+	{
+		Animation cAnim = cComp.GetComponent<Animation>();
+		if (cAnim == null)
+		{
+			cAnim = cComp.gameObject.AddComponent<Animation>();
+		}
+		foreach (string strClip in astrClip)
+		{
+			var cClip = new AnimationClip();
+			cClip.AddEvent(new AnimationEvent { functionName = strFunction });
+			cAnim.AddClip(cClip, strClip);
 		}
 	}
 
