@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -11,12 +12,35 @@ using UnityEngine;
 /// </summary>
 public static class BattleScene
 {
+	/// <summary>The HUD's pools: part.field.count.</summary>
+	static readonly string[] s_astrPools =
+	{
+		"UIEnemyGauge.m_GaugeUnits.4", "UIDamage.m_Damages.8", "UIExp.m_cExp.8", "UINestBreak.m_cNestBreak.2",
+		"UIPay.m_cUIPayUnit.4", "UIPredationTarget.m_TargetUnits.4", "UIGameInfo.m_cMasctChara.3",
+		"UIGameInfo.m_cInfoLabel.3", "UIGameInfo.m_cAnimation.3", "UITrackBallRing.m_arrRings.8", "UITrackBallRing.m_arrRingsAdd.8",
+	};
+
 	public static void BeforeAwake(Component cComp)
 	{
 		if (cComp is SceneAction)
 		{
 			new GameObject(GameObjectDefine.CAMERA, typeof(Camera));
-			Engine.CreateBootObject("BattleUIManager", typeof(BattleUIManager));
+			// The HUD's parts each play their show and hide animations; the pooled ones hold their units.
+			foreach (MonoBehaviour cPart in Engine.CreateBootObject("BattleUIManager", typeof(BattleUIManager)).GetComponentsInChildren<MonoBehaviour>())
+			{
+				if (cPart.GetComponent<Animation>() == null)
+				{
+					cPart.gameObject.AddComponent<Animation>();
+				}
+				foreach (string strPool in s_astrPools)
+				{
+					string[] astr = strPool.Split('.');
+					if (cPart.GetType().Name == astr[0])
+					{
+						Pool(cPart, astr[1], int.Parse(astr[2]));
+					}
+				}
+			}
 			// The skill button's two slots (gauge, full overlay, animation) and the dodge button's two cooldown sprites.
 			UISkillButton cSkill = Engine.CreateBootObject<UISkillButton>("UISkillButton");
 			cSkill.m_cGaugeSprite = Parts<UISprite>(cSkill, "Gauge");
@@ -27,6 +51,9 @@ public static class BattleScene
 			// The stall: the names of its model's seats and weapon nodes (see Prefabs), the point its
 			// distance is measured from, and the two route points customers walk round it by.
 			SushiStall cStall = Engine.CreateBootObject<SushiStall>("SushiStall");
+			BoxCollider cBox = cStall.gameObject.AddComponent<BoxCollider>();
+			cBox.center = new Vector3(0f, 1f, 0f);
+			cBox.size = new Vector3(4f, 2f, 2f);
 			Set(cStall, "m_strSeatName", "seat");
 			Set(cStall, "m_strWeaponBodyName", "body");
 			Set(cStall, "m_strWeaponArmName", "arm");
@@ -38,6 +65,24 @@ public static class BattleScene
 			Get<List<GameObject>>(cStall, "m_RoutePos").Add(Child<Transform>(cStall.transform, "RouteR", new Vector3(3f, 0f, 0f)).gameObject);
 			new GameObject("Group_ShdowChara");
 			new GameObject("Group_Gimmick");
+		}
+		if (cComp is UIResult cResult)
+		{
+			// The result's count plates (clear time, kills, experience, sales), each with its count
+			// label and count-up clip, and one icon per challenge with its sushi icon, light and clip.
+			for (int i = 0; i < 4; i++)
+			{
+				Animation cPlate = Clip(Child<Animation>(cResult.transform, "Plate" + i), "CountUp");
+				Child<UILabel>(cPlate.transform, "Label_Count");
+				Get<List<GameObject>>(cResult, "m_cParentResult").Add(cPlate.gameObject);
+			}
+			for (int i = 0; i < GalaxyManager.CHALLENGE_NUM; i++)
+			{
+				UISprite cIcon = Child<UISprite>(cResult.transform, "Quest" + i);
+				Clip(cIcon.gameObject.AddComponent<Animation>(), "Check");
+				Child<UISprite>(Child<UISprite>(cIcon.transform, "SushiIcon").transform, "AddLight");
+				Get<List<UISprite>>(cResult, "m_cQuestParent").Add(cIcon);
+			}
 		}
 		if (cComp is CharaManager cCharaManager)
 		{
@@ -62,6 +107,35 @@ public static class BattleScene
 		cChild.transform.parent = cParent;
 		cChild.transform.localPosition = vLocalPos;
 		return cChild.GetComponent<T>() ?? cChild.AddComponent<T>();
+	}
+
+	/// <summary>Fills a pool (an array or a list of parts) with parts built and wired as the loader does.</summary>
+	static void Pool(Component cOwner, string strField, int nCount)
+	{
+		FieldInfo cField = Field(cOwner, strField);
+		Type cType = cField.FieldType.IsArray ? cField.FieldType.GetElementType() : cField.FieldType.GetGenericArguments()[0];
+		Array acPart = Array.CreateInstance(cType, nCount);
+		for (int i = 0; i < nCount; i++)
+		{
+			GameObject cObj = Engine.CreateBootObject(strField + i, cType);
+			cObj.transform.parent = cOwner.transform;
+			foreach (Transform cNode in cObj.GetComponentsInChildren<Transform>())
+			{
+				if (cNode.GetComponent<Animation>() == null)
+				{
+					cNode.gameObject.AddComponent<Animation>();
+				}
+			}
+			acPart.SetValue(cObj.GetComponent(cType), i);
+		}
+		cField.SetValue(cOwner, cField.FieldType.IsArray ? acPart : Activator.CreateInstance(cField.FieldType, acPart));
+	}
+
+	/// <summary>The animation with a half-second clip of that name.</summary>
+	static Animation Clip(Animation cAnim, string strName)
+	{
+		cAnim.AddClip(new AnimationClip { name = strName, length = 0.5f }, strName);
+		return cAnim;
 	}
 
 	static FieldInfo Field(object cObj, string strName)

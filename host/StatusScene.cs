@@ -36,6 +36,7 @@ public static class StatusScene
 			GameObject cButton = Get<GameObject>(c, "m_objButton");
 			cButton.name = "CharaSelect00";	// the one button of the list, inside the scroll view
 			cButton.transform.parent = Get<GameObject>(c, "m_ScrollView").transform;
+			cButton.AddComponent<UIButton>();
 			Cell(cButton.transform, "LvLabel", "Gauge", "Icon");
 			Fill(Get<List<UISprite>>(c, "m_cCharaRare"), c, "Rare", 5);
 			Fill(Get<List<UISprite>>(c, "m_cPlusSpr"), c, "PlusSprite", 5);
