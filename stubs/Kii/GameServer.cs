@@ -1,8 +1,8 @@
 // A plain stand-in for the game server (the game's Kii server code), which is not rebuilt. Each
 // endpoint the game calls answers from its request and the local store, in the reply shape that
-// the game's Recv_* class reads; codes 1000-1999 are success. The stand-in has no master data:
-// it knows no prices, so a paid-point spend is never covered and answers 2301 (not enough paid
-// points), and a store purchase is never verified, so nothing is paid.
+// the game's Recv_* class reads; codes 1000-1999 are success. The stand-in has no master data
+// but the shop's lottery table: it knows no prices, so a paid-point spend is never covered and
+// answers 2301 (not enough paid points), and a store purchase is never verified, so nothing is paid.
 // Its own data is kept in the store as app-scope objects: gs_app_user_tbl/<Kii user ID> holds
 // appUserId, paidPoint, paidPointFree, paymentTotal, loginDays and lastLoginDay (a test may put
 // paid points there); gs_paid_point_present_tbl/<id> holds the paidPoint of a paid-point present;
@@ -60,6 +60,10 @@ namespace KiiCorp.Cloud.Storage
 			case "request_operation":
 				return RequestOperation(kiiUserId, scope, req).ToString();
 			case "buy_lottery_skill":
+				if (IsPaidPointLottery((int)Num(req, "lotteryId")))
+				{
+					return Points(Reply(AP_PAID_POINT_NOT_ENOUGH), AppUser(kiiUserId)).ToString();
+				}
 				return LotterySkillItem(kiiUserId, scope).ToString();
 			case "buy_lottery_chara":
 			case "buy_paid_item":
@@ -214,6 +218,28 @@ namespace KiiCorp.Cloud.Storage
 				}
 			}
 			return reply;
+		}
+
+		/// <summary>
+		/// A lottery paid with paid points (type 1 in the shop's lottery table, the one price list the
+		/// server shares with the client) is a paid-point spend, which is never covered.
+		/// </summary>
+		static bool IsPaidPointLottery(int lotteryId)
+		{
+			UnityEngine.TextAsset table = UnityEngine.Resources.Load("shop/lottery_skill", typeof(UnityEngine.TextAsset)) as UnityEngine.TextAsset;
+			if (table == null)
+			{
+				return false;
+			}
+			JsonData rows = JsonMapper.ToObject(table.text)["data"];
+			for (int i = 0; i < rows.Count; i++)
+			{
+				if (Num(rows[i], "ID") == lotteryId)
+				{
+					return Num(rows[i], "type") == 1;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>
