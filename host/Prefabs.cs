@@ -11,13 +11,17 @@ public static class Prefabs
 {
 	static readonly Dictionary<string, Action<GameObject>> s_cTable = new Dictionary<string, Action<GameObject>>
 	{
-		// A map part: a mesh with a material.
-		{ "Map/MapPart", cObj =>
+		// A map part: a mesh with a material under the part's root; a wall's root also holds the
+		// collider that fills its cell (2 units square, as MapManager's part scale).
+		{ "Map/MapPart", cObj => MapMesh(cObj) },
+		{ "Map/MapWallPart", cObj =>
 			{
-				cObj.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = "MapPart", vertexCount = 24 };
-				cObj.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("MapPart"));
+				MapMesh(cObj);
+				BoxCollider cBox = cObj.AddComponent<BoxCollider>();
+				cBox.center = new Vector3(0f, 1f, 0f);
+				cBox.size = new Vector3(2f, 2f, 2f);
 			} },
-		// The part set: each part list holds one part.
+		// The part set: each part list holds one part, a wall for the wall and sea shapes.
 		{ "Map/MapPartData", cObj =>
 			{
 				MapPartData cPartData = cObj.GetComponent<MapPartData>();
@@ -25,7 +29,8 @@ public static class Prefabs
 				{
 					if (cField.FieldType == typeof(List<GameObject>))
 					{
-						((List<GameObject>)cField.GetValue(cPartData)).Add((GameObject)Resources.Load("Map/MapPart"));
+						bool bWall = cField.Name.StartsWith("m_acWall") || cField.Name.StartsWith("m_acSea");
+						((List<GameObject>)cField.GetValue(cPartData)).Add((GameObject)Resources.Load(bWall ? "Map/MapWallPart" : "Map/MapPart"));
 					}
 				}
 			} },
@@ -114,6 +119,13 @@ public static class Prefabs
 		{
 			cSupply(cObj);
 		}
+	}
+
+	static void MapMesh(GameObject cObj)
+	{
+		GameObject cMesh = Node(cObj, "mesh", Vector3.zero);
+		cMesh.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = cObj.name, vertexCount = 24 };
+		cMesh.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("MapPart"));
 	}
 
 	/// <summary>An empty child at that local position.</summary>

@@ -1146,7 +1146,7 @@ public class MapGenerator : MonoBehaviour
 		GameObject cRecvMapPart	= null;
 		
 		// 座標設定
-		Vector3 vPos			= MapManager.EasyPointToPosition(nPosH, nPosW);
+		Vector3 vPos			= MapManager.EasyPointToPosition(nPosH, nPosW, false);
 		
 		// 回転設置
 		Quaternion vRota		= GlobalParam.qIdentity;
@@ -1331,7 +1331,7 @@ public class MapGenerator : MonoBehaviour
 		GameObject cRecvMapPart	= null;
 		
 		// 座標設定
-		Vector3 vPos			= MapManager.EasyPointToPosition(nPosH, nPosW);
+		Vector3 vPos			= MapManager.EasyPointToPosition(nPosH, nPosW, false);
 		
 		// 回転設置
 		Quaternion vRota		= GlobalParam.qIdentity;

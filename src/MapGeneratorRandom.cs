@@ -16,6 +16,7 @@ public class MapGeneratorRandom : MapGenerator
 	private int m_nNestNum;
 	private int m_nHouseNum;
 	private int[] m_anAreaStrength;
+	private Vector3[] m_avStrongPosition;
 
 	/// <summary>
 	/// 現マップ情報とマップ生成情報を用意（フルパラメータ生成用）
@@ -116,15 +117,41 @@ public class MapGeneratorRandom : MapGenerator
 	/// </summary>
 	override public Vector3[] GetStrongPosition()
 	{
-		Vector3[] avPosition	= new Vector3[m_anAreaStrength.Length];
+		if(m_avStrongPosition == null)
+		{
+			m_avStrongPosition	= new Vector3[m_anAreaStrength.Length];
+			for(int nArea = 0; nArea < m_avStrongPosition.Length; nArea++)
+			{
+				int nPosH					= (nArea / AREA_DIVISION * 2 + 1) * m_nMapHeight / (AREA_DIVISION * 2);
+				int nPosW					= (nArea % AREA_DIVISION * 2 + 1) * m_nMapWidth / (AREA_DIVISION * 2);
+				m_avStrongPosition[nArea]	= MapManager.EasyPointToPosition(nPosH, nPosW);
+				NearestFloor(ref m_avStrongPosition[nArea]);
+			}
+		}
+		return (m_avStrongPosition);
+	}
+
+	/// <summary>
+	/// マップミニマップ更新前処理
+	/// The places of the player, the stall and the areas' NPC houses on the minimap.
+	/// </summary>
+	override public void UpdateMiniMap(ref MiniMapParameter rcMiniMapParam)
+	{
+		CharaPlayer cPlayer	= CharaManager.GetPlayerChara();
+		if(cPlayer != null)
+		{
+			PointToMiniMapUV(rcMiniMapParam, MapManager.EasyPositionToPoint(cPlayer.m_vPos), ref rcMiniMapParam.m_vPlayerUV);
+		}
+		PointToMiniMapUV(rcMiniMapParam, MapManager.EasyPositionToPoint(GetStallPosition()), ref rcMiniMapParam.m_vStallUV);
+
+		Vector3[] avPosition				= GetStrongPosition();
+		rcMiniMapParam.m_abIsNPCHouse		= new bool[avPosition.Length];
+		rcMiniMapParam.m_avNPCHouseUV		= new Vector2[avPosition.Length];
 		for(int nArea = 0; nArea < avPosition.Length; nArea++)
 		{
-			int nPosH			= (nArea / AREA_DIVISION * 2 + 1) * m_nMapHeight / (AREA_DIVISION * 2);
-			int nPosW			= (nArea % AREA_DIVISION * 2 + 1) * m_nMapWidth / (AREA_DIVISION * 2);
-			avPosition[nArea]	= MapManager.EasyPointToPosition(nPosH, nPosW);
-			NearestFloor(ref avPosition[nArea]);
+			rcMiniMapParam.m_abIsNPCHouse[nArea]	= (m_anAreaStrength[nArea] == EAREA_STRENGTH_NPC_HOUSE);
+			PointToMiniMapUV(rcMiniMapParam, MapManager.EasyPositionToPoint(avPosition[nArea]), ref rcMiniMapParam.m_avNPCHouseUV[nArea]);
 		}
-		return (avPosition);
 	}
 
 	/// <summary>

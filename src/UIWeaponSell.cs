@@ -235,8 +235,8 @@ public class UIWeaponSell : UIPartsBase
                 cWeaponStoreData.m_nIconID = cWepaonEntityList[i].m_nIconID;
                 cWeaponStoreData.m_nMixCount = cWepaonEntityList[i].m_cWeaponBallUsrd.mixCount;
                 cWeaponStoreData.m_nMixMaxCount = cWepaonEntityList[i].m_cWeaponBallUsrd.mixLimit;
-                // Every item is priced at a flat 100, so ten selected items total 1000.
-                cWeaponStoreData.m_nSellVal = 100;
+                // The price the sale credits: by the ball's mix count.
+                cWeaponStoreData.m_nSellVal = GameParamUtil.GetSellWeaponBall( cWepaonEntityList[i] );
 
                 // ウェポンアトリビュート表示
                 switch (cWeaponStoreData.m_nIconID)

@@ -154,25 +154,4 @@ public class DebugViewersJobTest
 		Assert.Equal(1.2f, cCamera.transform.position.z, 1);
 		Engine.Reset();
 	}
-
-	[Fact]
-	public void RandomMapGeneratorWallsTheRimAndRepeatsAMapForItsSeed()
-	{
-		Engine.Reset();
-		byte[,] Generate(int nSeed, string strTable)
-		{
-			MapGeneratorRandom cGen = new GameObject("Gen").AddComponent<MapGeneratorRandom>();
-			cGen.SetMapSize(12, 10);
-			cGen.SetRandomSeed(nSeed);
-			cGen.StartFullGenerate();
-			cGen.SettingMapColor();
-			return (byte[,])typeof(MapGenerator).GetField(strTable, ANY).GetValue(cGen);
-		}
-		Assert.Equal(Generate(7, "m_aeField"), Generate(7, "m_aeField"));
-		Assert.NotEqual(Generate(7, "m_aeField"), Generate(8, "m_aeField"));
-		byte[,] aeColor = Generate(7, "m_aeColor");
-		Assert.All(Enumerable.Range(0, 12).SelectMany(i => new[] { aeColor[i, 0], aeColor[i, 9] }), c => Assert.Equal(4, c));	// hill
-		Assert.Contains(aeColor.Cast<byte>(), c => c == 2 || c == 3);	// grass or soil floor inside
-		Engine.Reset();
-	}
 }

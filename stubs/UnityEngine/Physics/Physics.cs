@@ -1,5 +1,8 @@
-// Stand-in for Unity's colliders: no physics runs. CharacterController.Move moves the transform;
+// Stand-in for Unity's colliders: no physics simulation runs. CharacterController.Move moves the
+// transform and stops at (or slides along) the active box colliders, as a capsule standing upright;
 // BoxCollider.Raycast tests a ray against the box (in its object's space).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
@@ -19,8 +22,29 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
+		static readonly List<BoxCollider> s_all = new List<BoxCollider>();
+
+		public BoxCollider() { s_all.Add(this); }
+
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = new Vector3(1f, 1f, 1f);
+
+		/// <summary>The enabled boxes on active objects (destroyed ones are dropped).</summary>
+		internal static IEnumerable<BoxCollider> Active()
+		{
+			s_all.RemoveAll(b => b.m_destroyed || b.gameObject.m_destroyed);
+			foreach (BoxCollider b in s_all.ToArray())
+				if (b.enabled && b.gameObject.activeInHierarchy) yield return b;
+		}
+
+		/// <summary>From the box's nearest point to p (world), or zero when p is inside.</summary>
+		internal Vector3 Away(Vector3 p)
+		{
+			Transform t = transform;
+			Vector3 l = t.InverseTransformPoint(p) - center, h = size * 0.5f;
+			Vector3 c = new Vector3(Mathf.Clamp(l.x, -h.x, h.x), Mathf.Clamp(l.y, -h.y, h.y), Mathf.Clamp(l.z, -h.z, h.z));
+			return p - t.TransformPoint(c + center);
+		}
 
 		public override bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
@@ -56,11 +80,40 @@ namespace UnityEngine
 		public float slopeLimit { get; set; } = 45f;
 		public float stepOffset { get; set; } = 0.3f;
 
-		/// <summary>No colliders to meet: the transform moves by the whole motion.</summary>
+		/// <summary>Moves the transform by the motion; where that would run into a box it was clear of,
+		/// the horizontal motion slides along the box's face, and stops if it still meets one.</summary>
 		public CollisionFlags Move(Vector3 motion)
 		{
-			transform.position = transform.position + motion;
-			return CollisionFlags.None;
+			Vector3 from = transform.position;
+			BoxCollider hit = Blocker(from, from + motion);
+			if (hit == null)
+			{
+				transform.position = from + motion;
+				return CollisionFlags.None;
+			}
+			Vector3 n = hit.Away(from + center);
+			n.y = 0f;
+			if (n.sqrMagnitude > 0f)
+			{
+				n.Normalize();
+				Vector3 slide = motion - n * Vector3.Dot(motion, n);
+				if (Blocker(from, from + slide) == null) transform.position = from + slide;
+			}
+			return CollisionFlags.Sides;
+		}
+
+		/// <summary>The first box the capsule overlaps at the end position but not at the start.</summary>
+		BoxCollider Blocker(Vector3 from, Vector3 to)
+		{
+			foreach (BoxCollider b in BoxCollider.Active())
+				if (b.gameObject != gameObject && Overlaps(b, to + center) && !Overlaps(b, from + center)) return b;
+			return null;
+		}
+
+		bool Overlaps(BoxCollider b, Vector3 p)
+		{
+			Vector3 d = b.Away(p);
+			return d.x * d.x + d.z * d.z < radius * radius && System.Math.Abs(d.y) < height * 0.5f;
 		}
 	}
 }
