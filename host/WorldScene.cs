@@ -5,7 +5,8 @@ using UnityEngine;
 /// "GalaxyNN" page per galaxy of the table, each with the planet buttons "Select00".."Select10"
 /// and their parts (names as UIWorld.SetupGalaxyGameObject reads them); the stall root's move and
 /// scale tweens; the boss button's animation; and the particle system of the stall's booster effect.
-/// Beside the world UI, the quest detail panel (UIWorldQuest) with its five challenge rows; and the
+/// Beside the world UI, the money bar (UITop), the menu (UIMenuTop) and the quest detail panel
+/// (UIWorldQuest) with its five challenge rows; and the
 /// events of the page clips: UIWorld's page turn calls EventGalaxyChange, the background's clips
 /// call their end events.
 /// </summary>
@@ -52,6 +53,12 @@ public static class WorldScene
 		}
 		Clips(cWorld, "EventGalaxyChange", "UIPlanet_Page", "UIPlanet_PageL");
 		Engine.CreateBootObject("UIWorldQuest", QuestRows, typeof(UIWorldQuest)).transform.parent = cWorld.transform.parent;
+		foreach (string strBar in new[] { "m_UITop", "m_UIMenuTop" })
+		{
+			// the money bar and the menu are the scene's own panels, beside the world UI, so they stay in view under the sub-menus
+			Component cBar = (Component)typeof(UIWorld).GetField(strBar, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(cWorld);
+			cBar.transform.parent = cWorld.transform.parent;
+		}
 		cWorld.m_objSushiStallRoot.AddComponent<TweenPosition>();
 		cWorld.m_objSushiStallRoot.AddComponent<TweenScale>();
 		if (EffectManager.s_cInstance != null)
