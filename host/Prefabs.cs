@@ -36,16 +36,16 @@ public static class Prefabs
 			} },
 		// The map set combines the parts with its Mesh Baker.
 		{ "Map/1.0.0/MapSet", cObj => cObj.AddComponent<CombineMultiMeshSet>().m_cMeshBakerPrefab = BakerPrefab() },
-		// An area's strong point: a collider and the three models it switches between.
+		// An area's strong point: the three models it switches between.
 		{ "object/1.0.0/gim_common/gim_strong_point", cObj =>
 			{
 				ObjectStrongPoint cPoint = cObj.AddComponent<ObjectStrongPoint>();
-				cObj.AddComponent<BoxCollider>();
 				cPoint.m_cEnemyNest = Model(cObj, "EnemyNest");
 				cPoint.m_cNeutralRubble = Model(cObj, "NeutralRubble");
 				cPoint.m_cNPCHouse = Model(cObj, "NPCHouse");
 			} },
-		// The characters' motions (names as motion_db gives them): the moves loop, the others play once.
+		// The characters' motions (names as motion_db gives them): the moves loop, the others hold
+		// their last frame, so CharaMotion sees their time pass their length.
 		{ "Motion/Animation", cObj =>
 			{
 				Animation cAnim = cObj.GetComponent<Animation>();
@@ -53,9 +53,9 @@ public static class Prefabs
 				{
 					cAnim.AddClip(new AnimationClip { name = strMove, length = 1f, wrapMode = WrapMode.Loop }, strMove);
 				}
-				cAnim.AddClip(new AnimationClip { name = "attack", length = 0.5f }, "attack");
-				cAnim.AddClip(new AnimationClip { name = "damage", length = 0.3f }, "damage");
-				cAnim.AddClip(new AnimationClip { name = "dead", length = 1f }, "dead");
+				cAnim.AddClip(new AnimationClip { name = "attack", length = 0.5f, wrapMode = WrapMode.ClampForever }, "attack");
+				cAnim.AddClip(new AnimationClip { name = "damage", length = 0.3f, wrapMode = WrapMode.ClampForever }, "damage");
+				cAnim.AddClip(new AnimationClip { name = "dead", length = 1f, wrapMode = WrapMode.ClampForever }, "dead");
 			} },
 		// The cut-in camera and the point it looks at, each moved by its animation.
 		{ "CameraMotion/EvMotionObj", cObj => { cObj.AddComponent<Animation>(); cObj.AddComponent<EventCamera>(); } },

@@ -83,6 +83,30 @@ public class MapGeneratorRandom : MapGenerator
 			}
 		}
 
+		// 通路：floor from the centre to each area's centre, first along H then along W, so the
+		// stall reaches every area.
+		for(int nArea = 0; nArea < AREA_DIVISION * AREA_DIVISION; nArea++)
+		{
+			int nPosH	= nMapH / 2;
+			int nPosW	= nMapW / 2;
+			while(true)
+			{
+				m_aeField[nPosH, nPosW]	= EFIELD_ATTRIBUTE_FLOOR;
+				if(nPosH != AreaCenterH(nArea))
+				{
+					nPosH	+= (nPosH < AreaCenterH(nArea)) ? 1 : -1;
+				}
+				else if(nPosW != AreaCenterW(nArea))
+				{
+					nPosW	+= (nPosW < AreaCenterW(nArea)) ? 1 : -1;
+				}
+				else
+				{
+					break;
+				}
+			}
+		}
+
 		// 見た目解析
 		AnalyseMapPart();
 
@@ -111,6 +135,17 @@ public class MapGeneratorRandom : MapGenerator
 		}
 	}
 
+	// エリア中心
+	private int AreaCenterH(int nArea)
+	{
+		return ((nArea / AREA_DIVISION * 2 + 1) * m_nMapHeight / (AREA_DIVISION * 2));
+	}
+
+	private int AreaCenterW(int nArea)
+	{
+		return ((nArea % AREA_DIVISION * 2 + 1) * m_nMapWidth / (AREA_DIVISION * 2));
+	}
+
 	/// <summary>
 	/// 特殊地形ポイント取得
 	/// The floor nearest the centre of each area.
@@ -122,9 +157,7 @@ public class MapGeneratorRandom : MapGenerator
 			m_avStrongPosition	= new Vector3[m_anAreaStrength.Length];
 			for(int nArea = 0; nArea < m_avStrongPosition.Length; nArea++)
 			{
-				int nPosH					= (nArea / AREA_DIVISION * 2 + 1) * m_nMapHeight / (AREA_DIVISION * 2);
-				int nPosW					= (nArea % AREA_DIVISION * 2 + 1) * m_nMapWidth / (AREA_DIVISION * 2);
-				m_avStrongPosition[nArea]	= MapManager.EasyPointToPosition(nPosH, nPosW);
+				m_avStrongPosition[nArea]	= MapManager.EasyPointToPosition(AreaCenterH(nArea), AreaCenterW(nArea));
 				NearestFloor(ref m_avStrongPosition[nArea]);
 			}
 		}
