@@ -6,9 +6,9 @@ using UnityEngine;
 /// <summary>
 /// What the battle scene held beside SceneAction, built when it wakes: the camera, the battle HUD
 /// (BattleUIManager and its parts, wired by the loader), the skill and dodge buttons, and the groups
-/// the characters' shadows and the gimmicks go under. Also what residents held for the battle: the
-/// player's Mesh Baker prefab (CharaManager) and the stall's projectile templates
-/// (SushiStallWeaponBulletManager).
+/// the characters' shadows and the gimmicks go under; the result screen's plates and challenge icons.
+/// Also what residents held for the battle: the icon atlases (UIManager), the player's Mesh Baker
+/// prefab (CharaManager) and the stall's projectile templates (SushiStallWeaponBulletManager).
 /// </summary>
 public static class BattleScene
 {
@@ -69,11 +69,13 @@ public static class BattleScene
 		if (cComp is UIResult cResult)
 		{
 			// The result's count plates (clear time, kills, experience, sales), each with its count
-			// label and count-up clip, and one icon per challenge with its sushi icon, light and clip.
+			// label, light, boost mark and count-up clip, and one icon per challenge with its sushi icon, light and clip.
 			for (int i = 0; i < 4; i++)
 			{
 				Animation cPlate = Clip(Child<Animation>(cResult.transform, "Plate" + i), "CountUp");
 				Child<UILabel>(cPlate.transform, "Label_Count");
+				Child<UISprite>(cPlate.transform, "Hide_Sprite_addlight_01");
+				Child<UISprite>(cPlate.transform, "Sprite_Doubling");
 				Get<List<GameObject>>(cResult, "m_cParentResult").Add(cPlate.gameObject);
 			}
 			for (int i = 0; i < GalaxyManager.CHALLENGE_NUM; i++)
@@ -82,6 +84,14 @@ public static class BattleScene
 				Clip(cIcon.gameObject.AddComponent<Animation>(), "Check");
 				Child<UISprite>(Child<UISprite>(cIcon.transform, "SushiIcon").transform, "AddLight");
 				Get<List<UISprite>>(cResult, "m_cQuestParent").Add(cIcon);
+			}
+		}
+		if (cComp is UIManager)
+		{
+			// The icon atlases the resident UIManager held: common, status and character.
+			foreach (string strAtlas in new[] { "AtlasCommon", "AtlasStatus", "AtlasChara" })
+			{
+				Get<List<UIAtlas>>(cComp, "m_listIconAtlas").Add(Child<UIAtlas>(cComp.transform, strAtlas));
 			}
 		}
 		if (cComp is CharaManager cCharaManager)

@@ -13,6 +13,10 @@ public class MapGeneratorRandom : MapGenerator
 	// エリアの分割数（縦横）
 	private const int AREA_DIVISION = 3;
 
+	// The areas round the stall's (the centre, 4) in the order the NPC houses, then the monster
+	// nests take them: the sides first, each followed by the one opposite, then the corners.
+	private static readonly int[] AREA_ORDER = { 1, 7, 3, 5, 0, 8, 2, 6 };
+
 	private int m_nNestNum;
 	private int m_nHouseNum;
 	private int[] m_anAreaStrength;
@@ -84,7 +88,7 @@ public class MapGeneratorRandom : MapGenerator
 		}
 
 		// 通路：floor from the centre to each area's centre, first along H then along W, so the
-		// stall reaches every area.
+		// stall reaches every area; スペシャルエリア：the cells round each area's centre are floor.
 		for(int nArea = 0; nArea < AREA_DIVISION * AREA_DIVISION; nArea++)
 		{
 			int nPosH	= nMapH / 2;
@@ -105,13 +109,23 @@ public class MapGeneratorRandom : MapGenerator
 					break;
 				}
 			}
+			for(int i = nPosH - 1; i <= nPosH + 1; i++)
+			{
+				for(int j = nPosW - 1; j <= nPosW + 1; j++)
+				{
+					if(m_aeFixAttribute[i, j] != EFIX_PERIPHERY)
+					{
+						m_aeField[i, j]	= EFIELD_ATTRIBUTE_FLOOR;
+					}
+				}
+			}
 		}
 
 		// 見た目解析
 		AnalyseMapPart();
 
-		// エリア：AREA_DIVISION x AREA_DIVISION blocks; the centre one holds the stall, then come
-		// the monster nests, the NPC houses, and rubble in the rest.
+		// エリア：AREA_DIVISION x AREA_DIVISION blocks; the centre one holds the stall, the others
+		// the NPC houses, the monster nests and rubble, in AREA_ORDER.
 		m_anAreaID			= new byte[nMapH, nMapW];
 		for(int i = 0; i < nMapH; i++)
 		{
@@ -120,18 +134,11 @@ public class MapGeneratorRandom : MapGenerator
 				m_anAreaID[i, j]	= (byte)(i * AREA_DIVISION / nMapH * AREA_DIVISION + j * AREA_DIVISION / nMapW);
 			}
 		}
-		int nAreaNum		= AREA_DIVISION * AREA_DIVISION;
-		m_anAreaStrength	= new int[nAreaNum];
-		int nCount			= 0;
-		for(int nArea = 0; nArea < nAreaNum; nArea++)
+		m_anAreaStrength	= new int[AREA_DIVISION * AREA_DIVISION];
+		m_anAreaStrength[AREA_DIVISION * AREA_DIVISION / 2]	= EAREA_STRENGTH_STALL;
+		for(int nCount = 0; nCount < AREA_ORDER.Length; nCount++)
 		{
-			if(nArea == nAreaNum / 2)
-			{
-				m_anAreaStrength[nArea]	= EAREA_STRENGTH_STALL;
-				continue;
-			}
-			m_anAreaStrength[nArea]	= (nCount < m_nNestNum) ? EAREA_STRENGTH_ENEMY_NEST : (nCount < m_nNestNum + m_nHouseNum) ? EAREA_STRENGTH_NPC_HOUSE : EAREA_STRENGTH_RUBBLE;
-			nCount++;
+			m_anAreaStrength[AREA_ORDER[nCount]]	= (nCount < m_nHouseNum) ? EAREA_STRENGTH_NPC_HOUSE : (nCount < m_nHouseNum + m_nNestNum) ? EAREA_STRENGTH_ENEMY_NEST : EAREA_STRENGTH_RUBBLE;
 		}
 	}
 

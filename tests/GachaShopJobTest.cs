@@ -40,7 +40,7 @@ public class GachaShopJobTest : IDisposable
 			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\n" +
 				"call UISystemDialog OnClickButton_00 x\nframes 20\ntap UILogin OK\nframes 80\n" +     // the day's login bonus
 				"tap UIMenuTop Category04\nframes 10\ntap UIGachaTop Select03\nframes 30\ntap UISkillGacha Select00\nframes 5\n" +
-				"show\ncall UISystemDialog OnClickButton_00 x\nframes 30\nshow\n" +
+				"show\ncall UISystemDialog OnClickButton_00 x\nframes 30\nshow\ncall GameParam GetGameMoney\n" +
 				"touch 10 10\nframes 2\nrelease\nframes 30\ntap UISkillGacha Cancel\nframes 30\n" +
 				"tap UIGachaTop Select01\nframes 30\ntap UICharaGacha OK\nframes 5\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 30\nshow\n" +
 				"tap UIShop Select01\nframes 10\ntap UISystemDialogAgeSelect Select02\nframes 30\ntap UIShopBuyCoral Select00\nframes 60\nshow\n" +
@@ -50,6 +50,9 @@ public class GachaShopJobTest : IDisposable
 			Assert.Contains("ui UISkillGacha [Open]", astrShow[1]);
 			Assert.Matches("m_cRate: [1-5]", astrShow[1]);
 			Assert.Single(Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), "si_*.json", SearchOption.AllDirectories));
+			// the server took the price (300) from the money and handed user_basic back
+			Assert.Contains("GameParam.GetGameMoney = 700", strLog);
+			Assert.Matches("\"gameMoney\"\\s*:\\s*700,", File.ReadAllText(strBasic));
 			// no paid points: the character screen offers the shop, and yes opens it
 			Assert.Contains("ui UICharaGacha [Open]", astrShow[2]);
 			Assert.Contains("CL_NO_POINT", astrShow[2]);

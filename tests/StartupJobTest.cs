@@ -49,6 +49,7 @@ public class StartupJobTest
 
 			// stands for the tutorial's clear (job 5): the player has earned money
 			string strBasic = Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), "user_basic.json", SearchOption.AllDirectories).Single();
+			Assert.Matches("\"userName\"\\s*:\\s*\"Taro\"", File.ReadAllText(strBasic));
 			File.WriteAllText(strBasic, Regex.Replace(File.ReadAllText(strBasic), "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 100"));
 
 			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\nshow\ntap UIInformation Cancel\nframes 50\nshow");

@@ -30,14 +30,14 @@ public class StatusJobTest : IDisposable
 	static string Taps(string strUI, params string[] astrButton) { return string.Concat(astrButton.Select(b => "tap " + strUI + " " + b + "\nframes 2\n")); }
 
 	/// <summary>
-	/// After the first launch: stands for what battles (300 money, weapon balls of attack 5, 3, 2 and
-	/// weight 4) and a won character lottery (character 3) leave in the store; the stand-ins give a
-	/// new player none of them.
+	/// After the first launch: stands for what battles (1200 money, 300 left after three skill draws,
+	/// weapon balls of attack 5, 3, 2 and weight 4) and a won character lottery (character 3) leave in
+	/// the store; the stand-ins give a new player none of them.
 	/// </summary>
 	static string Seed(HostRun run)
 	{
 		string strBasic = Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), "user_basic.json", SearchOption.AllDirectories).Single();
-		File.WriteAllText(strBasic, Regex.Replace(File.ReadAllText(strBasic), "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 300"));
+		File.WriteAllText(strBasic, Regex.Replace(File.ReadAllText(strBasic), "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 1200"));
 		string strUser = Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(strBasic)));
 		string[] astrObj = { "character_tbl/ch_1:\"characterID\":1", "character_tbl/ch_3:\"characterID\":3", "weapon_ball_tbl/wb_1:\"attack\":5",
 			"weapon_ball_tbl/wb_2:\"attack\":3", "weapon_ball_tbl/wb_3:\"weight\":4", "weapon_ball_tbl/wb_4:\"attack\":2" };

@@ -1,8 +1,9 @@
 // A plain stand-in for the game server (the game's Kii server code), which is not rebuilt. Each
 // endpoint the game calls answers from its request and the local store, in the reply shape that
 // the game's Recv_* class reads; codes 1000-1999 are success. The stand-in has no master data
-// but the shop's lottery table: it knows no prices, so a paid-point spend is never covered and
-// answers 2301 (not enough paid points), and a store purchase is never verified, so nothing is paid.
+// but the shop's lottery table, whose game-money prices it charges; a paid-point spend is never
+// covered and answers 2301 (not enough paid points), and a store purchase is never verified, so
+// nothing is paid.
 // Its own data is kept in the store as app-scope objects: gs_app_user_tbl/<Kii user ID> holds
 // appUserId, paidPoint, paidPointFree, paymentTotal, loginDays and lastLoginDay (a test may put
 // paid points there); gs_paid_point_present_tbl/<id> holds the paidPoint of a paid-point present;
@@ -22,6 +23,7 @@ namespace KiiCorp.Cloud.Storage
 		const int AP_PAID_POINT_NOT_ENOUGH = 2301;
 		const int AP_PRESENT_ALREADY_OPENED = 2302;
 		const int KII_OBJ_VERSION_ERROR = 5004;
+		const int NO_GAMEMONEY = 9001;		// the one code the client's texts read as too little game money
 
 		const int OP_CREATE = 0, OP_DELETE = 1, OP_UPDATE = 2, OP_PAIDPOINT = 3;
 		const int GIFT_PAID_POINT_FREE = 3, GIFT_PAID_POINT = 5;
@@ -32,6 +34,7 @@ namespace KiiCorp.Cloud.Storage
 		const string BN_INFORMATION = "gs_information_tbl";
 		const string BN_PRESENTBOX = "us_user_presentbox_tbl";
 		const string BN_SKILL_ITEM = "us_skill_item_tbl";
+		const string BN_USER_BASIC = "us_user_basic_tbl", OI_USER_BASIC = "user_basic", DISP_NAME_PREFIX = "NAME_";
 
 		static readonly Random s_Random = new Random(1);
 
@@ -46,6 +49,7 @@ namespace KiiCorp.Cloud.Storage
 				return Reply(SUCCESS).Put("appUserId", (int)AppUser(kiiUserId)["appUserId"]).ToString();
 			case "create_app_user":
 				AppUser(kiiUserId);
+				KeepUserName(kiiUserId, scope);
 				return Reply(SUCCESS).ToString();
 			case "get_app_user":
 				return Points(Reply(SUCCESS), AppUser(kiiUserId)).ToString();
@@ -60,11 +64,14 @@ namespace KiiCorp.Cloud.Storage
 			case "request_operation":
 				return RequestOperation(kiiUserId, scope, req).ToString();
 			case "buy_lottery_skill":
-				if (IsPaidPointLottery((int)Num(req, "lotteryId")))
 				{
-					return Points(Reply(AP_PAID_POINT_NOT_ENOUGH), AppUser(kiiUserId)).ToString();
+					JsonData row = LotteryRow((int)Num(req, "lotteryId"));
+					if (row != null && Num(row, "type") == 1)
+					{
+						return Points(Reply(AP_PAID_POINT_NOT_ENOUGH), AppUser(kiiUserId)).ToString();
+					}
+					return LotterySkillItem(kiiUserId, scope, row != null ? Num(row, "Price") : 0).ToString();
 				}
-				return LotterySkillItem(kiiUserId, scope).ToString();
 			case "buy_lottery_chara":
 			case "buy_paid_item":
 			case "buy_box":
@@ -130,6 +137,21 @@ namespace KiiCorp.Cloud.Storage
 			return Reply(SUCCESS).Put("loginDays", user["loginDays"]);
 		}
 
+		/// <summary>
+		/// The name typed at registration reaches the server only in the Kii display name
+		/// ("NAME_" + name), which the client replaces by the app user ID right after this call:
+		/// the name is kept in user_basic.userName, as a new version that the log-in's flush hands back.
+		/// </summary>
+		static void KeepUserName(string kiiUserId, string scope)
+		{
+			JsonData account = KiiStore.Read(KiiStore.UserPath(kiiUserId));
+			string name = account != null ? Str(account, "displayName") : string.Empty;
+			if (!name.StartsWith(DISP_NAME_PREFIX)) return;
+			JsonData basic = KiiStore.Read(KiiStore.ObjectPath(scope, BN_USER_BASIC, OI_USER_BASIC)) ?? JsonValues.NewObject();
+			basic["userName"] = new JsonData(name.Substring(DISP_NAME_PREFIX.Length));
+			KiiStore.Save(scope, BN_USER_BASIC, OI_USER_BASIC, basic);
+		}
+
 		/// <summary>The notices the store holds, in the shape of InfomationUsrd.</summary>
 		static JsonObject Information()
 		{
@@ -165,6 +187,7 @@ namespace KiiCorp.Cloud.Storage
 		/// is made), delete, and paid point (a present of the points that
 		/// gs_paid_point_present_tbl holds for the ID; none when it holds nothing). An update or
 		/// delete of an object whose stored version differs from objVer fails the whole list.
+		/// The log-in's flush hands back user_basic, which create_app_user writes outside an operation.
 		/// </summary>
 		static JsonObject RequestOperation(string kiiUserId, string scope, JsonData req)
 		{
@@ -180,6 +203,8 @@ namespace KiiCorp.Cloud.Storage
 			}
 
 			JsonObject reply = Reply(SUCCESS).Put("offset", 0).Put("opId", Str(req, "opId"));
+			if (Str(req, "opName") == "flush" && KiiStore.Read(KiiStore.ObjectPath(scope, BN_USER_BASIC, OI_USER_BASIC)) != null)
+				Refresh(reply, OP_UPDATE, BN_USER_BASIC, OI_USER_BASIC);
 			for (int i = 0; i < ops.Count; i++)
 			{
 				JsonData op = ops[i];
@@ -221,33 +246,38 @@ namespace KiiCorp.Cloud.Storage
 		}
 
 		/// <summary>
-		/// A lottery paid with paid points (type 1 in the shop's lottery table, the one price list the
-		/// server shares with the client) is a paid-point spend, which is never covered.
+		/// The row of the shop's lottery table (the one price list the server shares with the client),
+		/// or null. One paid with paid points (type 1) is a paid-point spend, which is never covered.
 		/// </summary>
-		static bool IsPaidPointLottery(int lotteryId)
+		static JsonData LotteryRow(int lotteryId)
 		{
 			UnityEngine.TextAsset table = UnityEngine.Resources.Load("shop/lottery_skill", typeof(UnityEngine.TextAsset)) as UnityEngine.TextAsset;
 			if (table == null)
 			{
-				return false;
+				return null;
 			}
 			JsonData rows = JsonMapper.ToObject(table.text)["data"];
 			for (int i = 0; i < rows.Count; i++)
 			{
 				if (Num(rows[i], "ID") == lotteryId)
 				{
-					return Num(rows[i], "type") == 1;
+					return rows[i];
 				}
 			}
-			return false;
+			return null;
 		}
 
 		/// <summary>
 		/// Draws a skill item: rarity 1-5 (50/20/15/10/5 %), attack and defense sharing 3 points per
-		/// rarity. With no price table nothing is charged.
+		/// rarity. The price is taken from user_basic's gameMoney (refused when short), and the new
+		/// version of user_basic is listed in refreshList for the client to re-read.
 		/// </summary>
-		static JsonObject LotterySkillItem(string kiiUserId, string scope)
+		static JsonObject LotterySkillItem(string kiiUserId, string scope, long price)
 		{
+			JsonData basic = KiiStore.Read(KiiStore.ObjectPath(scope, BN_USER_BASIC, OI_USER_BASIC)) ?? JsonValues.NewObject();
+			if (Num(basic, "gameMoney") < price) return Reply(NO_GAMEMONEY);
+			basic["gameMoney"] = new JsonData((int)(Num(basic, "gameMoney") - price));
+			KiiStore.Save(scope, BN_USER_BASIC, OI_USER_BASIC, basic);
 			int roll = s_Random.Next(100);
 			int rare = roll < 50 ? 1 : roll < 70 ? 2 : roll < 85 ? 3 : roll < 95 ? 4 : 5;
 			int total = rare * 3;
@@ -256,7 +286,7 @@ namespace KiiCorp.Cloud.Storage
 			JsonData item = new JsonObject().Put("rare", rare).Put("attack", attack).Put("defense", total - attack)
 				.Put("life", 0).Put("skill", 0).Put("critical", 0).Put("icon", 0).Put("mixCount", 0).Put("charaID", string.Empty).m_Data;
 			KiiStore.Save(scope, BN_SKILL_ITEM, id, item);
-			return Refresh(Points(Reply(SUCCESS), AppUser(kiiUserId)), OP_CREATE, BN_SKILL_ITEM, id).Put("objId", id);
+			return Refresh(Refresh(Points(Reply(SUCCESS), AppUser(kiiUserId)), OP_CREATE, BN_SKILL_ITEM, id), OP_UPDATE, BN_USER_BASIC, OI_USER_BASIC).Put("objId", id);
 		}
 	}
 }
