@@ -4,6 +4,8 @@ using UnityEngine;
 /// ランダムマップ生成
 /// The generator that a map generator prefab carries: StartFullGenerate fills the cell tables of
 /// MapGenerator from its random seed, so SettingMapColor and CreateMap can build the map from them.
+/// It stands in for the project's map generators, whose classes are not in the scripts: the layout
+/// rule (walls round the rim, hills and sea at random inside) is its own, not theirs.
 /// </summary>
 public class MapGeneratorRandom : MapGenerator
 {
