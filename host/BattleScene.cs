@@ -12,12 +12,13 @@ using UnityEngine;
 /// </summary>
 public static class BattleScene
 {
-	/// <summary>The HUD's pools: part.field.count.</summary>
-	static readonly string[] s_astrPools =
+	/// <summary>The HUD's pools of units: the part, its field and the number of units.</summary>
+	static readonly (Type, string, int)[] s_acPools =
 	{
-		"UIEnemyGauge.m_GaugeUnits.4", "UIDamage.m_Damages.8", "UIExp.m_cExp.8", "UINestBreak.m_cNestBreak.2",
-		"UIPay.m_cUIPayUnit.4", "UIPredationTarget.m_TargetUnits.4", "UIGameInfo.m_cMasctChara.3",
-		"UIGameInfo.m_cInfoLabel.3", "UIGameInfo.m_cAnimation.3", "UITrackBallRing.m_arrRings.8", "UITrackBallRing.m_arrRingsAdd.8",
+		(typeof(UIEnemyGauge), "m_GaugeUnits", 4), (typeof(UIDamage), "m_Damages", 8), (typeof(UIExp), "m_cExp", 8),
+		(typeof(UINestBreak), "m_cNestBreak", 2), (typeof(UIPay), "m_cUIPayUnit", 4), (typeof(UIPredationTarget), "m_TargetUnits", 4),
+		(typeof(UIGameInfo), "m_cMasctChara", 3), (typeof(UIGameInfo), "m_cInfoLabel", 3), (typeof(UIGameInfo), "m_cAnimation", 3),
+		(typeof(UITrackBallRing), "m_arrRings", 8), (typeof(UITrackBallRing), "m_arrRingsAdd", 8),
 	};
 
 	public static void BeforeAwake(Component cComp)
@@ -32,12 +33,11 @@ public static class BattleScene
 				{
 					cPart.gameObject.AddComponent<Animation>();
 				}
-				foreach (string strPool in s_astrPools)
+				foreach ((Type cType, string strField, int nCount) in s_acPools)
 				{
-					string[] astr = strPool.Split('.');
-					if (cPart.GetType().Name == astr[0])
+					if (cPart.GetType() == cType)
 					{
-						Pool(cPart, astr[1], int.Parse(astr[2]));
+						Pool(cPart, strField, nCount);
 					}
 				}
 			}

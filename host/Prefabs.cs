@@ -69,21 +69,6 @@ public static class Prefabs
 		{ "SushiStall/Weapon/gim_heiki_laser", StallWeapon },
 	};
 
-	static void StallBody(GameObject cObj)
-	{
-		for (int i = 0; i < 4; i++)
-		{
-			Node(cObj, "seat" + i.ToString("00"), new Vector3(i - 1.5f, 0f, 1.2f));
-		}
-		Node(cObj, "weapon_front", new Vector3(0f, 1.5f, 1f));
-		Node(cObj, "weapon_back", new Vector3(0f, 1.5f, -1f));
-	}
-
-	static void StallWeapon(GameObject cObj)
-	{
-		Node(Node(Node(cObj, "body", Vector3.zero), "arm", Vector3.zero), "effect", new Vector3(0f, 0f, 0.5f));
-	}
-
 	/// <summary>What every prefab in a folder carried.</summary>
 	static readonly Dictionary<string, Action<GameObject>> s_cFolders = new Dictionary<string, Action<GameObject>>
 	{
@@ -121,6 +106,21 @@ public static class Prefabs
 		}
 	}
 
+	static void StallBody(GameObject cObj)
+	{
+		for (int i = 0; i < 4; i++)
+		{
+			Node(cObj, "seat" + i.ToString("00"), new Vector3(i - 1.5f, 0f, 1.2f));
+		}
+		Node(cObj, "weapon_front", new Vector3(0f, 1.5f, 1f));
+		Node(cObj, "weapon_back", new Vector3(0f, 1.5f, -1f));
+	}
+
+	static void StallWeapon(GameObject cObj)
+	{
+		Node(Node(Node(cObj, "body", Vector3.zero), "arm", Vector3.zero), "effect", new Vector3(0f, 0f, 0.5f));
+	}
+
 	static void MapMesh(GameObject cObj)
 	{
 		GameObject cMesh = Node(cObj, "mesh", Vector3.zero);
@@ -140,8 +140,7 @@ public static class Prefabs
 	/// <summary>A child with a model: a renderer with a material.</summary>
 	static GameObject Model(GameObject cParent, string strName)
 	{
-		var cChild = new GameObject(strName);
-		cChild.transform.parent = cParent.transform;
+		GameObject cChild = Node(cParent, strName, Vector3.zero);
 		cChild.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find(strName));
 		return cChild;
 	}

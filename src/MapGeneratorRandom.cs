@@ -5,7 +5,9 @@ using UnityEngine;
 /// The generator that a map generator prefab carries: StartFullGenerate fills the cell tables of
 /// MapGenerator from its random seed, so SettingMapColor and CreateMap can build the map from them.
 /// It stands in for the project's map generators, whose classes are not in the scripts: the layout
-/// rule (walls round the rim, hills and sea at random inside) is its own, not theirs.
+/// rule (walls round the rim, hills and sea at random inside, roads from the centre to the centres
+/// of a 3x3 grid of areas, which hold the stall, the NPC houses, the nests and rubble) is its own,
+/// not theirs. It also places the stall, the player and the enemies, and marks the minimap.
 /// </summary>
 public class MapGeneratorRandom : MapGenerator
 {
@@ -40,7 +42,7 @@ public class MapGeneratorRandom : MapGenerator
 	/// <summary>
 	/// パラメータからマップ生成（フルパラメータ生成用）
 	/// The outer ring is hill wall; every inner cell is drawn from the seed set by SetRandomSeed:
-	/// a wall (hill or sea) at WALL_RATE, otherwise floor (grass or soil).
+	/// a wall (hill or sea) at WALL_RATE, otherwise floor (grass or soil); then the roads and the areas.
 	/// </summary>
 	override public void StartFullGenerate()
 	{
@@ -89,15 +91,24 @@ public class MapGeneratorRandom : MapGenerator
 			}
 		}
 
-		// 通路：floor from the centre to each area's centre, first along H then along W, so the
-		// stall reaches every area; スペシャルエリア：the cells round each area's centre are floor.
+		// 通路：a floor road three cells wide from the centre to each area's centre, first along H
+		// then along W, so the stall reaches every area and each area's centre stands in the open.
 		for(int nArea = 0; nArea < AREA_DIVISION * AREA_DIVISION; nArea++)
 		{
 			int nPosH	= nMapH / 2;
 			int nPosW	= nMapW / 2;
 			while(true)
 			{
-				m_aeField[nPosH, nPosW]	= EFIELD_ATTRIBUTE_FLOOR;
+				for(int i = nPosH - 1; i <= nPosH + 1; i++)
+				{
+					for(int j = nPosW - 1; j <= nPosW + 1; j++)
+					{
+						if(m_aeFixAttribute[i, j] != EFIX_PERIPHERY)
+						{
+							m_aeField[i, j]	= EFIELD_ATTRIBUTE_FLOOR;
+						}
+					}
+				}
 				if(nPosH != AreaCenterH(nArea))
 				{
 					nPosH	+= (nPosH < AreaCenterH(nArea)) ? 1 : -1;
@@ -109,16 +120,6 @@ public class MapGeneratorRandom : MapGenerator
 				else
 				{
 					break;
-				}
-			}
-			for(int i = nPosH - 1; i <= nPosH + 1; i++)
-			{
-				for(int j = nPosW - 1; j <= nPosW + 1; j++)
-				{
-					if(m_aeFixAttribute[i, j] != EFIX_PERIPHERY)
-					{
-						m_aeField[i, j]	= EFIELD_ATTRIBUTE_FLOOR;
-					}
 				}
 			}
 		}
@@ -171,6 +172,20 @@ public class MapGeneratorRandom : MapGenerator
 			}
 		}
 		return (m_avStrongPosition);
+	}
+
+	/// <summary>
+	/// マップミニマップ生成
+	/// The map is drawn by the base; the places on it are set at once.
+	/// </summary>
+	public override bool CreateMiniMap(ref MiniMapParameter rcMiniMapParam)
+	{
+		bool bResult = base.CreateMiniMap(ref rcMiniMapParam);
+		if(bResult)
+		{
+			UpdateMiniMap(ref rcMiniMapParam);
+		}
+		return (bResult);
 	}
 
 	/// <summary>

@@ -1,0 +1,182 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 5 and 10 (issue 16): the tutorial stage and a normal stage, cleared and failed.
+/// The player taps to attack (touch and release on the track-ball pad's centre, then holds still to
+/// stop), flicks across the pad to move, and serves with the hold-sushi button. The tests fix the
+/// random seed as a stage starts, so its map and fight repeat.
+/// Data: planets 1 and 2 have 12x12 maps, one NPC house (the area above the stall) and one nest.
+/// </summary>
+public class BattleJobTest
+{
+	const string ATTACK = "touch 640 140\nframes 1\nrelease\nframes 10\ntouch 640 140\nframes 14\nrelease\nframes 2\n";
+	const string STOP = "touch 640 140\nframes 14\nrelease\nframes 2\n";
+
+	static string Flick(int nX, int nY, int nCount = 1)
+	{
+		return string.Concat(Enumerable.Repeat("touch 640 140\nframes 1\ntouch " + nX + " " + nY + "\nframes 1\nrelease\nframes 8\n", nCount));
+	}
+
+	static string Repeat(string str, int nCount) { return string.Concat(Enumerable.Repeat(str, nCount)); }
+
+	static string[] Shows(string strLog) { return strLog.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray(); }
+
+	static string Store(HostRun run, string strFile)
+	{
+		return Regex.Replace(File.ReadAllText(Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), strFile, SearchOption.AllDirectories).Single()), "\\s", "");
+	}
+
+	[Fact]
+	public void TheTutorialClearsAtTwelveKillsWithoutAResultScreenAndIsReported()
+	{
+		using (var run = new HostRun())
+		{
+			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 5\ntap UITerms Select02\nframes 3\n"
+				+ "set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 300\n"
+				+ "call UnityEngine.Random set_seed 3\ntap UIBustupEventWindow Tap\nframes 60\nshow\n"
+				+ Repeat(ATTACK, 10) + "call GameParam GetResultPlayerKillNum\n" + Repeat(ATTACK, 50) + "frames 300\nshow");
+			string[] astrShow = Shows(strLog);
+			Assert.DoesNotContain("Exception", strLog);
+			// The opening event, then planet 1 in tutorial mode: the goal is the kill count.
+			Assert.Contains("[ Check Event Timing : eBEBOOT_OPENING ] [ Find Event ID : 1 ]", strLog);
+			Assert.StartsWith("scene: SceneAction (ePLAY)", astrShow[0]);
+			Assert.Contains("m_SellGoalLabel: 12", astrShow[0]);
+			Assert.Matches("GameParam.GetResultPlayerKillNum = ([1-9]|1[01])\n", strLog);
+			// The clear skips the result screen and ends in the update hub.
+			Assert.Contains("[ Check Event Timing : eBEBOOT_ACTION_SUCCESS ]", strLog);
+			Assert.DoesNotContain("ui UIResult [Open]", strLog);
+			Assert.StartsWith("scene: SceneUpdate", astrShow[1]);
+			// ClearQuest: planet 1 clear, the opening event's flag, the enemy met, and the money for
+			// the sushi carried home (nothing was sold).
+			Assert.Contains("\"planetClearFlag\":[2,", Store(run, "quest_progress.json"));
+			Assert.Contains("\"eventFlag\":[2,", Store(run, "event_info.json"));
+			Assert.Contains("\"collectionFlag\":[2,", Store(run, "collection_enemy.json"));
+			Assert.Matches("\"gameMoney\":[1-9][0-9]*,", Store(run, "user_basic.json"));
+		}
+	}
+
+	[Fact]
+	public void ANormalStageClearsBySellingAndReportsAndRetiringOrTheStallBreakingFailsUnreported()
+	{
+		using (var run = new HostRun())
+		{
+			// First launch to the name entry; money and planet 1's clear stand for the tutorial's.
+			run.Run("frames 125\ntap UITitle OK\nframes 5\ntap UITerms Select02\nframes 3\n"
+				+ "set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 80");
+			string strStore = Path.Combine(run.WorkDir, "kii_store");
+			foreach (var cEdit in new[] { ("user_basic.json", "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 100"), ("quest_progress.json", "(\"planetClearFlag\"\\s*:\\s*\\[\\s*)0", "${1}2") })
+			{
+				string strFile = Directory.GetFiles(strStore, cEdit.Item1, SearchOption.AllDirectories).Single();
+				File.WriteAllText(strFile, Regex.Replace(File.ReadAllText(strFile), cEdit.Item2, cEdit.Item3));
+			}
+
+			// Planet 2: up to the NPC house and round it (a customer is invited), back to the stall,
+			// then fight beside it and serve the customers who sit down.
+			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\n"
+				+ Repeat("tap UIBustupEventWindow Tap\nframes 30\n", 4) + "call UISystemDialog OnClickButton_00 x\nframes 60\ntap UILogin OK\nframes 150\n"
+				+ "tap UIWorld Select01\nframes 5\ncall UnityEngine.Random set_seed 1\ntap UIWorld Select01\nframes 90\nshow\n"
+				+ Flick(540, 240, 6) + STOP
+				+ Flick(540, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(540, 140, 2) + STOP
+				+ Flick(640, 240, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 240, 2) + STOP
+				+ Flick(740, 40, 6) + STOP + Repeat(ATTACK + "tap UIHoldSushiButton NigiriHold\nframes 10\n", 80)
+				+ "frames 200\nshow\ntap UIResult OK\nframes 30\ncall UISystemDialog OnClickButton_00 x\nframes 150\nshow");
+			string[] astrShow = Shows(strLog);
+			Assert.DoesNotContain("Exception", strLog);
+			Assert.StartsWith("scene: SceneAction (ePLAY)", astrShow[0]);
+			Assert.Contains("m_SellGoalLabel: 3", astrShow[0]);
+			// The result screen: clear time, kills, experience, sales; then its OK leads to the hub and the map.
+			Assert.StartsWith("scene: SceneAction (eRESULT)", astrShow[1]);
+			Assert.Contains("ui UIResult [Open]", astrShow[1]);
+			int nSales = int.Parse(Regex.Matches(astrShow[1], "Label_Count: ([0-9,]+)")[3].Groups[1].Value.Replace(",", ""));
+			int nReward = int.Parse(Regex.Match(astrShow[1], "m_cGetItemTitle: TAG_MONEY ([0-9]+)").Groups[1].Value);
+			Assert.True(nSales >= 300);
+			Assert.StartsWith("scene: SceneWorld", astrShow[2]);
+			// ClearQuest: the sales and the clear reward are added to the money, planet 2 is clear,
+			// the character gained.
+			Assert.Contains("\"gameMoney\":" + (100 + nSales + nReward) + ",", Store(run, "user_basic.json"));
+			Assert.Contains("\"planetClearFlag\":[6,", Store(run, "quest_progress.json"));
+			Assert.DoesNotContain("\"level\":1,", Store(run, "ch_1.json"));
+			string strMoney = Regex.Match(Store(run, "user_basic.json"), "\"gameMoney\":[0-9]+").Value;
+			string strChara = Regex.Match(Store(run, "ch_1.json"), "\"level\".*?\"exp\":[0-9]+").Value;
+			string[] astrClear = Regex.Matches(Store(run, "quest_progress.json"), "\"(planet|challenge)ClearFlag\":\\[.*?\\]").Select(m => m.Value).ToArray();
+			Assert.Equal(2, astrClear.Length);
+
+			// Planet 3: retire from the pause menu, then again with the stall's life run out.
+			strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\ncall UISystemDialog OnClickButton_00 x\nframes 150\n"
+				+ "tap UIWorld Select02\nframes 5\ntap UIWorld Select02\nframes 120\n"
+				+ "tap UIActionInfo Select01\nframes 10\ntap UIPauseMenu Select01\nframes 10\ncall UISystemDialog OnClickButton_02 x\nframes 30\nshow\nframes 200\nshow\n"
+				+ "tap UIWorld Select02\nframes 5\ntap UIWorld Select02\nframes 90\n"
+				+ "call GameParam SetSushiStallLife 1300\nframes 16\ncall GameParam GetSushiStallLife\n"
+				+ "call GameParam SetSushiStallLife 20\nframes 64\ncall GameParam GetSushiStallLife\nframes 150\nshow\nframes 40\nshow\nframes 200\nshow");
+			astrShow = Shows(strLog);
+			Assert.DoesNotContain("Exception", strLog);
+			Assert.StartsWith("scene: SceneAction (eGAMEOVER)", astrShow[0]);
+			Assert.Contains("eBEBOOT_ACTION_RETIRE", strLog);
+			Assert.Contains("m_cInfoLabel0: [000000FF]INFO_BAR_DNG_GAMEOVER", astrShow[0]);
+			Assert.StartsWith("scene: SceneWorld", astrShow[1]);
+			// The stall loses 10 every half second above a fifth of its life, 5 below; at 0 a
+			// six-second countdown runs before the stage fails.
+			Assert.Contains("GameParam.GetSushiStallLife = 1290\n", strLog);
+			Assert.Contains("GameParam.GetSushiStallLife = 0\n", strLog);
+			Assert.StartsWith("scene: SceneAction (ePLAY)", astrShow[2]);
+			Assert.StartsWith("scene: SceneAction (eGAMEOVER)", astrShow[3]);
+			Assert.Contains("eBEBOOT_ACTION_STALL_BREAK", strLog);
+			Assert.StartsWith("scene: SceneWorld", astrShow[4]);
+			// Nothing was reported.
+			Assert.Contains(strMoney + ",", Store(run, "user_basic.json"));
+			Assert.Contains(strChara + ",", Store(run, "ch_1.json"));
+			Assert.All(astrClear, str => Assert.Contains(str, Store(run, "quest_progress.json")));
+		}
+	}
+
+	[Fact]
+	public void TheClearConditionsAndTheResultMoneyAndExperienceFollowTheRules()
+	{
+		try
+		{
+			Engine.Reset();
+			Engine.ResourcesRoot = HostRun.ResourcesDir();
+			ShopDatabaseManager cShop = ShopDatabaseManager.CreateInstance();
+			cShop.Start();
+			Assert.True(cShop.LoadRequest());
+			GameParam.InitParam();
+			GameParam.InitResult();
+
+			// Tutorial: twelve kills; normal: the planet's number of sushi sold.
+			GameParam.SetActionGameMode(EACTION_GAME_MODE.TUTORIAL);
+			GameParam.SetResultPlayerKillNum(11);
+			Assert.False(SceneAction.IsClear());
+			GameParam.SetResultPlayerKillNum(12);
+			Assert.True(SceneAction.IsClear());
+			GameParam.SetActionGameMode(EACTION_GAME_MODE.NORMAL);
+			GameParam.SetClearFoodNum(3);
+			Assert.Equal(100, GameParam.SellFood(1));
+			Assert.Equal(300, GameParam.SellFood(2));
+			Assert.False(SceneAction.IsClear());
+			GameParam.SetBoostItemUse(EBOOST_ITEM_TYPE.eGAME_MONEY_X2, true);
+			GameParam.SellFood(1);
+			Assert.True(SceneAction.IsClear());
+			Assert.Equal(3, GameParam.GetResultSellFoodNum());
+			Assert.Equal(100 + 300 + 200, GameParam.GetResultMoney());
+
+			// Sushi still carried at the end is worth a tenth of its price.
+			GameParam.AddActionFood(2, 3);
+			Assert.Equal(90, GameParam.GetResultPlayerFoodMoney());
+
+			// Experience: the boost doubles it.
+			GameParam.AddResultExp(5);
+			GameParam.SetBoostItemUse(EBOOST_ITEM_TYPE.eEXP_X2, true);
+			GameParam.AddResultExp(5);
+			Assert.Equal(15, GameParam.GetResultExp());
+		}
+		finally
+		{
+			Engine.Reset();
+			GameParam.InitParam();
+		}
+	}
+}
