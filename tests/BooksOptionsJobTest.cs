@@ -180,11 +180,11 @@ public class CollectionSetRewardTest : IDisposable
 	[Fact]
 	public void TheTenthEntryCompletesASetWhoseRewardIsClaimedOnceAndArrivesAsAPresent()
 	{
-		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, PresentBoxDeletionTest.Run(new KiiCmdCreateUser("user1", "pass1", "Taro")));
-		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, PresentBoxDeletionTest.Run(new KiiCmdLoadCollectionData()));
-		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, PresentBoxDeletionTest.Run(new KiiCmdSushiCollectionGet(Enumerable.Range(1, 9).ToArray())));
+		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, KiiRun.Run(new KiiCmdCreateUser("user1", "pass1", "Taro")));
+		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, KiiRun.Run(new KiiCmdLoadCollectionData()));
+		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, KiiRun.Run(new KiiCmdSushiCollectionGet(Enumerable.Range(1, 9).ToArray())));
 		Assert.False(GameParam.GetSushiCollectionRewardExistFlag());
-		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, PresentBoxDeletionTest.Run(new KiiCmdSushiCollectionGet(new[] { 10 })));
+		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, KiiRun.Run(new KiiCmdSushiCollectionGet(new[] { 10 })));
 		Assert.True(GameParam.GetSushiCollectionRewardExistFlag());
 
 		// the game server's table of paid-point presents: the first sushi set gives 5
@@ -192,18 +192,18 @@ public class CollectionSetRewardTest : IDisposable
 		cMst["paidPoint"] = 5;
 		bool bSaved = false;
 		cMst.Save((o, e) => bSaved = e == null);
-		PresentBoxDeletionTest.Frames(() => bSaved);
+		KiiRun.Frames(() => bSaved);
 
-		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, PresentBoxDeletionTest.Run(new KiiCmdSushiCollectionReward(0)));
+		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, KiiRun.Run(new KiiCmdSushiCollectionReward(0)));
 		Assert.True(GameParam.GetSushiCollectionRewardFlag(0));
 		Assert.False(GameParam.GetSushiCollectionRewardExistFlag());
-		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, PresentBoxDeletionTest.Run(new KiiCmdLoadPresentBoxData(false)));
+		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, KiiRun.Run(new KiiCmdLoadPresentBoxData(false)));
 		PresentBoxUsrd cPresent = GameParam.GetPresentBoxList().Single();
 		Assert.Equal(EGIFT_TYPE.PAID_POINT_FREE, cPresent.presentType);
 		Assert.Equal(5, cPresent.presentParams[0]);
 
-		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, PresentBoxDeletionTest.Run(new KiiCmdSushiCollectionGet(Enumerable.Range(11, 10).ToArray())));
+		Assert.Equal(EAPI_RESULT.eSUCCESS_RANGE_MIN, KiiRun.Run(new KiiCmdSushiCollectionGet(Enumerable.Range(11, 10).ToArray())));
 		Assert.True(GameParam.GetSushiCollectionRewardExistFlag());
-		Assert.Equal(EAPI_RESULT.eERR_BAD_REQUEST, PresentBoxDeletionTest.Run(new KiiCmdSushiCollectionReward(SushiCollectionUsrd.REWARD_ID.Length)));
+		Assert.Equal(EAPI_RESULT.eERR_BAD_REQUEST, KiiRun.Run(new KiiCmdSushiCollectionReward(SushiCollectionUsrd.REWARD_ID.Length)));
 	}
 }

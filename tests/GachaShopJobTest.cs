@@ -1,3 +1,4 @@
+using static KiiRun;
 using System;
 using System.IO;
 using System.Linq;
@@ -111,19 +112,6 @@ public class GachaShopJobTest : IDisposable
 		Assert.Equal(ClientResultDefine.BOX_OVERFLOW, GameParamChecker.BuyLotterySkillItem(NORMAL_SKILL_GACHA, out nShort).m_nResultCord);
 		GameParam.ClearCharacter();
 		GameParam.ClearSkillItems();
-	}
-
-	/// <summary>Runs a command as APIManager does: Call, then Update each frame until it has a result.</summary>
-	static EAPI_RESULT Run(KiiCmdBase cCmd)
-	{
-		cCmd.Call();
-		for (int i = 0; i < 300 && cCmd.GetResult() == null; i++)
-		{
-			Engine.RunFrame();
-			cCmd.Update();
-		}
-		Assert.NotNull(cCmd.GetResult());
-		return cCmd.GetResult().m_eApiResult;
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using static KiiRun;
 using System;
 using System.IO;
 using System.Linq;
@@ -169,17 +170,6 @@ public class GalaxyMapJobTest
 			Engine.Log = cLog;
 			CharaData.s_cInstance = cChara;
 		}
-	}
-
-	static EAPI_RESULT Run(KiiCmdBase cCmd)
-	{
-		cCmd.Call();
-		for (int i = 0; i < 300 && cCmd.GetResult() == null; i++)
-		{
-			Engine.RunFrame();
-			cCmd.Update();
-		}
-		return cCmd.GetResult().m_eApiResult;
 	}
 
 	[Fact]

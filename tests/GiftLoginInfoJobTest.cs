@@ -1,3 +1,4 @@
+using static KiiRun;
 using System;
 using System.IO;
 using System.Linq;
@@ -124,22 +125,6 @@ public class PresentBoxDeletionTest : IDisposable
 		Kii.StoreDir = null;
 		GameParam.ClearPresentBox();
 		try { Directory.Delete(m_strStore, true); } catch (IOException) { }
-	}
-
-	internal static void Frames(Func<bool> cDone)
-	{
-		for (int i = 0; i < 300 && !cDone(); i++)
-		{
-			Engine.RunFrame();
-		}
-		Assert.True(cDone());
-	}
-
-	internal static EAPI_RESULT Run(KiiCmdBase cCmd)
-	{
-		cCmd.Call();
-		Frames(() => { cCmd.Update(); return cCmd.GetResult() != null; });
-		return cCmd.GetResult().m_eApiResult;
 	}
 
 	static void Put(string strId, long nSendDate, bool bOpenLimit)

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -57,5 +58,25 @@ public sealed class HostRun : IDisposable
 	public void Dispose()
 	{
 		try { Directory.Delete(WorkDir, true); } catch (IOException) { }
+	}
+}
+
+/// <summary>Drives a server command in-process as APIManager does: Call, then a frame and Update until it has a result.</summary>
+public static class KiiRun
+{
+	public static void Frames(Func<bool> cDone)
+	{
+		for (int i = 0; i < 300 && !cDone(); i++)
+		{
+			Engine.RunFrame();
+		}
+		Assert.True(cDone());
+	}
+
+	public static EAPI_RESULT Run(KiiCmdBase cCmd)
+	{
+		cCmd.Call();
+		Frames(() => { cCmd.Update(); return cCmd.GetResult() != null; });
+		return cCmd.GetResult().m_eApiResult;
 	}
 }

@@ -1,3 +1,4 @@
+using static KiiRun;
 using System;
 using System.IO;
 using KiiCorp.Cloud.Storage;
@@ -21,19 +22,6 @@ public class KiiUserDataTest : IDisposable
 		Engine.Reset();
 		Kii.StoreDir = null;
 		try { Directory.Delete(m_strStore, true); } catch (IOException) { }
-	}
-
-	/// <summary>Runs a command as APIManager does: Call, then Update each frame until it has a result.</summary>
-	static EAPI_RESULT Run(KiiCmdBase cCmd)
-	{
-		cCmd.Call();
-		for (int i = 0; i < 300 && cCmd.GetResult() == null; i++)
-		{
-			Engine.RunFrame();
-			cCmd.Update();
-		}
-		Assert.NotNull(cCmd.GetResult());
-		return cCmd.GetResult().m_eApiResult;
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using static KiiRun;
 using System;
 using System.IO;
 using System.Linq;
@@ -159,18 +160,6 @@ public class StatusJobTest : IDisposable
 	static WeaponBallUsrd Ball(string strID, int nAttack, int nWeight, int nAttr = 0, int nMix = 0)
 	{
 		return new WeaponBallUsrd { ID = strID, attack = nAttack, weight = nWeight, attr = nAttr, attrPower = nAttr, mixCount = nMix, mixLimit = 1 };
-	}
-
-	/// <summary>Runs a command as APIManager does: Call, then Update each frame until it has a result.</summary>
-	static EAPI_RESULT Run(KiiCmdBase cCmd)
-	{
-		cCmd.Call();
-		for (int i = 0; i < 300 && cCmd.GetResult() == null; i++)
-		{
-			Engine.RunFrame();
-			cCmd.Update();
-		}
-		return cCmd.GetResult().m_eApiResult;
 	}
 
 	[Fact]
