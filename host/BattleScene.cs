@@ -1,3 +1,4 @@
+using static Inspector;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -146,20 +147,5 @@ public static class BattleScene
 	{
 		cAnim.AddClip(new AnimationClip { name = strName, length = 0.5f }, strName);
 		return cAnim;
-	}
-
-	static FieldInfo Field(object cObj, string strName)
-	{
-		return cObj.GetType().GetField(strName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-	}
-
-	static void Set(object cObj, string strName, object cValue)
-	{
-		Field(cObj, strName).SetValue(cObj, cValue);
-	}
-
-	static T Get<T>(object cObj, string strName)
-	{
-		return (T)Field(cObj, strName).GetValue(cObj);
 	}
 }

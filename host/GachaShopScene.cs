@@ -1,3 +1,4 @@
+using static Inspector;
 using System.Collections.Generic;
 using System.Reflection;
 using LitJson;
@@ -87,20 +88,5 @@ public static class GachaShopScene
 		var cChild = new GameObject(strName);
 		cChild.transform.parent = cParent;
 		return cChild;
-	}
-
-	static FieldInfo Field(object cObj, string strName)
-	{
-		return cObj.GetType().GetField(strName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-	}
-
-	static T Get<T>(object cObj, string strName)
-	{
-		return (T)Field(cObj, strName).GetValue(cObj);
-	}
-
-	static void Set(object cObj, string strName, object cValue)
-	{
-		Field(cObj, strName).SetValue(cObj, cValue);
 	}
 }

@@ -109,7 +109,7 @@ public class GameHost
 				groupName = astrScene[0],
 				sceneInfos = astrScene.Select(s => new SceneManager.SceneInfo { sceneName = s }).ToArray(),
 			}).ToArray();
-			SetField(cComp, "m_SceneGroups", acGroup);
+			Inspector.Set(cComp, "m_SceneGroups", acGroup);
 		}
 		if ((cComp is UISystemDialog || cComp is UISystemDialogItemInfo) && cComp.GetComponent<Animation>() == null)
 		{
@@ -119,7 +119,7 @@ public class GameHost
 		{
 			GameObject cSeBank = new GameObject("_seBank");	// the prefab held two banks: BGM and SE
 			cSeBank.transform.parent = cComp.transform;
-			SetField(cComp, "_seBank", cSeBank.AddComponent<SoundBank>());
+			Inspector.Set(cComp, "_seBank", cSeBank.AddComponent<SoundBank>());
 		}
 		ViewerScenes.BeforeAwake(cComp);
 		WorldScene.BeforeAwake(cComp);
@@ -299,7 +299,7 @@ public class GameHost
 		}
 	}
 
-	static FieldInfo FindField(Type cType, string strName)
+	internal static FieldInfo FindField(Type cType, string strName)
 	{
 		for (; cType != null; cType = cType.BaseType)
 		{
@@ -310,11 +310,6 @@ public class GameHost
 			}
 		}
 		return null;
-	}
-
-	static void SetField(object cObj, string strName, object cValue)
-	{
-		FindField(cObj.GetType(), strName).SetValue(cObj, cValue);
 	}
 
 	static UIPartsBase OwnerOf(Component cComp)

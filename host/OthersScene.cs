@@ -1,3 +1,4 @@
+using static Inspector;
 using System.Reflection;
 using UnityEngine;
 
@@ -40,10 +41,5 @@ public static class OthersScene
 			cConfirm.m_LabelText_ResourceAll.text = UIResourceConfirm.m_Replace_ResourceAllTag;
 			cConfirm.m_LabelText_ResourceDetail.text = UIResourceConfirm.m_Replace_ResourceBuyTag + " / " + UIResourceConfirm.m_Replace_ResourceFreeTag;
 		}
-	}
-
-	static FieldInfo Field(object cObj, string strName)
-	{
-		return cObj.GetType().GetField(strName, FLAGS);
 	}
 }

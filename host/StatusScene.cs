@@ -1,3 +1,4 @@
+using static Inspector;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -168,20 +169,5 @@ public static class StatusScene
 		var cChild = new GameObject(strName).transform;
 		cChild.parent = cParent;
 		return cChild;
-	}
-
-	static FieldInfo Field(object cObj, string strName)
-	{
-		return cObj.GetType().GetField(strName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-	}
-
-	static T Get<T>(object cObj, string strName)
-	{
-		return (T)Field(cObj, strName).GetValue(cObj);
-	}
-
-	static void Set(object cObj, string strName, object cValue)
-	{
-		Field(cObj, strName).SetValue(cObj, cValue);
 	}
 }
