@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static HostRun;
 
 /// <summary>
 /// Jobs 5 and 10 (issue 16): the tutorial stage and a normal stage, cleared and failed.
@@ -22,8 +23,6 @@ public class BattleJobTest
 	}
 
 	static string Repeat(string str, int nCount) { return string.Concat(Enumerable.Repeat(str, nCount)); }
-
-	static string[] Shows(string strLog) { return strLog.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray(); }
 
 	static string Store(HostRun run, string strFile)
 	{

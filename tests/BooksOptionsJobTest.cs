@@ -157,24 +157,13 @@ public class OptionVolumeTest : IDisposable
 }
 
 /// <summary>In-process: every tenth collected entry completes a set; its reward is claimed once and pays through the present box.</summary>
-public class CollectionSetRewardTest : IDisposable
+public class CollectionSetRewardTest : KiiStoreTest
 {
-	readonly string m_strStore = Path.Combine(Path.GetTempPath(), "kiitest_" + Guid.NewGuid().ToString("N"));
-
-	public CollectionSetRewardTest()
+	public override void Dispose()
 	{
-		Engine.Reset();
-		Kii.StoreDir = m_strStore;
-		GameParam.InitParam();
-	}
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Kii.StoreDir = null;
 		GameParam.SetSushiCollectionUsrd(new SushiCollectionUsrd());
 		GameParam.ClearPresentBox();
-		try { Directory.Delete(m_strStore, true); } catch (IOException) { }
+		base.Dispose();
 	}
 
 	[Fact]

@@ -1,25 +1,18 @@
-using static KiiRun;
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using KiiCorp.Cloud.Storage;
 using UnityEngine;
 using Xunit;
+using static HostRun;
+using static KiiRun;
 
 /// <summary>Jobs 16 and 17: skill and character lotteries, coral and item purchases.</summary>
 public class GachaShopJobTest : IDisposable
 {
 	const int NORMAL_CHARA_GACHA = 1, NORMAL_SKILL_GACHA = 1;   // the screens' lottery IDs
 	readonly string m_strStore = Path.Combine(Path.GetTempPath(), "kiitest_" + Guid.NewGuid().ToString("N"));
-
-	static string RepoResources([CallerFilePath] string strFile = "") { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(strFile), "..", "Resources")); }
-
-	static string[] Shows(string strLog)
-	{
-		return strLog.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray();
-	}
 
 	public void Dispose()
 	{
@@ -74,7 +67,7 @@ public class GachaShopJobTest : IDisposable
 	public void CharaLotteryWantsPaidPointsAndHasNothingLeftWhenEveryCharaIsAtTheFinalCapSkillLotteryWantsRoomInTheBox()
 	{
 		Engine.Reset();
-		Engine.ResourcesRoot = RepoResources();
+		Engine.ResourcesRoot = ResourcesDir();
 		ShopDatabaseManager cShop = ShopDatabaseManager.CreateInstance();
 		cShop.Start();
 		Assert.True(cShop.LoadRequest());
@@ -118,7 +111,7 @@ public class GachaShopJobTest : IDisposable
 	public void ACoralPurchaseEndsUnpaidAndOneTheStoreBilledIsNotCreditedByTheServerButKeptForRecovery()
 	{
 		Engine.Reset();
-		Engine.ResourcesRoot = RepoResources();
+		Engine.ResourcesRoot = ResourcesDir();
 		Kii.StoreDir = m_strStore;
 		GameParam.InitParam();
 		ShopDatabaseManager cShop = ShopDatabaseManager.CreateInstance();

@@ -1,13 +1,13 @@
-using static KiiRun;
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using KiiCorp.Cloud.Storage;
 using UnityEngine;
 using Xunit;
+using static HostRun;
+using static KiiRun;
 
 /// <summary>
 /// Jobs 8 and 9 (issue 15): the galaxy map (pages, planet selection, quest detail, locked planets,
@@ -17,13 +17,6 @@ using Xunit;
 /// </summary>
 public class GalaxyMapJobTest
 {
-	static string RepoResources([CallerFilePath] string strFile = "") { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(strFile), "..", "Resources")); }
-
-	static string[] Shows(string strLog)
-	{
-		return strLog.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray();
-	}
-
 	[Fact]
 	public void FromTheMapAPlanetIsChosenLockedOnesRefuseAndASecondTapStartsItsStage()
 	{
@@ -77,7 +70,7 @@ public class GalaxyMapJobTest
 	static GalaxyManager LoadGalaxy()
 	{
 		Engine.Reset();
-		Engine.ResourcesRoot = RepoResources();
+		Engine.ResourcesRoot = ResourcesDir();
 		var cGalaxy = new GalaxyManager();
 		cGalaxy.Start();
 		GameParam.InitParam();

@@ -1,4 +1,3 @@
-using static KiiRun;
 using System;
 using System.IO;
 using System.Linq;
@@ -7,6 +6,7 @@ using KiiCorp.Cloud.Storage;
 using LitJson;
 using UnityEngine;
 using Xunit;
+using static KiiRun;
 
 /// <summary>
 /// Jobs 7, 18 and 4 (issue 21): the login bonus of a new day, the gift box, the notices.
@@ -108,23 +108,12 @@ public class GiftLoginInfoJobTest
 /// In-process: the gift box's load deletes the expired presents that have an opening limit, then,
 /// above 200, the oldest limited ones, in batches of ten; presents without a limit stay.
 /// </summary>
-public class PresentBoxDeletionTest : IDisposable
+public class PresentBoxDeletionTest : KiiStoreTest
 {
-	readonly string m_strStore = Path.Combine(Path.GetTempPath(), "kiitest_" + Guid.NewGuid().ToString("N"));
-
-	public PresentBoxDeletionTest()
+	public override void Dispose()
 	{
-		Engine.Reset();
-		Kii.StoreDir = m_strStore;
-		GameParam.InitParam();
-	}
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Kii.StoreDir = null;
 		GameParam.ClearPresentBox();
-		try { Directory.Delete(m_strStore, true); } catch (IOException) { }
+		base.Dispose();
 	}
 
 	static void Put(string strId, long nSendDate, bool bOpenLimit)

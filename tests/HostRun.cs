@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,12 @@ public sealed class HostRun : IDisposable
 			}
 		}
 		throw new DirectoryNotFoundException("Game.sln");
+	}
+
+	/// <summary>What each `show` printed, up to the next command.</summary>
+	public static string[] Shows(string strLog)
+	{
+		return strLog.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray();
 	}
 
 	/// <summary>Starts the host with these commands (and optional arguments) and waits for it.</summary>
@@ -78,5 +85,25 @@ public static class KiiRun
 		cCmd.Call();
 		Frames(() => { cCmd.Update(); return cCmd.GetResult() != null; });
 		return cCmd.GetResult().m_eApiResult;
+	}
+}
+
+/// <summary>An in-process test on a Kii store of its own, with the engine and GameParam as the game starts them.</summary>
+public abstract class KiiStoreTest : IDisposable
+{
+	protected readonly string m_strStore = Path.Combine(Path.GetTempPath(), "kiitest_" + Guid.NewGuid().ToString("N"));
+
+	protected KiiStoreTest()
+	{
+		Engine.Reset();
+		KiiCorp.Cloud.Storage.Kii.StoreDir = m_strStore;
+		GameParam.InitParam();
+	}
+
+	public virtual void Dispose()
+	{
+		Engine.Reset();
+		KiiCorp.Cloud.Storage.Kii.StoreDir = null;
+		try { Directory.Delete(m_strStore, true); } catch (IOException) { }
 	}
 }

@@ -1,29 +1,13 @@
-using static KiiRun;
 using System;
 using System.IO;
 using KiiCorp.Cloud.Storage;
 using UnityEngine;
 using Xunit;
+using static KiiRun;
 
 /// <summary>Issue 7: user data written by a KiiCmd* operation is read back into GameParam by its KiiCmdLoad* command.</summary>
-public class KiiUserDataTest : IDisposable
+public class KiiUserDataTest : KiiStoreTest
 {
-	readonly string m_strStore = Path.Combine(Path.GetTempPath(), "kiitest_" + Guid.NewGuid().ToString("N"));
-
-	public KiiUserDataTest()
-	{
-		Engine.Reset();
-		Kii.StoreDir = m_strStore;
-		GameParam.InitParam();
-	}
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Kii.StoreDir = null;
-		try { Directory.Delete(m_strStore, true); } catch (IOException) { }
-	}
-
 	[Fact]
 	public void SushiCollectionCheckIsStoredAndLoadedBackIntoGameParam()
 	{

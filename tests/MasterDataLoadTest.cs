@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
+using static HostRun;
 
 /// <summary>Issue 12: the title's master-data step loads every table in Resources/ and the tables answer for their IDs.</summary>
 public class MasterDataLoadTest
 {
 	/// <summary>The repo's Resources, found from this file (HostRun.ResourcesDir misses it when BUILD_ROOT moves bin/).</summary>
-	static string RepoResources([CallerFilePath] string strFile = "") { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(strFile), "..", "Resources")); }
 
 	[Fact]
 	public void GameDataManagerLoadsEveryTableWithoutErrorAndTheyAnswerForTheirIds()
@@ -17,7 +16,7 @@ public class MasterDataLoadTest
 		var lstLog = new List<string>();
 		Action<string> cOldLog = Engine.Log;
 		Engine.Reset();
-		Engine.ResourcesRoot = RepoResources();
+		Engine.ResourcesRoot = ResourcesDir();
 		Engine.Log = lstLog.Add;
 		try
 		{

@@ -1,7 +1,7 @@
 using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
+using static HostRun;
 
 /// <summary>Issue 10: GameParamChecker checks a skill lottery's price (from the shop tables) against the player's purse.</summary>
 public class ShopCheckTest
@@ -9,13 +9,12 @@ public class ShopCheckTest
 	const int NORMAL_SKILL_GACHA = 1, RARE_SKILL_GACHA = 2;    // UIGachaTop's and UISkillGacha's lottery IDs
 
 	/// <summary>The repo's Resources, found from this file (HostRun.ResourcesDir misses it when BUILD_ROOT moves bin/).</summary>
-	static string RepoResources([CallerFilePath] string strFile = "") { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(strFile), "..", "Resources")); }
 
 	[Fact]
 	public void SkillLotteryIsRefusedWhenMoneyOrPointsFallShortAndAcceptedWhenTheyCover()
 	{
 		Engine.Reset();
-		Engine.ResourcesRoot = RepoResources();
+		Engine.ResourcesRoot = ResourcesDir();
 		ShopDatabaseManager cShop = ShopDatabaseManager.CreateInstance();
 		cShop.Start();
 		Assert.True(cShop.LoadRequest());

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
+using static HostRun;
 
 /// <summary>
 /// Jobs 1-4 and 6: title, new account (terms, name), log-in and data sync, update hub, galaxy map.
@@ -10,10 +11,6 @@ using Xunit;
 public class StartupJobTest
 {
 	/// <summary>What each `show` printed, in order.</summary>
-	static string[] Shows(string strLog)
-	{
-		return strLog.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray();
-	}
 
 	static T ReadSave<T>(string strPath, string strKey) where T : class
 	{

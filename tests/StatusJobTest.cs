@@ -1,12 +1,12 @@
-using static KiiRun;
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using KiiCorp.Cloud.Storage;
 using UnityEngine;
 using Xunit;
+using static HostRun;
+using static KiiRun;
 
 /// <summary>
 /// Jobs 12-14 (issue 18): choose the character, equip, sell and upgrade skill items and weapon
@@ -22,10 +22,6 @@ public class StatusJobTest : IDisposable
 	const string DRAW = "tap UISkillGacha Select00\nframes 5\n" + YES + "touch 10 10\nframes 2\nrelease\nframes 30\n";
 
 	readonly string m_strStore = Path.Combine(Path.GetTempPath(), "kiitest_" + Guid.NewGuid().ToString("N"));
-
-	static string RepoResources([CallerFilePath] string strFile = "") { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(strFile), "..", "Resources")); }
-
-	static string[] Shows(string strLog) { return strLog.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray(); }
 
 	/// <summary>Clicks on these buttons of the UI, a frame apart (a second click in one frame is dropped).</summary>
 	static string Taps(string strUI, params string[] astrButton) { return string.Concat(astrButton.Select(b => "tap " + strUI + " " + b + "\nframes 2\n")); }
@@ -128,7 +124,7 @@ public class StatusJobTest : IDisposable
 	void Setup(int nMoney, params KiiUsrd[] acObj)
 	{
 		Engine.Reset();
-		Engine.ResourcesRoot = RepoResources();
+		Engine.ResourcesRoot = ResourcesDir();
 		Kii.StoreDir = m_strStore;
 		GameParam.InitParam();
 		Engine.CreateBootObject("CharaManager", typeof(CharaManager));

@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static HostRun;
 
 /// <summary>
 /// Job 11 (issue 17): story events play through UIBustupEventWindow, chain, skip, and save their
@@ -15,10 +16,6 @@ public class StoryEventJobTest
 		+ "set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 300\n";
 
 	/// <summary>What each `show` printed, in order.</summary>
-	static string[] Shows(string strLog)
-	{
-		return strLog.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray();
-	}
 
 	[Fact]
 	public void EventsPlayTapThroughAndTheirFlagsAndParamsAreSavedAndOpenTheStallMenu()

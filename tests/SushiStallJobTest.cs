@@ -1,10 +1,10 @@
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static HostRun;
 
 /// <summary>
 /// Job 15 (issue 19): the stall menu (world menu 3, open once event param 2 is set) buys and
@@ -13,13 +13,6 @@ using Xunit;
 /// </summary>
 public class SushiStallJobTest
 {
-	static string RepoResources([CallerFilePath] string strFile = "") { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(strFile), "..", "Resources")); }
-
-	static string[] Shows(string strLog)
-	{
-		return strLog.Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToArray();
-	}
-
 	static string StoreFile(HostRun run, string strName)
 	{
 		return Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), strName, SearchOption.AllDirectories).Single();
@@ -93,7 +86,7 @@ public class SushiStallJobTest
 	static void Setup()
 	{
 		Engine.Reset();
-		Engine.ResourcesRoot = RepoResources();
+		Engine.ResourcesRoot = ResourcesDir();
 		Assert.True(SushiStallDBManager.CreateInstance().LoadData());
 		GameParam.InitParam();
 		GameParam.SetStallStatusUsrd(new StallStatusUsrd());
