@@ -168,7 +168,7 @@ public class GameHost
 				case "tap": Tap(astr[1], astr[2]); break;
 				case "call": Call(astr[1], astr[2], astr.Length > 3 ? astr[3] : null); break;
 				case "set": Set(astr[1], astr[2], astr.Length > 3 ? astr[3] : ""); break;
-				case "gui": Engine.SetGuiClick(strLine.Trim().Substring(3).Trim()); break;
+				case "gui": Gui(strLine.Trim().Substring(3).Trim()); break;
 				case "touch": Engine.SetMouse(ParseFloat(astr[1]), ParseFloat(astr[2]), true, astr.Length > 3 ? int.Parse(astr[3]) : 0); break;
 				case "key": Engine.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), astr[1]), astr.Length < 3 || astr[2] != "up"); break;
 				case "release": Engine.SetMouse(Input.mousePosition.x, Input.mousePosition.y, false); break;
@@ -182,6 +182,20 @@ public class GameHost
 			Print("[host] " + strLine.Trim() + ": " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e));
 		}
 		return true;
+	}
+
+	/// <summary>`gui <text> [n]`: the n-th button with that text (the first when no n) answers in the next OnGUI pass.</summary>
+	static void Gui(string strArgs)
+	{
+		int nSpace = strArgs.LastIndexOf(' ');
+		if (nSpace > 0 && int.TryParse(strArgs.Substring(nSpace + 1), out int nNth))
+		{
+			Engine.SetGuiClick(strArgs.Substring(0, nSpace).TrimEnd(), nNth);
+		}
+		else
+		{
+			Engine.SetGuiClick(strArgs);
+		}
 	}
 
 	static float ParseFloat(string str)

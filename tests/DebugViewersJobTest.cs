@@ -17,7 +17,10 @@ public class DebugViewersJobTest
 			// ">>" moves the BGM row from DUMMY to TITLE; its name button plays it, "X" stops it.
 			// Handle 1 (the TITLE request) has a play time only while its sound object plays.
 			const string PLAYING = "call SoundManager EasyGetPlayBGMID\ncall SoundManager EasyGetPlayDSPTimeBGM 1\n";
-			string log = run.Run("frames 2\ngui >>\nframes 1\ngui TITLE\nframes 2\n" + PLAYING + "gui X\nframes 2\n" + PLAYING, "--scene SoundViewer");
+			// Then the first two SE rows step to ENTER01 (the SE the viewer has loaded): the second row's name button plays it alone.
+			string strSeRows = string.Concat(Enumerable.Repeat("gui >> 2\nframes 1\ngui >> 3\nframes 1\n", 3));
+			string log = run.Run("frames 2\ngui >>\nframes 1\ngui TITLE\nframes 2\n" + PLAYING + "gui X\nframes 2\n" + PLAYING
+				+ strSeRows + "frames 1\nshow\ngui ENTER01 2\nframes 2\nshow", "--scene SoundViewer");
 			int nPlayed = log.IndexOf("SoundManager.EasyGetPlayBGMID = TITLE");
 			Assert.True(nPlayed > 0, log);
 			Assert.Matches("EasyGetPlayDSPTimeBGM = 0\\.[0-9]*[1-9]", log.Substring(nPlayed));
@@ -25,6 +28,9 @@ public class DebugViewersJobTest
 			Assert.True(nStopped > 0, log);
 			Assert.Matches("EasyGetPlayDSPTimeBGM = 0\r?\n", log.Substring(nStopped));
 			Assert.DoesNotContain("Exception in Sound", log);
+			string[] astrShow = HostRun.Shows(log);
+			Assert.Contains("button ENTER01 | button X | button >> | button >>| | button |<< | button << | button ENTER01", astrShow[0]);
+			Assert.EndsWith("played: TITLE, ENTER01", astrShow[1]);
 		}
 	}
 

@@ -66,7 +66,8 @@ namespace UnityEngine
 
 		public static IEnumerable<GameObject> Roots { get { return Runtime.Roots(); } }
 
-		public static void SetGuiClick(string text) { GUI.s_click = text; }
+		/// <summary>In the next OnGUI pass the nth button (from 1) showing that text answers as clicked.</summary>
+		public static void SetGuiClick(string text, int nth = 1) { GUI.s_click = text; GUI.s_clickNth = nth; }
 		/// <summary>Presses (with that mouse button; touches are 0) or releases the button held.</summary>
 		public static void SetMouse(float x, float y, bool down, int button = 0) { Input.s_mouse = new Vector3(x, y, 0f); Input.s_down = down; if (down) Input.s_button = button; }
 		public static void SetKey(KeyCode k, bool down) { if (down) Input.s_keys.Add(k); else Input.s_keys.Remove(k); }

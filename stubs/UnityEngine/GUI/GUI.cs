@@ -1,5 +1,5 @@
-// Stand-in for Unity's immediate-mode GUI (used only by the debug viewers): nothing is drawn; the button
-// whose text the host set (Engine.SetGuiClick) answers as clicked in the next OnGUI pass, and the texts
+// Stand-in for Unity's immediate-mode GUI (used only by the debug viewers): nothing is drawn; the n-th button
+// with the text the host set (Engine.SetGuiClick) answers as clicked in the next OnGUI pass, and the texts
 // drawn in the last pass are kept (Engine.GuiTexts) for the host to print. Sliders keep their value.
 using System.Collections.Generic;
 
@@ -8,9 +8,10 @@ namespace UnityEngine
 	public static class GUI
 	{
 		internal static string s_click;
+		internal static int s_clickNth, s_seen;
 		static List<string> s_drawn = new List<string>(), s_last = new List<string>();
 
-		internal static void BeginPass() { s_drawn = new List<string>(); }
+		internal static void BeginPass() { s_drawn = new List<string>(); s_seen = 0; }
 		internal static void EndPass(bool anyone)
 		{
 			if (!anyone) return;
@@ -22,7 +23,7 @@ namespace UnityEngine
 		internal static bool Clicked(string text, string kind)
 		{
 			s_drawn.Add(kind + " " + text);
-			return text != null && text == s_click;
+			return text != null && text == s_click && ++s_seen == s_clickNth;
 		}
 		internal static void Drawn(string kind, string text) { s_drawn.Add(kind + " " + text); }
 
