@@ -222,14 +222,17 @@ public class GameHost
 	}
 
 	/// <summary>
-	/// A click on the button of that name under the UI part: its onClick runs; where the UI has no
-	/// such button, one is added and the click is delivered as UIPartsBase's registration would.
+	/// A click on the active object of that name under the UI part: its onClick runs. One that is
+	/// hidden, or whose button or collider is switched off, is refused as a touch would miss it; only
+	/// where the UI holds no object of that name is a button added and the click delivered as
+	/// UIPartsBase's registration would.
 	/// </summary>
 	public void Tap(string strClass, string strButton)
 	{
 		Component cUI = Find(strClass);
-		Transform cBtn = FindChild(cUI.transform, strButton);
-		if (cBtn == null)
+		List<Transform> lstNamed = FindChildren(cUI.transform, strButton).ToList();
+		Transform cBtn = lstNamed.FirstOrDefault(t => t.gameObject.activeInHierarchy);
+		if (lstNamed.Count == 0)
 		{
 			cBtn = new GameObject(strButton).transform;
 			cBtn.parent = cUI.transform;
@@ -238,27 +241,33 @@ public class GameHost
 			cEv.parameters[0] = new EventDelegate.Parameter(cBtn.gameObject, "obj");
 			EventDelegate.Add(cButton.onClick, cEv);
 		}
-		if (!UICamera.Click(cBtn.gameObject))
+		string strRefused = cBtn == null ? "not shown"
+			: cBtn.GetComponent<UIButton>() != null && !cBtn.GetComponent<UIButton>().isEnabled ? "its button is disabled"
+			: cBtn.GetComponent<Collider>() != null && !cBtn.GetComponent<Collider>().enabled ? "its collider is disabled" : null;
+		if (strRefused != null)
+		{
+			Print("[host] tap " + strButton + ": " + strRefused + ", a touch does not press it");
+		}
+		else if (!UICamera.Click(cBtn.gameObject))
 		{
 			Print("[host] tap " + strButton + ": input is blocked");
 		}
 	}
 
-	static Transform FindChild(Transform cParent, string strName)
+	/// <summary>The objects of that name under the parent, depth first.</summary>
+	static IEnumerable<Transform> FindChildren(Transform cParent, string strName)
 	{
 		foreach (Transform cChild in cParent)
 		{
 			if (cChild.name == strName)
 			{
-				return cChild;
+				yield return cChild;
 			}
-			Transform cFound = FindChild(cChild, strName);
-			if (cFound != null)
+			foreach (Transform cFound in FindChildren(cChild, strName))
 			{
-				return cFound;
+				yield return cFound;
 			}
 		}
-		return null;
 	}
 
 	/// <summary>Calls a handler bound in the inspector (or a static method of the class).</summary>
@@ -287,7 +296,7 @@ public class GameHost
 	{
 		if (cType == typeof(GameObject))
 		{
-			Transform cChild = cOwner != null ? FindChild(cOwner.transform, str) : null;
+			Transform cChild = cOwner != null ? FindChildren(cOwner.transform, str).FirstOrDefault() : null;
 			return cChild != null ? cChild.gameObject : new GameObject(str);
 		}
 		if (cType.IsEnum)

@@ -24,6 +24,22 @@ public static class OthersScene
 				}
 			}
 		}
+		if (cComp is UIOthersTop)
+		{
+			// the menu's entries, in the order of its CONTENTS_ numbers: "SelectNN" buttons with their colliders in the scroll view
+			int nCount = (int)typeof(UIOthersTop).GetField("CONTENTS_MAX", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			var acButton = new UIButton[nCount];
+			var acCollider = new BoxCollider[nCount];
+			for (int i = 0; i < nCount; i++)
+			{
+				var cEntry = new GameObject("Select" + i.ToString("00"));
+				cEntry.transform.parent = Get<UIScrollView>(cComp, "m_cUIScrollViewMenu").transform;
+				acButton[i] = cEntry.AddComponent<UIButton>();
+				acCollider[i] = cEntry.AddComponent<BoxCollider>();
+			}
+			Set(cComp, "m_cUIButtonArray", acButton);
+			Set(cComp, "m_cUIColliderButtonArray", acCollider);
+		}
 		if (cComp is UIOption)
 		{
 			foreach (string strSound in new[] { "BGM", "SE" })

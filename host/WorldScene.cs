@@ -52,6 +52,9 @@ public static class WorldScene
 			}
 		}
 		Clips(cWorld, "EventGalaxyChange", "UIPlanet_Page", "UIPlanet_PageL");
+		// the page arrows, hidden with one galaxy, are buttons named as UIWorld.OnClick_Misc reads them
+		Child(Inspector.Get<GameObject>(cWorld, "m_UINextGalaxy").transform, "Right").gameObject.AddComponent<UIButton>();
+		Child(Inspector.Get<GameObject>(cWorld, "m_UIPrevGalaxy").transform, "Left").gameObject.AddComponent<UIButton>();
 		Engine.CreateBootObject("UIWorldQuest", QuestRows, typeof(UIWorldQuest)).transform.parent = cWorld.transform.parent;
 		foreach (string strBar in new[] { "m_UITop", "m_UIMenuTop" })
 		{

@@ -87,7 +87,7 @@ public class BooksOptionsJobTest
 			int[] anPage = { 3, 7, 8, 10, 11, 12, 13 };
 			string log = run.Run(OthersMenuRun.TO_OTHERS + string.Concat(anPage.Select(n => "tap UIOthersTop Select" + n.ToString("00") + "\nframes 1\n"))
 				+ "tap UIOthersTop Select06\nframes 30\nshow\ntap UIResourceConfirm Cancel\nframes 30\ntap UIOthersTop Select09\nframes 30\nshow\n"
-				+ "tap UICredit Cancel\nframes 30\ntap UIOthersTop Select04\nframes 30\nshow");
+				+ "tap UIOthersTop Select03\nframes 1\ntap UICredit Cancel\nframes 30\ntap UIOthersTop Select04\nframes 30\nshow");
 			string[] astrUrl = { AppDefine.WWW_TITLE_SITE, AppDefine.WWW_HELP, AppDefine.WWW_SUPPORT, AppDefine.WWW_SMARTPHONE_RULE,
 				AppDefine.WWW_PRIVACY_POLICY, AppDefine.WWW_SETTLEMENT_OF_FUNDS, AppDefine.WWW_SPEC_CM_TRANSACTIONS };
 			Assert.Equal(astrUrl, Regex.Matches(log, "Application.OpenURL: (.*)").Select(m => m.Groups[1].Value).ToArray());
@@ -96,6 +96,7 @@ public class BooksOptionsJobTest
 			Assert.Contains("m_LabelText_ResourceDetail: 3 / 4", astrShow[0]);
 			Assert.Contains("ui UICredit [Open]", astrShow[1]);
 			Assert.DoesNotContain("UIResourceConfirm [Open]", astrShow[1]);
+			Assert.Contains("[host] tap Select03: its button is disabled", log);	// the menu's entries are off while the credit shows
 			// the server holds no notice: an empty list is shown as the default text
 			Assert.Contains("m_InfomationLabel: [000000FF]INFORMATION_DEFAULT_TEXT", astrShow[2]);
 		}

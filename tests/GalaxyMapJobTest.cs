@@ -42,6 +42,7 @@ public class GalaxyMapJobTest
 			Assert.StartsWith("scene: SceneWorld (eSELECT_WORLD)", astrShow[0]);
 			Assert.Contains("m_cPlanetLabel: PLANET_WATER_A_010", astrShow[0]);
 			Assert.Contains("m_TitleLabel: WARLD_010", astrShow[1]);
+			Assert.Contains("[host] tap Right: not shown", strLog);	// the page arrows are hidden
 			// A first tap on planet 2 shows its name and challenge count; a second one answers that it is locked.
 			Assert.Contains("m_cPlanetLabel: PLANET_WATER_A_020", astrShow[1]);
 			Assert.Contains("m_cChallengeClearLabel: x 0", astrShow[1]);
@@ -137,6 +138,9 @@ public class GalaxyMapJobTest
 			Assert.Equal(2, cWorld.GetGalaxyID());
 			Assert.Equal(12, GameParam.GetActionPlanetID());
 			Assert.Equal("PLANET_SAND_A_030", cWorld.m_cPlanetLabel.text);
+			cHost.Tap("UIWorld", "Select01");	// the shown page's button, not the hidden page's one of that name
+			cHost.Frames(3);
+			Assert.Equal(13, GameParam.GetActionPlanetID());
 			cHost.Tap("UIWorld", "Right");
 			cHost.Frames(3);
 			Assert.Equal(1, cWorld.GetGalaxyID());
