@@ -166,6 +166,7 @@ public class GameHost
 			{
 				case "frames": Frames(astr.Length > 1 ? int.Parse(astr[1]) : 1); break;
 				case "tap": Tap(astr[1], astr[2]); break;
+				case "drag": Drag(astr[1], astr[2], ParseFloat(astr[3].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0]), ParseFloat(astr[3].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[1])); break;
 				case "call": Call(astr[1], astr[2], astr.Length > 3 ? astr[3] : null); break;
 				case "set": Set(astr[1], astr[2], astr.Length > 3 ? astr[3] : ""); break;
 				case "gui": Gui(strLine.Trim().Substring(3).Trim()); break;
@@ -230,28 +231,47 @@ public class GameHost
 	public void Tap(string strClass, string strButton)
 	{
 		Component cUI = Find(strClass);
-		List<Transform> lstNamed = FindChildren(cUI.transform, strButton).ToList();
-		Transform cBtn = lstNamed.FirstOrDefault(t => t.gameObject.activeInHierarchy);
-		if (lstNamed.Count == 0)
+		if (!FindChildren(cUI.transform, strButton).Any())
 		{
-			cBtn = new GameObject(strButton).transform;
-			cBtn.parent = cUI.transform;
-			UIButton cButton = cBtn.gameObject.AddComponent<UIButton>();
+			Transform cNew = new GameObject(strButton).transform;
+			cNew.parent = cUI.transform;
+			UIButton cButton = cNew.gameObject.AddComponent<UIButton>();
 			EventDelegate cEv = new EventDelegate((MonoBehaviour)cUI, "OnClick");
-			cEv.parameters[0] = new EventDelegate.Parameter(cBtn.gameObject, "obj");
+			cEv.parameters[0] = new EventDelegate.Parameter(cNew.gameObject, "obj");
 			EventDelegate.Add(cButton.onClick, cEv);
 		}
-		string strRefused = cBtn == null ? "not shown"
-			: cBtn.GetComponent<UIButton>() != null && !cBtn.GetComponent<UIButton>().isEnabled ? "its button is disabled"
-			: cBtn.GetComponent<Collider>() != null && !cBtn.GetComponent<Collider>().enabled ? "its collider is disabled" : null;
-		if (strRefused != null)
-		{
-			Print("[host] tap " + strButton + ": " + strRefused + ", a touch does not press it");
-		}
-		else if (!UICamera.Click(cBtn.gameObject))
+		GameObject cBtn = Touched("tap", cUI, strButton);
+		if (cBtn != null && !UICamera.Click(cBtn))
 		{
 			Print("[host] tap " + strButton + ": input is blocked");
 		}
+	}
+
+	/// <summary>A finger pressed on the active object of that name, moved by dx dy screen pixels and lifted, as NGUI's camera delivers it.</summary>
+	public void Drag(string strClass, string strName, float fX, float fY)
+	{
+		GameObject cObj = Touched("drag", Find(strClass), strName);
+		if (cObj != null && !UICamera.Drag(cObj, new Vector2(fX, fY)))
+		{
+			Print("[host] drag " + strName + ": input is blocked");
+		}
+	}
+
+	/// <summary>The shown object of that name under the UI part that a touch reaches, or null (said why) where none does.</summary>
+	GameObject Touched(string strCommand, Component cUI, string strName)
+	{
+		Transform[] acNamed = FindChildren(cUI.transform, strName).ToArray();
+		Transform cObj = acNamed.FirstOrDefault(t => t.gameObject.activeInHierarchy);
+		string strRefused = acNamed.Length == 0 ? "no object of that name"
+			: cObj == null ? "not shown"
+			: cObj.GetComponent<UIButton>() != null && !cObj.GetComponent<UIButton>().isEnabled ? "its button is disabled"
+			: cObj.GetComponent<Collider>() != null && !cObj.GetComponent<Collider>().enabled ? "its collider is disabled" : null;
+		if (strRefused != null)
+		{
+			Print("[host] " + strCommand + " " + strName + ": " + strRefused + ", a touch does not press it");
+			return null;
+		}
+		return cObj.gameObject;
 	}
 
 	/// <summary>The objects of that name under the parent, depth first.</summary>

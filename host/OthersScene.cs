@@ -46,6 +46,8 @@ public static class OthersScene
 			{
 				GameObject cCursor = ((UISprite)Field(cComp, "m_cSprite" + strSound + "SpeakerCursor").GetValue(cComp)).gameObject;
 				UIDragObject cDrag = cCursor.AddComponent<UIDragObject>();
+				cDrag.target = cCursor.transform;
+				cDrag.dragMovement = new Vector3(1f, 0f, 0f);	// along the track: the gauge reads and clamps x alone
 				UIOptionGauge cGauge = cCursor.AddComponent<UIOptionGauge>();
 				Field(cGauge, "m_cDragObject").SetValue(cGauge, cDrag);
 				Field(cComp, "m_cDrag" + strSound + "SpeakerCursor").SetValue(cComp, cDrag);

@@ -59,19 +59,23 @@ public class BooksOptionsJobTest
 		using (var run = new HostRun())
 		{
 			OthersMenuRun.NewAccount(run);
+			// the BGM cursor dragged from 0.7 of its 290-long track back by 145: half of it less
 			string log = run.Run(OthersMenuRun.TO_OTHERS + "tap UIOthersTop Select00\nframes 30\n"
+				+ "drag UIOption m_cSpriteBGMSpeakerCursor -145 0\nframes 2\ncall SoundManager GetMasterVolumeBGM\n"
 				+ "tap UIOption Select00\nframes 2\ntap UIOption Select02\nframes 2\ntap UIOption OK\nframes 30\n"
 				+ "tap UIOthersTop Select00\nframes 30\ntap UIOption Select01\nframes 2\ntap UIOption Back\nframes 30\n"
 				+ "call GameParam GetOptionQualityHigh");
 			Assert.Contains("GameParam.GetOptionQualityHigh = False", log);
+			Assert.Contains("SoundManager.GetMasterVolumeBGM = 0.2", log);
 			AppSaveData cSave = JsonUtil.Deserialize<AppSaveData>(Encoding.UTF8.GetString(SaveUtil.Load(Path.Combine(run.WorkDir, "save/appsave.dat"), "PLACEHOLDER_KEY!")));
 			Assert.False(cSave.m_bOptionQualityHigh);
 			Assert.False(cSave.m_bOptionPlayCutin);
-			Assert.Equal(OptionLcld.DEFAULT_VOLUME_BGM, cSave.volumeBgm);
+			Assert.Equal(0.2f, cSave.volumeBgm, 3);
 
-			log = run.Run("frames 125\ntap UITitle OK\nframes 80\ncall GameParam GetOptionQualityHigh\ncall GameParam GetOptionPlayCutin");
+			log = run.Run("frames 125\ntap UITitle OK\nframes 80\ncall GameParam GetOptionQualityHigh\ncall GameParam GetOptionPlayCutin\ncall SoundManager GetMasterVolumeBGM");
 			Assert.Contains("GameParam.GetOptionQualityHigh = False", log);
 			Assert.Contains("GameParam.GetOptionPlayCutin = False", log);
+			Assert.Contains("SoundManager.GetMasterVolumeBGM = 0.2", log);
 		}
 	}
 

@@ -1,6 +1,6 @@
 // Stand-in for the NGUI plug-in's UIPanel, UIRoot, UIScrollView and UIDragObject.
 // Written from how the game uses them: they keep their values; with nothing drawn there is no clipping,
-// content bounds or drag momentum to work on.
+// content bounds or drag momentum to work on. UIDragObject moves its target by the drag.
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour
@@ -35,6 +35,20 @@ public class UIScrollView : MonoBehaviour
 
 public class UIDragObject : MonoBehaviour
 {
-	/// <summary>Stops the movement left over from a drag; no drag momentum exists here.</summary>
+	/// <summary>What the drag moves.</summary>
+	public Transform target;
+	/// <summary>How much of the drag each axis takes: (1, 0, 0) moves along x alone.</summary>
+	public Vector3 dragMovement = Vector3.one;
+
+	/// <summary>
+	/// Sent by UICamera while a finger that pressed this object moves, with the move in screen pixels: the
+	/// target moves by it in its parent's space, a pixel to a unit as under a pixel-perfect UIRoot.
+	/// </summary>
+	void OnDrag(Vector2 delta)
+	{
+		if (enabled && target != null) target.localPosition += Vector3.Scale(new Vector3(delta.x, delta.y, 0f), dragMovement);
+	}
+
+	/// <summary>Stops the movement left over from a drag; the target moves only while dragged, so none is left.</summary>
 	public void CancelMovement() { }
 }
