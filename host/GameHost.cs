@@ -166,7 +166,10 @@ public class GameHost
 			{
 				case "frames": Frames(astr.Length > 1 ? int.Parse(astr[1]) : 1); break;
 				case "tap": Tap(astr[1], astr[2]); break;
-				case "drag": Drag(astr[1], astr[2], ParseFloat(astr[3].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0]), ParseFloat(astr[3].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[1])); break;
+				case "drag":
+					string[] astrMove = astr[3].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+					Drag(astr[1], astr[2], ParseFloat(astrMove[0]), ParseFloat(astrMove[1]));
+					break;
 				case "call": Call(astr[1], astr[2], astr.Length > 3 ? astr[3] : null); break;
 				case "set": Set(astr[1], astr[2], astr.Length > 3 ? astr[3] : ""); break;
 				case "gui": Gui(strLine.Trim().Substring(3).Trim()); break;

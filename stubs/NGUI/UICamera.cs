@@ -1,6 +1,6 @@
 // Stand-in for the NGUI plug-in's UICamera: the place where clicks enter the UI, written from how the game uses it.
-// The host delivers a click with UICamera.Click(button GameObject), a drag with UICamera.Drag(object, delta). Switching every UICamera off (as APIManager
-// does through UICameraObtavex during a server call) drops clicks.
+// The host delivers a click with UICamera.Click(button GameObject), a drag with UICamera.Drag(object, delta).
+// Switching every UICamera off (as APIManager does through UICameraObtavex during a server call) drops clicks.
 using System;
 using UnityEngine;
 
