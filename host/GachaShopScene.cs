@@ -7,7 +7,7 @@ using UnityEngine;
 /// <summary>
 /// What the gacha and shop prefabs held, set before their screens wake: the age dialog's animation;
 /// the skill draw's animation and result panel (the item's icons and labels, the two attribute rows, the star rows,
-/// one particle system per draw type); the coral screen's pack panels; the item screen's row
+/// one particle system per draw type); the character draw's animation and star rows; the coral screen's pack panels; the item screen's row
 /// template (its hide sprite off). And what the billing store's console held: the app's coral
 /// packs, at the price of the charge-shop table.
 /// </summary>
@@ -43,17 +43,16 @@ public static class GachaShopScene
 			{
 				Set(cComp, strField, new[] { Child(cComp.transform, strField + "00").AddComponent<UILabel>(), Child(cComp.transform, strField + "01").AddComponent<UILabel>() });
 			}
-			foreach (string strField in new[] { "m_lcSprite_StarBlack", "m_lcSprite_StarBlackAdd" })
-			{
-				for (int i = 0; i < STAR_MAX; i++)
-				{
-					Get<List<UISprite>>(cComp, strField).Add(Child(cComp.transform, strField + i).AddComponent<UISprite>());
-				}
-			}
+			Stars(cComp);
 			foreach (string strType in new[] { "Rare", "Normal" })
 			{
 				Get<List<ParticleSystem>>(cComp, "m_cParticle").Add(Child(cComp.transform, "Particle" + strType).AddComponent<ParticleSystem>());
 			}
+		}
+		if (cComp is UICharaGacha)
+		{
+			cComp.gameObject.AddComponent<Animation>();
+			Stars(cComp);
 		}
 		if (cComp is UIShopBuyCoral cCoral)
 		{
@@ -72,6 +71,18 @@ public static class GachaShopScene
 			Child(cPlate, "Icon").AddComponent<UISprite>();
 			Child(cPlate, "Button").AddComponent<UIButton>();
 			cPlate.Find("Hide_Sprite_UnSelect").GetComponent<UISprite>().enabled = false;
+		}
+	}
+
+	/// <summary>A draw screen's two star rows (the rarity shown), STAR_MAX sprites each.</summary>
+	static void Stars(Component cComp)
+	{
+		foreach (string strField in new[] { "m_lcSprite_StarBlack", "m_lcSprite_StarBlackAdd" })
+		{
+			for (int i = 0; i < STAR_MAX; i++)
+			{
+				Get<List<UISprite>>(cComp, strField).Add(Child(cComp.transform, strField + i).AddComponent<UISprite>());
+			}
 		}
 	}
 
