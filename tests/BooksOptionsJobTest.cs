@@ -38,13 +38,17 @@ public class BooksOptionsJobTest
 				+ "call UISystemDialog OnClickButton_00 x\nframes 30\ntap UISushiBook Icon00002\nframes 30\nshow\n"
 				+ "call UISushiBookDetail OnClickButton_00 x\nframes 30\ntap UISushiBook Back\nframes 60\n"
 				+ "tap UIOthersTop Select02\nframes 30\ntap UIEnemyBook Icon00001\nframes 30\nshow\n"
-				+ "call UIEnemyBookDetail OnClickButton_00 x\nframes 30\ntap UIEnemyBook Back\nframes 60\nshow"));
+				+ "call UIEnemyBookDetail OnClickButton_00 x\nframes 30\ntap UIEnemyBook Back\nframes 60\nshow\n"
+				+ "tap UIOthersTop Select05\nframes 60\nshow\ntap UIGiftBox Select01\nframes 100\ncall UISystemDialog OnClickButton_00 x\nframes 60\ncall GameParam GetTotalPaidPoint"));
 			Assert.Contains("m_lbMessage: SUSHI_BOOK_REWARD_MESSAGE 10", astrShow[0]);
 			Assert.Matches("ui UISushiBook \\[Open\\]\n    m_LabelID: No.001\n    m_LabelID: No.002", astrShow[1]);
 			Assert.Matches("ui UISushiBookDetail \\[Open\\]\n    m_LabelID: No.002\n    m_LabelName: きはだまぐろ", astrShow[1]);
 			Assert.Contains("m_Texture: [sushi_002]", astrShow[1]);
 			Assert.Matches("ui UIEnemyBookDetail \\[Open\\]\n    m_LabelID: No.001\n    m_LabelName: アジン", astrShow[2]);
 			Assert.Contains("ui UIOthersTop [Open]", astrShow[3]);
+			// the set's reward: the points that the server's table gives its present ID, in the gift box
+			Assert.Contains("m_cMoneyLabel: GIFTBOX_INDEX_PAID_POINT NAME_PAID_POINT 5 ", astrShow[4]);
+			Assert.Contains("GameParam.GetTotalPaidPoint = 5", astrShow[4]);
 
 			JsonData cSushi = OthersMenuRun.Read(strUser, "us_collection_sushi_tbl", "collection_sushi");
 			Assert.Equal(1, (int)cSushi["rewardFlag"][0]);

@@ -22,7 +22,7 @@ public class GachaShopJobTest : IDisposable
 	}
 
 	[Fact]
-	public void SkillLotteryIsBoughtWithMoneyCharaLotteryOffersTheShopAndTheCoralPurchaseGoesUnpaid()
+	public void SkillLotteryIsBoughtWithMoneyCharaLotteryOffersTheShopAndTheCoralPurchaseGoesUnpaidThenPointsFromGiftsPayForDrawsAndAnItem()
 	{
 		using (var run = new HostRun())
 		{
@@ -30,6 +30,10 @@ public class GachaShopJobTest : IDisposable
 				"set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 80");
 			string strBasic = Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), "user_basic.json", SearchOption.AllDirectories).Single();
 			File.WriteAllText(strBasic, Regex.Replace(File.ReadAllText(strBasic), "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 1000"));
+			string strUser = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(strBasic), "../../.."));
+			long nNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();	// presents of points, which play gives too few of
+			OthersMenuRun.Present(strUser, "p_paid", EGIFT_TYPE.PAID_POINT, 50, nNow - 10, false);
+			OthersMenuRun.Present(strUser, "p_free", EGIFT_TYPE.PAID_POINT_FREE, 40, nNow - 10, false);
 
 			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\n" +
 				"call UISystemDialog OnClickButton_00 x\nframes 20\ntap UILogin OK\nframes 80\n" +     // the day's login bonus
@@ -38,15 +42,23 @@ public class GachaShopJobTest : IDisposable
 				"touch 10 10\nframes 2\nrelease\nframes 30\ntap UISkillGacha Cancel\nframes 30\n" +
 				"tap UIGachaTop Select01\nframes 30\ntap UICharaGacha OK\nframes 5\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 30\nshow\n" +
 				"tap UIShop Select01\nframes 10\ntap UISystemDialogAgeSelect Select02\nframes 30\ntap UIShopBuyCoral Select00\nframes 60\nshow\n" +
-				"call UISystemDialog OnClickButton_00 x\nframes 30\ntap UIShopBuyCoral Cancel\nframes 30\ntap UIShop Select02\nframes 30\ntap UIShopBuyItem Select00\nframes 5\nshow");
+				"call UISystemDialog OnClickButton_00 x\nframes 30\ntap UIShopBuyCoral Cancel\nframes 30\ntap UIShop Select02\nframes 30\ntap UIShopBuyItem Select00\nframes 5\nshow\n" +
+				"call UISystemDialog OnClickButton_01 x\nframes 10\ntap UIMenuTop Category06\nframes 30\ntap UIOthersTop Select05\nframes 60\ntap UIGiftBox Select01\nframes 100\n" +
+				"call UISystemDialog OnClickButton_00 x\nframes 60\ntap UIMenuTop Category04\nframes 10\ntap UIGachaTop Select01\nframes 30\n" +
+				"call KiiCorp.Cloud.Storage.GameServer TestSetSeed 2\ntap UICharaGacha OK\nframes 5\ncall UISystemDialog OnClickButton_00 x\nframes 200\n" +
+				"touch 10 10\nframes 2\nrelease\nframes 30\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 60\ncall GameParam GetPaidPoint\ncall GameParam GetPaidPointFree\n" +
+				"tap UICharaGacha Cancel\nframes 30\ntap UIGachaTop Select02\nframes 30\ntap UISkillGacha Select00\nframes 5\ncall UISystemDialog OnClickButton_00 x\nframes 30\n" +
+				"touch 10 10\nframes 2\nrelease\nframes 30\ntap UISkillGacha Cancel\nframes 30\ncall GameParam GetPaidPoint\n" +
+				"tap UIMenuTop Category05\nframes 30\ntap UIShop Select02\nframes 30\ntap UIShopBuyItem Select00\nframes 5\ncall UISystemDialog OnClickButton_00 x\nframes 60\nshow\n" +
+				"call GameParam GetTotalPaidPoint\ncall GameParam GetBoostItem eEXP_X2");
 			string[] astrShow = Shows(strLog);
 			Assert.Contains("GACHA_NORMALSKILL_DIALOG 300", astrShow[0]);
 			Assert.Contains("ui UISkillGacha [Open]", astrShow[1]);
 			Assert.Matches("m_cRate: [1-5]", astrShow[1]);
-			Assert.Single(Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), "si_*.json", SearchOption.AllDirectories));
+			Assert.Equal(2, Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), "si_*.json", SearchOption.AllDirectories).Length);	// and the rare draw's below
 			// the server took the price (300) from the money and handed user_basic back
 			Assert.Contains("GameParam.GetGameMoney = 700", strLog);
-			Assert.Matches("\"gameMoney\"\\s*:\\s*700,", File.ReadAllText(strBasic));
+			Assert.Matches("\"gameMoney\"\\s*:\\s*(700|800),", File.ReadAllText(strBasic));	// and the day's login bonus (100, not on the 1st) from the gift box
 			// no paid points: the character screen offers the shop, and yes opens it
 			Assert.Contains("ui UICharaGacha [Open]", astrShow[2]);
 			Assert.Contains("CL_NO_POINT", astrShow[2]);
@@ -59,6 +71,16 @@ public class GachaShopJobTest : IDisposable
 			// an item costs paid points, which the player lacks
 			Assert.Contains("ui UIShopBuyItem [Open]", astrShow[5]);
 			Assert.Contains("m_lbMessage: CL_NO_POINT 10", astrShow[5]);
+			// gifts of 50 bought and 40 free points: the character draw (50) takes the free ones first and
+			// makes the character the seeded draw gives (3, not owned), then a rare skill draw (30) and an item (10)
+			Assert.Contains("m_lbMessage: GACHA_CHARA_GET ランス", astrShow[6]);
+			Assert.Contains("\"characterID\" : 3", File.ReadAllText(Path.Combine(strUser, "buckets/us_character_tbl/objects/ch_3.json")));
+			Assert.Contains("[ Check Event Timing : eBEBOOT_LOTTERY_GET_CHARA ]", strLog);
+			Assert.Matches("GetPaidPoint = 40\n.*\n.*GetPaidPointFree = 0\n", strLog);
+			Assert.Contains("GameParam.GetPaidPoint = 10", strLog);
+			Assert.Contains("m_lbMessage: UI_SHOP_BUY_END", astrShow[7]);
+			Assert.Contains("GameParam.GetTotalPaidPoint = 0", strLog);
+			Assert.Contains("GameParam.GetBoostItem = 1", strLog);
 			Assert.DoesNotContain("Exception", strLog.Substring(strLog.IndexOf("tap UIMenuTop")));
 		}
 	}

@@ -25,11 +25,13 @@ public class GiftLoginInfoJobTest
 			OthersMenuRun.Present(strUser, "p_boost", EGIFT_TYPE.BOOST_EXPERIENCE_TWO, 3, nNow - 50, false);
 			OthersMenuRun.Present(strUser, "p_coral", EGIFT_TYPE.PAID_POINT_FREE, 5, nNow - 10, false);
 			OthersMenuRun.Present(strUser, "p_old", EGIFT_TYPE.GAME_MONEY, 999, nNow - 8 * 86400, true);
+			int nBonus = DateTime.UtcNow.AddHours(9).Day == 1 ? 0 : 1;	// the day's login bonus, its first day's 100 money (none offered on the 1st)
 			string[] astrShow = OthersMenuRun.Shows(run.Run(OthersMenuRun.TO_OTHERS + "tap UIOthersTop Select05\nframes 60\nshow\n"
-				+ "tap UIGiftBox Icon00000\nframes 30\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 60\nshow\n"
+				+ "tap UIGiftBox Icon0000" + nBonus + "\nframes 30\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 60\nshow\n"
 				+ "tap UIGiftBox Select01\nframes 100\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 60\nshow\n"
 				+ "call GameParam GetGameMoney\ncall GameParam GetBoostItem eEXP_X2\ncall GameParam GetTotalPaidPoint"));
 			// newest first; the expired one was deleted at log-in
+			Assert.Equal(nBonus, Regex.Matches(astrShow[0], "m_cMoneyLabel: GIFTBOX_INDEX_MONEY NAME_MONEY 100 .*\n    m_cTimeLabel: GIFTBOX_TIME_LIMIT_TIME").Count);
 			Assert.Matches("m_cInfoLabel: gift p_coral(.|\n)*m_cInfoLabel: gift p_boost(.|\n)*m_cInfoLabel: gift p_money", astrShow[0]);
 			Assert.DoesNotContain("p_old", astrShow[0]);
 			Assert.Contains("GIFTBOX_RECEIPT_COMPLETE_MESSAGE", astrShow[1]);
@@ -37,7 +39,7 @@ public class GiftLoginInfoJobTest
 			Assert.Contains("gift p_money", astrShow[2]);
 			Assert.Contains("GIFTBOX_RECEIPTALL_COMPLETE", astrShow[3]);
 			Assert.DoesNotContain("UIGiftBoxPanel", astrShow[4]);
-			Assert.Contains("GameParam.GetGameMoney = 600", astrShow[4]);
+			Assert.Contains("GameParam.GetGameMoney = " + (600 + nBonus * 100), astrShow[4]);
 			Assert.Contains("GameParam.GetBoostItem = 3", astrShow[4]);
 			Assert.Contains("GameParam.GetTotalPaidPoint = 5", astrShow[4]);
 			Assert.Equal(new[] { 1, 1, 1, 10 }, new[] { "p_money", "p_boost", "p_coral", "p_old" }	// USER_OPEN, TIME_OVER

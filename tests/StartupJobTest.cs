@@ -41,13 +41,27 @@ public class StartupJobTest
 			Assert.Equal("Taro", cAccount.userName);
 			Assert.StartsWith(KiiDefine.KII_LOGIN_NAME_PREFIX, cAccount.kiiLoginName);
 			Assert.Equal(32, cAccount.kiiPassword.Length);
-			Assert.Equal(1, cAccount.appUserID);
-			Assert.Equal(1, ReadSave<AppSaveData>(Path.Combine(run.WorkDir, "save/appsave.dat"), "PLACEHOLDER_KEY!").m_nUserID);
+			Assert.Equal(100000001, cAccount.appUserID);
+			Assert.Equal(100000001, ReadSave<AppSaveData>(Path.Combine(run.WorkDir, "save/appsave.dat"), "PLACEHOLDER_KEY!").m_nUserID);
 
 			// stands for the tutorial's clear (job 5): the player has earned money
 			string strBasic = Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), "user_basic.json", SearchOption.AllDirectories).Single();
 			Assert.Matches("\"userName\"\\s*:\\s*\"Taro\"", File.ReadAllText(strBasic));
 			File.WriteAllText(strBasic, Regex.Replace(File.ReadAllText(strBasic), "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 100"));
+
+			// the server's maintenance (a store object, which play can't set): the title shows the
+			// name and ID, then after the notice the information screen, and tries again on close
+			string strMaintenance = Path.Combine(run.WorkDir, "kii_store/buckets/gs_maintenance_tbl/objects/m.json");
+			Directory.CreateDirectory(Path.GetDirectoryName(strMaintenance));
+			File.WriteAllText(strMaintenance, "{}");
+			astrShow = Shows(run.Run("frames 125\nshow\ntap UITitle OK\nframes 20\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 60\nshow\n"
+				+ "tap UIInformation Cancel\nframes 20\nshow"));
+			Assert.Contains("m_Label_UserName: TITLE_USER_NAME Taro 100,000,001", astrShow[0]);
+			Assert.Contains("m_lbMessage: ERR_SERVICE_UNAVAILABLE_NOT_NOTIFY", astrShow[1]);
+			Assert.StartsWith("scene: SceneTitle (INFORMATION)", astrShow[2]);
+			Assert.Contains("ui UIInformation [Open]", astrShow[2]);
+			Assert.Contains("m_lbMessage: ERR_SERVICE_UNAVAILABLE_NOT_NOTIFY", astrShow[3]);
+			File.Delete(strMaintenance);
 
 			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\nshow\ntap UIInformation Cancel\nframes 50\nshow");
 			astrShow = Shows(strLog);

@@ -59,7 +59,7 @@ public class StatusJobTest : IDisposable
 		{
 			run.Run(FIRST_LAUNCH);
 			string strUser = Seed(run);
-			string strLog = run.Run(TO_STATUS
+			string strLog = run.Run(TO_STATUS + "call KiiCorp.Cloud.Storage.GameServer TestSetSeed 1\n"	// the draws below
 				+ "tap UIMenuTop Category04\nframes 10\ntap UIGachaTop Select03\nframes 30\n" + DRAW + DRAW + DRAW + "tap UISkillGacha Cancel\nframes 30\n"
 				+ "tap UIMenuTop Category02\nframes 60\nshow\n" + Taps("UICharaChange", "CharaSelect01", "Button_OK") + "show\n" + YES
 				+ "call GameParam GetCurrentCharacter\n" + Taps("UICharaChange", "Button_OK") + "show\n" + Taps("UICharaChange", "CharaSelect00", "Button_OK") + "show\n" + NO
