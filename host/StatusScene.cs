@@ -44,6 +44,10 @@ public static class StatusScene
 			Fill(Get<List<UILabel>>(c, "m_cPlusVal"), c, "PlusLabel", 5);
 			Get<UIButton>(c, "m_cButtonDecide").name = "Button_OK";
 			break;
+		case UICharaDetail c:
+			Fill(Get<List<UISprite>>(c, "m_cCharaRare"), c, "Rare", 5);
+			Set(c, "m_cCharaDetileMaterials", new Material(Shader.Find("CharaDetail")));	// the overlay the model is drawn with
+			break;
 		case UISkillDetail c:
 			Transform cRow = Template(c, "Panel_Select00");
 			Cell(cRow, s_astrSkillRow);

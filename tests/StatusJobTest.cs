@@ -61,7 +61,8 @@ public class StatusJobTest : IDisposable
 			string strUser = Seed(run);
 			string strLog = run.Run(TO_STATUS + "call KiiCorp.Cloud.Storage.GameServer TestSetSeed 1\n"	// the draws below
 				+ "tap UIMenuTop Category04\nframes 10\ntap UIGachaTop Select03\nframes 30\n" + DRAW + DRAW + DRAW + "tap UISkillGacha Cancel\nframes 30\n"
-				+ "tap UIMenuTop Category02\nframes 60\nshow\n" + Taps("UICharaChange", "CharaSelect01", "Button_OK") + "show\n" + YES
+				+ "tap UIMenuTop Category02\nframes 60\nshow\ntap UICharaChange ButtonHistory\nframes 30\ncall UICharaDetail GetExec\n"
+				+ "call UICharaDetail OnClickButton_00 x\nframes 30\ncall UICharaDetail GetExec\n" + Taps("UICharaChange", "CharaSelect01", "Button_OK") + "show\n" + YES
 				+ "call GameParam GetCurrentCharacter\n" + Taps("UICharaChange", "Button_OK") + "show\n" + Taps("UICharaChange", "CharaSelect00", "Button_OK") + "show\n" + NO
 				+ "tap UICharaChange ButtonSkill\nframes 60\ntap UISkillDetail Panel_Select00\nframes 60\n"
 				+ Taps("UISkillEquip", "Button_Skill_Select0000", "Category00", "OK") + "show\n" + YES
@@ -81,6 +82,7 @@ public class StatusJobTest : IDisposable
 			// branch (issue 11): clicks unlocked, the decided one not offered again, another one is
 			Assert.Contains("m_LabelName: ソード", astrShow[0]);
 			Assert.Equal(2, Regex.Matches(astrShow[0], "LvLabel: LV1").Count);
+			Assert.Matches("GetExec = True\n(> .*\n)+.*GetExec = False", strLog);	// the history opens and closes
 			Assert.Contains("m_lbMessage: STATUS_CHARA_CHANGE ランス", astrShow[1]);
 			Assert.Contains("GameParam.GetCurrentCharacter = ch_3", strLog);
 			Assert.Contains("\"selectCharacterID\":\"ch_3\"", Read(strUser, "us_user_basic_tbl", "user_basic"));
