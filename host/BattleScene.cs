@@ -7,7 +7,8 @@ using UnityEngine;
 /// <summary>
 /// What the battle scene held beside SceneAction, built when it wakes: the camera, the battle HUD
 /// (BattleUIManager and its parts, wired by the loader), the skill and dodge buttons, and the groups
-/// the characters' shadows and the gimmicks go under; the result screen's plates and challenge icons.
+/// the characters' shadows and the gimmicks go under; the result screen's plates and challenge icons;
+/// the pause menu's minimap house icon and challenge rows.
 /// Also what residents held for the battle: the icon atlases (UIManager), the player's Mesh Baker
 /// prefab (CharaManager) and the stall's projectile templates (SushiStallWeaponBulletManager).
 /// </summary>
@@ -86,6 +87,53 @@ public static class BattleScene
 				Child<UISprite>(Child<UISprite>(cIcon.transform, "SushiIcon").transform, "AddLight");
 				Get<List<UISprite>>(cResult, "m_cQuestParent").Add(cIcon);
 			}
+			// Its buttons: OK and the four tabs, named as UIPartsBase routes them (OnClick_OK, OnClick_Select).
+			foreach ((string strField, string strName) in new[] { ("m_cOkBuuton", "OK"), ("m_cGetItemBuuton", "Select00"),
+				("m_cSalesBuuton", "Select01"), ("m_cShipmentBuuton", "Select02"), ("m_cChallengeBuuton", "Select03") })
+			{
+				GameObject cButton = Get<GameObject>(cResult, strField);
+				cButton.name = strName;
+				cButton.AddComponent<UIButton>();
+			}
+		}
+		// The result's tab panels: each list's plate (the parts its row class looks up by name, the
+		// labels holding the tags it fills), and the item panel, which the scene held beside the others.
+		if (cComp is SceneAction_UI)
+		{
+			Engine.CreateBootObject("UIResultGetItemDetail", BeforeAwake, typeof(UIResultGetItemDetail));
+		}
+		if (cComp is UIResultGetItemDetail)
+		{
+			Cells(Get<GameObject>(cComp, "m_cPlateBase").transform, "Sprite_Icon", "Label_Name", "Label_DetailLeft", "Label_IconLeft", "Label_IconRight");
+			Get<GameObject>(cComp, "m_cPlateBase").transform.Find("Label_DetailLeft").GetComponent<UILabel>().text = "<name> <num>";
+		}
+		if (cComp is UIResultSalesDetail || cComp is UIResultShipmentDetail)
+		{
+			Transform cPlate = Get<GameObject>(cComp, "m_cPlateBase").transform;
+			Cells(cPlate, "Sprite_ShushiIcon", "Label_Name", "Label_MoneyCount", cComp is UIResultSalesDetail ? "Label_StockCount" : "Label_SalesCount");
+			cPlate.Find("Label_MoneyCount").GetComponent<UILabel>().text = "<num1>×<num2>";
+		}
+		if (cComp is UIResultQuestDetail)
+		{
+			for (int i = 0; i < GalaxyManager.CHALLENGE_NUM; i++)
+			{
+				Transform cRow = Child<Transform>(cComp.transform, "Quest" + i);
+				Cells(cRow, "Sprite_CheckIcon", "Label_QuestTitle", "Label_Count", "Label_RewradItem", "Sprite_ItemIcon", "Sprite_giftIcon");
+				Get<List<GameObject>>(cComp, "m_cQuestObject").Add(cRow.gameObject);
+			}
+		}
+		if (cComp is UIPauseMenu cPause)
+		{
+			// The minimap's NPC house icon, the template of the found houses' icons and the first of
+			// the list (which the placing skips), and one challenge row per challenge, holding at the
+			// places the menu reads its food icon, detail, progress, reward, money and item icons.
+			Get<List<UISprite>>(cPause, "m_cMinimapNPCHouse").Add(Get<GameObject>(cPause, "m_cMiniMapNPCObject").AddComponent<UISprite>());
+			for (int i = 0; i < GalaxyManager.CHALLENGE_NUM; i++)
+			{
+				Transform cRow = Child<Transform>(cPause.transform, "Quest" + i);
+				Cells(cRow, "Sprite0", "Sprite1", "Sprite2", "Sprite_Food", "Label_Detail", "Sprite5", "Label_Progress", "Label_Reward", "Sprite_Money", "Sprite_Item");
+				Get<List<GameObject>>(cPause, "m_cQuestObject").Add(cRow.gameObject);
+			}
 		}
 		if (cComp is UIManager)
 		{
@@ -118,6 +166,22 @@ public static class BattleScene
 		cChild.transform.parent = cParent;
 		cChild.transform.localPosition = vLocalPos;
 		return cChild.GetComponent<T>() ?? cChild.AddComponent<T>();
+	}
+
+	/// <summary>Children of these names: a label where the name says so, otherwise a sprite.</summary>
+	static void Cells(Transform cParent, params string[] astrName)
+	{
+		foreach (string strName in astrName)
+		{
+			if (strName.StartsWith("Label"))
+			{
+				Child<UILabel>(cParent, strName);
+			}
+			else
+			{
+				Child<UISprite>(cParent, strName);
+			}
+		}
 	}
 
 	/// <summary>Fills a pool (an array or a list of parts) with parts built and wired as the loader does.</summary>

@@ -81,19 +81,30 @@ public class BattleJobTest
 				+ Flick(540, 240, 6) + STOP
 				+ Flick(540, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(540, 140, 2) + STOP
 				+ Flick(640, 240, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 240, 2) + STOP
-				+ Flick(740, 40, 6) + STOP + Repeat(ATTACK + "tap UIHoldSushiButton NigiriHold\nframes 10\n", 80)
-				+ "frames 200\nshow\ntap UIResult OK\nframes 30\ncall UISystemDialog OnClickButton_00 x\nframes 150\nshow");
+				+ "tap UIActionInfo Select01\nframes 10\nshow\ntap UIPauseMenu Cancel\nframes 10\n"
+				+ Flick(740, 40, 6) + STOP + Repeat(ATTACK + "tap UIHoldSushiButton NigiriHold\nframes 10\n", 80) + "frames 200\nshow\n"
+				+ string.Concat(new[] { "GetItem", "Sales", "Shipment", "Quest" }.Select((t, i) => "tap UIResult Select0" + i + "\nframes 20\nshow\ntap UIResult" + t + "Detail OK\nframes 20\n"))
+				+ "tap UIResult OK\nframes 30\ncall UISystemDialog OnClickButton_00 x\nframes 150\nshow");
 			string[] astrShow = Shows(strLog);
 			Assert.DoesNotContain("Exception", strLog);
 			Assert.StartsWith("scene: SceneAction (ePLAY)", astrShow[0]);
 			Assert.Contains("m_SellGoalLabel: 3", astrShow[0]);
-			// The result screen: clear time, kills, experience, sales; then its OK leads to the hub and the map.
-			Assert.StartsWith("scene: SceneAction (eRESULT)", astrShow[1]);
-			Assert.Contains("ui UIResult [Open]", astrShow[1]);
-			int nSales = int.Parse(Regex.Matches(astrShow[1], "Label_Count: ([0-9,]+)")[3].Groups[1].Value.Replace(",", ""));
-			int nReward = int.Parse(Regex.Match(astrShow[1], "m_cGetItemTitle: TAG_MONEY ([0-9]+)").Groups[1].Value);
+			// A pause after the NPC house was found: the menu with its minimap and the challenges.
+			Assert.Contains("ui UIPauseMenu [Open]", astrShow[1]);
+			Assert.Contains("m_MinimapTexture: []", astrShow[1]);
+			Assert.Contains("Label_Reward: CHALLENGE_REWARD_MONEY 100", astrShow[1]);
+			// The result screen: clear time, kills, experience, sales; its tabs open the rewards,
+			// sales, sushi carried home and challenges; then its OK leads to the hub and the map.
+			Assert.StartsWith("scene: SceneAction (eRESULT)", astrShow[2]);
+			Assert.Contains("ui UIResult [Open]", astrShow[2]);
+			int nSales = int.Parse(Regex.Matches(astrShow[2], "Label_Count: ([0-9,]+)")[3].Groups[1].Value.Replace(",", ""));
+			int nReward = int.Parse(Regex.Match(astrShow[2], "m_cGetItemTitle: TAG_MONEY ([0-9]+)").Groups[1].Value);
 			Assert.True(nSales >= 300);
-			Assert.StartsWith("scene: SceneWorld", astrShow[2]);
+			Assert.Matches("ui UIResultGetItemDetail \\[Open\\]\n    Label_Name: REWARD\n    Label_DetailLeft: " + nReward, astrShow[3]);
+			Assert.Matches("ui UIResultSalesDetail \\[Open\\]\n    Label_Name: .*\n    Label_MoneyCount: [0-9]+×[0-9]+\n    Label_StockCount: [0-9]+", astrShow[4]);
+			Assert.Matches("ui UIResultShipmentDetail \\[Open\\]\n    Label_Name: .*\n    Label_MoneyCount: [0-9]+×[0-9]+", astrShow[5]);
+			Assert.Matches("ui UIResultQuestDetail \\[Open\\]\n    m_cChallengeLabel: .*\n    Label_QuestTitle: CHALLENGE_DETAIL_KILLING_TOTAL", astrShow[6]);
+			Assert.StartsWith("scene: SceneWorld", astrShow[7]);
 			// ClearQuest: the sales and the clear reward are added to the money, planet 2 is clear,
 			// the character gained.
 			Assert.Contains("\"gameMoney\":" + (100 + nSales + nReward) + ",", Store(run, "user_basic.json"));
