@@ -6,7 +6,8 @@ using UnityEngine;
 /// What the other menu's scene held, set before its screens wake: each screen the scene and the
 /// menu name (options, books and their details, gift box, information, balance, credit, user name)
 /// is its own object under the scene, not inside the menu; each volume cursor of the options
-/// carries its gauge and drag object; the balance labels' text holds the tags the screen fills.
+/// carries its gauge and drag object; the books' grid icons are buttons with their colliders; the
+/// balance labels' text holds the tags the screen fills.
 /// </summary>
 public static class OthersScene
 {
@@ -53,6 +54,13 @@ public static class OthersScene
 				Field(cComp, "m_cDrag" + strSound + "SpeakerCursor").SetValue(cComp, cDrag);
 				Field(cComp, "m_cGauge" + strSound + "SpeakerCursor").SetValue(cComp, cGauge);
 			}
+		}
+		if (cComp is UISushiBookIcon || cComp is UIEnemyBookIcon)
+		{
+			// The books' grid icon, which each book clones per entry: a button, and the collider the
+			// book switches off for an entry not yet collected.
+			cComp.gameObject.AddComponent<UIButton>();
+			Field(cComp, "m_ColliderIcon").SetValue(cComp, cComp.gameObject.AddComponent<BoxCollider>());
 		}
 		if (cComp is UIResourceConfirm cConfirm)
 		{

@@ -31,19 +31,19 @@ public class BooksOptionsJobTest
 		using (var run = new HostRun())
 		{
 			string strUser = OthersMenuRun.NewAccount(run);
-			SetFlags(strUser, "sushi", "collectionFlag", 254, 7);	// entries 1-10: the first set of ten
-			SetFlags(strUser, "sushi", "newFlag", 2);				// entry 1 already seen
+			SetFlags(strUser, "sushi", "collectionFlag", 250, 15);	// entries 1 and 3-11: a set of ten, entry 2 not collected
 			SetFlags(strUser, "enemy", "collectionFlag", 2);
 			string[] astrShow = OthersMenuRun.Shows(run.Run(OthersMenuRun.TO_OTHERS + "tap UIOthersTop Select01\nframes 60\nshow\n"
-				+ "call UISystemDialog OnClickButton_00 x\nframes 30\ntap UISushiBook Icon00002\nframes 30\nshow\n"
+				+ "call UISystemDialog OnClickButton_00 x\nframes 30\ntap UISushiBook m_cUIBookIcon00002\nframes 30\ntap UISushiBook m_cUIBookIcon00001\nframes 30\nshow\n"
 				+ "call UISushiBookDetail OnClickButton_00 x\nframes 30\ntap UISushiBook Back\nframes 60\n"
-				+ "tap UIOthersTop Select02\nframes 30\ntap UIEnemyBook Icon00001\nframes 30\nshow\n"
+				+ "tap UIOthersTop Select02\nframes 30\ntap UIEnemyBook m_cUIBookIcon00001\nframes 30\nshow\n"
 				+ "call UIEnemyBookDetail OnClickButton_00 x\nframes 30\ntap UIEnemyBook Back\nframes 60\nshow\n"
 				+ "tap UIOthersTop Select05\nframes 60\nshow\ntap UIGiftBox Select01\nframes 100\ncall UISystemDialog OnClickButton_00 x\nframes 60\ncall GameParam GetTotalPaidPoint"));
 			Assert.Contains("m_lbMessage: SUSHI_BOOK_REWARD_MESSAGE 10", astrShow[0]);
 			Assert.Matches("ui UISushiBook \\[Open\\]\n    m_LabelID: No.001\n    m_LabelID: No.002", astrShow[1]);
-			Assert.Matches("ui UISushiBookDetail \\[Open\\]\n    m_LabelID: No.002\n    m_LabelName: きはだまぐろ", astrShow[1]);
-			Assert.Contains("m_Texture: [sushi_002]", astrShow[1]);
+			// the icon of an entry not collected takes no tap; a collected one opens its detail
+			Assert.Matches("ui UISushiBookDetail \\[Open\\]\n    m_LabelID: No.001\n    m_LabelName: 黒まぐろ", astrShow[1]);
+			Assert.Contains("m_Texture: [sushi_001]", astrShow[1]);
 			Assert.Matches("ui UIEnemyBookDetail \\[Open\\]\n    m_LabelID: No.001\n    m_LabelName: アジン", astrShow[2]);
 			Assert.Contains("ui UIOthersTop [Open]", astrShow[3]);
 			// the set's reward: the points that the server's table gives its present ID, in the gift box
@@ -52,7 +52,7 @@ public class BooksOptionsJobTest
 
 			JsonData cSushi = OthersMenuRun.Read(strUser, "us_collection_sushi_tbl", "collection_sushi");
 			Assert.Equal(1, (int)cSushi["rewardFlag"][0]);
-			Assert.Equal(6, (int)cSushi["newFlag"][0] & 6);
+			Assert.Equal(2, (int)cSushi["newFlag"][0] & 6);
 			Assert.Equal(2, (int)OthersMenuRun.Read(strUser, "us_collection_enemy_tbl", "collection_enemy")["newFlag"][0] & 2);
 		}
 	}
