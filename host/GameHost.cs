@@ -115,6 +115,10 @@ public class GameHost
 		{
 			cComp.gameObject.AddComponent<Animation>();	// the dialog prefabs carry their open/close clips
 		}
+		if (cComp is UIInputUserName)
+		{
+			Inspector.Set(cComp, "m_FobbidunTextAsset", Resources.Load<TextAsset>("UI/NGWord"));	// the name entry's NG-word list
+		}
 		if (cComp is SoundManager)
 		{
 			GameObject cSeBank = new GameObject("_seBank");	// the prefab held two banks: BGM and SE

@@ -27,15 +27,17 @@ public class StartupJobTest
 			string[] astrShow = Shows(run.Run(
 				"frames 125\ntap UITitle OK\nframes 5\nshow\ntap UITerms Select02\nframes 3\n" +
 				"call UIInputUserName OnClickButton_OK OK\nframes 5\nshow\n" +
+				"set UIInputUserName m_LabelUserName Bigidiot\ncall UIInputUserName OnClickButton_OK OK\nframes 5\nshow\n" +
 				"set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 80\nshow"));
 			Assert.StartsWith("scene: SceneTitle (TERMS)", astrShow[0]);
 			Assert.Contains("ui UITerms [Open]", astrShow[0]);
-			// the empty name is refused: the screen stays open and no Kii user is made
-			Assert.StartsWith("scene: SceneTitle (INPUT_USER_NAME)", astrShow[1]);
-			Assert.Contains("ui UIInputUserName [Open]", astrShow[1]);
+			// the empty name and a name holding a word of the NG-word list are refused: the screen
+			// stays open and no Kii user is made
+			Assert.All(astrShow[1..3], str => Assert.StartsWith("scene: SceneTitle (INPUT_USER_NAME)", str));
+			Assert.Contains("ui UIInputUserName [Open]", astrShow[2]);
 			// a new player (no money, event 1 not seen) goes on to the tutorial, after the opening event
-			Assert.StartsWith("scene: SceneTitle (GO_TUTORIAL)", astrShow[2]);
-			Assert.Contains("ui UIBustupEventWindow [Open]", astrShow[2]);
+			Assert.StartsWith("scene: SceneTitle (GO_TUTORIAL)", astrShow[3]);
+			Assert.Contains("ui UIBustupEventWindow [Open]", astrShow[3]);
 
 			var cAccount = ReadSave<AccountInfo>(Path.Combine(run.WorkDir, "save/account/account.dat"), AppDefine.ACCOUNT_INFO_FILE_CRYPT_KEY);
 			Assert.Equal("Taro", cAccount.userName);
