@@ -7,8 +7,8 @@ using UnityEngine;
 /// <summary>
 /// What the battle scene held beside SceneAction, built when it wakes: the camera, the battle HUD
 /// (BattleUIManager and its parts, wired by the loader), the skill and dodge buttons, and the groups
-/// the characters' shadows and the gimmicks go under; the result screen's plates and challenge icons;
-/// the pause menu's minimap house icon and challenge rows.
+/// the characters' shadows and the gimmicks go under; the result screen's plates, challenge icons and
+/// buttons, and its tab panels' rows; the pause menu's minimap house icon and challenge rows.
 /// Also what residents held for the battle: the icon atlases (UIManager), the player's Mesh Baker
 /// prefab (CharaManager) and the stall's projectile templates (SushiStallWeaponBulletManager).
 /// </summary>
