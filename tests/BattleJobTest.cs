@@ -77,7 +77,7 @@ public class BattleJobTest
 			// then fight beside it and serve the customers who sit down.
 			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\n"
 				+ Repeat("tap UIBustupEventWindow Tap\nframes 30\n", 4) + "call UISystemDialog OnClickButton_00 x\nframes 60\ntap UILogin OK\nframes 150\n"
-				+ "tap UIWorld Select01\nframes 5\ncall UnityEngine.Random set_seed 1\ntap UIWorld Select01\nframes 90\nshow\n"
+				+ "tap UIWorld Select01\nframes 5\ncall UnityEngine.Random set_seed 9\ntap UIWorld Select01\nframes 90\nshow\n"
 				+ Flick(540, 240, 6) + STOP
 				+ Flick(540, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(540, 140, 2) + STOP
 				+ Flick(640, 240, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 240, 2) + STOP
@@ -87,6 +87,7 @@ public class BattleJobTest
 			Assert.DoesNotContain("Exception", strLog);
 			Assert.StartsWith("scene: SceneAction (ePLAY)", astrShow[0]);
 			Assert.Contains("m_SellGoalLabel: 3", astrShow[0]);
+			Assert.Matches("played: .*, BATTLE_NORMAL_02, ", astrShow[0]);	// the planet's BGM
 			// The result screen: clear time, kills, experience, sales; then its OK leads to the hub and the map.
 			Assert.StartsWith("scene: SceneAction (eRESULT)", astrShow[1]);
 			Assert.Contains("ui UIResult [Open]", astrShow[1]);

@@ -14,12 +14,14 @@ public class DebugViewersJobTest
 	{
 		using (var run = new HostRun())
 		{
-			// ">>" moves the BGM row from DUMMY to TITLE; its name button plays it, "X" stops it.
-			// Handle 1 (the TITLE request) has a play time only while its sound object plays.
+			// The clips are loaded as the title's data load does (the viewer alone has the title's only).
+			// ">>" twice moves the BGM row from DUMMY to BATTLE_NORMAL_01; its name button plays it, "X" stops it.
+			// Handle 1 (that request) has a play time only while its sound object plays.
 			const string PLAYING = "call SoundManager EasyGetPlayBGMID\ncall SoundManager EasyGetPlayDSPTimeBGM 1\n";
-			string log = run.Run("frames 2\ngui >>\nframes 1\ngui TITLE\nframes 2\n" + PLAYING + "gui X\nframes 2\n" + PLAYING, "--scene SoundViewer");
-			int nPlayed = log.IndexOf("SoundManager.EasyGetPlayBGMID = TITLE");
+			string log = run.Run("frames 2\ncall SoundManager LoadStart\ngui >>\nframes 1\ngui >>\nframes 1\ngui BATTLE_NORMAL_01\nframes 2\n" + PLAYING + "show\ngui X\nframes 2\n" + PLAYING, "--scene SoundViewer");
+			int nPlayed = log.IndexOf("SoundManager.EasyGetPlayBGMID = BATTLE_NORMAL_01");
 			Assert.True(nPlayed > 0, log);
+			Assert.Contains("played: BATTLE_NORMAL_01", log);
 			Assert.Matches("EasyGetPlayDSPTimeBGM = 0\\.[0-9]*[1-9]", log.Substring(nPlayed));
 			int nStopped = log.IndexOf("SoundManager.EasyGetPlayBGMID = 0", nPlayed);
 			Assert.True(nStopped > 0, log);

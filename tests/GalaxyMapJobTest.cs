@@ -41,6 +41,7 @@ public class GalaxyMapJobTest
 			// One galaxy is open: its first planet is chosen and "Right" keeps the page.
 			Assert.StartsWith("scene: SceneWorld (eSELECT_WORLD)", astrShow[0]);
 			Assert.Contains("m_cPlanetLabel: PLANET_WATER_A_010", astrShow[0]);
+			Assert.Matches("played: .*, SPACE_01, ", astrShow[0]);	// the map's BGM
 			Assert.Contains("m_TitleLabel: WARLD_010", astrShow[1]);
 			// A first tap on planet 2 shows its name and challenge count; a second one answers that it is locked.
 			Assert.Contains("m_cPlanetLabel: PLANET_WATER_A_020", astrShow[1]);
@@ -127,6 +128,7 @@ public class GalaxyMapJobTest
 			new CharaData().Start();
 			GameParam.SetPlanetClear(11);
 			GameParam.SetActionPlanetID(1);
+			Engine.CreateBootObject("UIWorldBG", WorldScene.BeforeAwake, typeof(UIWorldBG));
 			var cWorld = Engine.CreateBootObject("UIWorld", WorldScene.BeforeAwake, typeof(UIWorld)).GetComponent<UIWorld>();
 			cWorld.Show();
 			cHost.Frames(2);
@@ -137,9 +139,12 @@ public class GalaxyMapJobTest
 			Assert.Equal(2, cWorld.GetGalaxyID());
 			Assert.Equal(12, GameParam.GetActionPlanetID());
 			Assert.Equal("PLANET_SAND_A_030", cWorld.m_cPlanetLabel.text);
+			// Each page shows its galaxy's background.
+			Assert.Contains("m_cCurTexture: [ui_planet_bg_02]", cHost.Show());
 			cHost.Tap("UIWorld", "Right");
 			cHost.Frames(3);
 			Assert.Equal(1, cWorld.GetGalaxyID());
+			Assert.Contains("m_cCurTexture: [ui_planet_bg_01]", cHost.Show());
 			Assert.Equal(1, GameParam.GetActionPlanetID());
 			cHost.Tap("UIWorld", "Left");
 			cHost.Frames(3);
