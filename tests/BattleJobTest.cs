@@ -76,8 +76,9 @@ public class BattleJobTest
 			// Planet 2: up to the NPC house and round it (a customer is invited), back to the stall,
 			// then fight beside it and serve the customers who sit down.
 			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\n"
-				+ Repeat("tap UIBustupEventWindow Tap\nframes 30\n", 4) + "call UISystemDialog OnClickButton_00 x\nframes 60\ntap UILogin OK\nframes 150\n"
-				+ "tap UIWorld Select01\nframes 5\ncall UnityEngine.Random set_seed 9\ntap UIWorld Select01\nframes 90\nshow\n"
+				+ Repeat("tap UIBustupEventWindow Tap\nframes 60\n", 8) + "call UISystemDialog OnClickButton_00 x\nframes 60\ntap UILogin OK\nframes 150\n"
+				+ "tap UIWorld Select01\nframes 5\ncall UnityEngine.Random set_seed 2\ntap UIWorld Select01\nframes 90\nshow\n"
+				+ "tap UIBustupEventWindow Tap\nframes 30\nshow\n"
 				+ Flick(540, 240, 6) + STOP
 				+ Flick(540, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(540, 140, 2) + STOP
 				+ Flick(640, 240, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 240, 2) + STOP
@@ -85,6 +86,11 @@ public class BattleJobTest
 				+ "frames 200\nshow\ntap UIResult OK\nframes 30\ncall UISystemDialog OnClickButton_00 x\nframes 150\nshow");
 			string[] astrShow = Shows(strLog);
 			Assert.DoesNotContain("Exception", strLog);
+			// The world start played events 2, 3 and 4 (a chain); planet 2's start plays event 5 in the battle.
+			Assert.Contains("[ Check Event Timing : eBEBOOT_WORLD_START ] [ Find Event ID : 4 ]", strLog);
+			Assert.StartsWith("scene: SceneAction (eSTART_EVENT_PLAY)", astrShow[0]);
+			Assert.Contains("m_cMessage: Serve the customers to clear this planet.", astrShow[0]);
+			astrShow = astrShow.Skip(1).ToArray();
 			Assert.StartsWith("scene: SceneAction (ePLAY)", astrShow[0]);
 			Assert.Contains("m_SellGoalLabel: 3", astrShow[0]);
 			Assert.Matches("played: .*, BATTLE_NORMAL_02, ", astrShow[0]);	// the planet's BGM
@@ -99,21 +105,34 @@ public class BattleJobTest
 			// the character gained.
 			Assert.Contains("\"gameMoney\":" + (100 + nSales + nReward) + ",", Store(run, "user_basic.json"));
 			Assert.Contains("\"planetClearFlag\":[6,", Store(run, "quest_progress.json"));
+			Assert.Contains("\"eventFlag\":[60,", Store(run, "event_info.json"));	// events 2 to 4, and 5 sent with the clear
 			Assert.DoesNotContain("\"level\":1,", Store(run, "ch_1.json"));
-			string strMoney = Regex.Match(Store(run, "user_basic.json"), "\"gameMoney\":[0-9]+").Value;
 			string strChara = Regex.Match(Store(run, "ch_1.json"), "\"level\".*?\"exp\":[0-9]+").Value;
 			string[] astrClear = Regex.Matches(Store(run, "quest_progress.json"), "\"(planet|challenge)ClearFlag\":\\[.*?\\]").Select(m => m.Value).ToArray();
 			Assert.Equal(2, astrClear.Length);
 
-			// Planet 3: retire from the pause menu, then again with the stall's life run out.
+			// A skill item drawn with the money earned and put on board 1 opens the character's
+			// active skill: on planet 3 hits fill its gauge and the skill button fires it.
+			// Then retire from the pause menu, and again with the stall's life run out.
+			const string YES = "call UISystemDialog OnClickButton_00 x\nframes 60\n";
 			strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\ncall UISystemDialog OnClickButton_00 x\nframes 150\n"
-				+ "tap UIWorld Select02\nframes 5\ntap UIWorld Select02\nframes 120\n"
+				+ "tap UIMenuTop Category04\nframes 10\ntap UIGachaTop Select03\nframes 30\ntap UISkillGacha Select00\nframes 5\n" + YES
+				+ "touch 10 10\nframes 2\nrelease\nframes 30\ntap UISkillGacha Cancel\nframes 30\n"
+				+ "tap UIMenuTop Category02\nframes 60\ntap UICharaChange ButtonSkill\nframes 60\ntap UISkillDetail Panel_Select00\nframes 60\n"
+				+ "tap UISkillEquip Button_Skill_Select0000\nframes 2\ntap UISkillEquip Category00\nframes 2\ntap UISkillEquip OK\nframes 2\n" + YES
+				+ "tap UISkillDetail Cancel\nframes 60\ntap UICharaChange Cancel\nframes 60\ncall GameParam GetGameMoney\n"
+				+ "tap UIWorld Select02\nframes 5\ntap UIWorld Select02\nframes 120\ncall GameParam IsUnlockActiveSkill 0\n"
+				+ Repeat(ATTACK, 10) + "call GameParam GetPlayerSkillGauge 0\ntap UISkillButton Select01\nframes 1\ncall GameParam GetPlayerSkillGauge 0\n"
 				+ "tap UIActionInfo Select01\nframes 10\ntap UIPauseMenu Select01\nframes 10\ncall UISystemDialog OnClickButton_02 x\nframes 30\nshow\nframes 200\nshow\n"
 				+ "tap UIWorld Select02\nframes 5\ntap UIWorld Select02\nframes 90\n"
 				+ "call GameParam SetSushiStallLife 1300\nframes 16\ncall GameParam GetSushiStallLife\n"
 				+ "call GameParam SetSushiStallLife 20\nframes 64\ncall GameParam GetSushiStallLife\nframes 150\nshow\nframes 40\nshow\nframes 200\nshow");
 			astrShow = Shows(strLog);
 			Assert.DoesNotContain("Exception", strLog);
+			Assert.Contains("GameParam.IsUnlockActiveSkill = True", strLog);
+			Assert.Contains("GameParam.GetPlayerSkillGauge = 1\n> tap UISkillButton Select01\n", strLog);
+			Assert.Contains("GameParam.GetPlayerSkillGauge = 0\n", strLog);
+			Assert.Contains(", PL_SKILL01, ", astrShow[0]);
 			Assert.StartsWith("scene: SceneAction (eGAMEOVER)", astrShow[0]);
 			Assert.Contains("eBEBOOT_ACTION_RETIRE", strLog);
 			Assert.Contains("m_cInfoLabel0: [000000FF]INFO_BAR_DNG_GAMEOVER", astrShow[0]);
@@ -127,7 +146,7 @@ public class BattleJobTest
 			Assert.Contains("eBEBOOT_ACTION_STALL_BREAK", strLog);
 			Assert.StartsWith("scene: SceneWorld", astrShow[4]);
 			// Nothing was reported.
-			Assert.Contains(strMoney + ",", Store(run, "user_basic.json"));
+			Assert.Contains("\"gameMoney\":" + Regex.Match(strLog, "GetGameMoney = ([0-9]+)").Groups[1].Value + ",", Store(run, "user_basic.json"));
 			Assert.Contains(strChara + ",", Store(run, "ch_1.json"));
 			Assert.All(astrClear, str => Assert.Contains(str, Store(run, "quest_progress.json")));
 		}

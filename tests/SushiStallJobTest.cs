@@ -33,14 +33,14 @@ public class SushiStallJobTest
 		{
 			run.Run("frames 125\ntap UITitle OK\nframes 5\ntap UITerms Select02\nframes 3\n" +
 				"set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 80");
-			// stands for the play before: money earned, planet 1 cleared, stall type 2 and the laser (weapon 3) unlocked
+			// stands for the play before: money earned, planet 1 cleared, the laser (weapon 3) unlocked (no event unlocks a weapon)
 			Edit(run, "user_basic.json", "gameMoney", "0", "2400");
 			Edit(run, "quest_progress.json", "planetClearFlag", "0", "2");
-			Edit(run, "stall_custom.json", "unlockStallType", "2", "6");
 			Edit(run, "stall_custom.json", "unlockStallWeapon", "4", "12");
 
 			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 150\n" +
-				"tap UIBustupEventWindow Tap\nframes 60\ncall GameParam GetEventParam 2\n" +		// world-start event 2 sets param 2
+				string.Concat(Enumerable.Repeat("tap UIBustupEventWindow Tap\nframes 60\n", 8)) +	// world-start events 2 to 4: param 2, stall type 2
+				"call GameParam GetEventParam 2\ncall GameParam GetStallTypeUnlock 2\n" +
 				"call UISystemDialog OnClickButton_00 x\nframes 60\ntap UILogin OK\nframes 100\n" +	// the day's login bonus
 				"tap UIMenuTop Category03\nframes 30\n" +
 				"tap UISushiStallTop Select01\nframes 10\ntap UISushiStallChange Select01\nframes 2\ntap UISushiStallChange OK\nframes 10\nshow\n" + YES +
@@ -53,6 +53,7 @@ public class SushiStallJobTest
 				"tap UISushiStallTop Select05\n" + YES + "show\ntap UISushiStallTop Select05\n" + YES + "show\ncall GameParam GetGameMoney");
 			string[] astrShow = Shows(strLog);
 			Assert.Contains("GameParam.GetEventParam = 1", strLog);
+			Assert.Contains("GameParam.GetStallTypeUnlock = True", strLog);
 			// an unowned type is bought through the pay dialog
 			Assert.Contains("ui UISushiStallChange [Open]", astrShow[0]);
 			Assert.Contains("m_lbMessage: SUSHISTALL_PAYDIALOG_COMMENT 大屋台 1000", astrShow[0]);
