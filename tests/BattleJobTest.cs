@@ -10,7 +10,8 @@ using static HostRun;
 /// The player taps to attack (touch and release on the track-ball pad's centre, then holds still to
 /// stop), flicks across the pad to move, and serves with the hold-sushi button. The tests fix the
 /// random seed as a stage starts, so its map and fight repeat.
-/// Data: planets 1 and 2 have 12x12 maps, one NPC house (the area above the stall) and one nest.
+/// Data: planets 1 and 2 have 12x12 maps, one NPC house (the area above the stall) and one nest;
+/// event 5 starts planet 2's battle; a skill item on board 1 opens the character's active skill.
 /// </summary>
 public class BattleJobTest
 {
