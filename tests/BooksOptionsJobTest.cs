@@ -47,7 +47,7 @@ public class BooksOptionsJobTest
 			Assert.Matches("ui UIEnemyBookDetail \\[Open\\]\n    m_LabelID: No.001\n    m_LabelName: アジン", astrShow[2]);
 			Assert.Contains("ui UIOthersTop [Open]", astrShow[3]);
 			// the set's reward: the points that the server's table gives its present ID, in the gift box
-			Assert.Contains("m_cMoneyLabel: GIFTBOX_INDEX_PAID_POINT NAME_PAID_POINT 5 ", astrShow[4]);
+			Assert.Contains("m_cMoneyLabel: GIFTBOX_INDEX_PAID_POINT NAME_PAID_POINT 5\n", astrShow[4]);
 			Assert.Contains("GameParam.GetTotalPaidPoint = 5", astrShow[4]);
 
 			JsonData cSushi = OthersMenuRun.Read(strUser, "us_collection_sushi_tbl", "collection_sushi");

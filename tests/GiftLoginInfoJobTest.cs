@@ -31,7 +31,7 @@ public class GiftLoginInfoJobTest
 				+ "tap UIGiftBox Select01\nframes 100\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 60\nshow\n"
 				+ "call GameParam GetGameMoney\ncall GameParam GetBoostItem eEXP_X2\ncall GameParam GetTotalPaidPoint"));
 			// newest first; the expired one was deleted at log-in
-			Assert.Equal(nBonus, Regex.Matches(astrShow[0], "m_cMoneyLabel: GIFTBOX_INDEX_MONEY NAME_MONEY 100 .*\n    m_cTimeLabel: GIFTBOX_TIME_LIMIT_TIME").Count);
+			Assert.Equal(nBonus, Regex.Matches(astrShow[0], "m_cMoneyLabel: GIFTBOX_INDEX_MONEY NAME_MONEY 100\n    m_cTimeLabel: GIFTBOX_TIME_LIMIT_TIME").Count);
 			Assert.Matches("m_cInfoLabel: gift p_coral(.|\n)*m_cInfoLabel: gift p_boost(.|\n)*m_cInfoLabel: gift p_money", astrShow[0]);
 			Assert.DoesNotContain("p_old", astrShow[0]);
 			Assert.Contains("GIFTBOX_RECEIPT_COMPLETE_MESSAGE", astrShow[1]);
