@@ -104,13 +104,13 @@ public static class BattleScene
 		}
 		if (cComp is UIResultGetItemDetail)
 		{
-			Cells(Get<GameObject>(cComp, "m_cPlateBase").transform, "Sprite_Icon", "Label_Name", "Label_DetailLeft", "Label_IconLeft", "Label_IconRight");
+			StatusScene.Cell(Get<GameObject>(cComp, "m_cPlateBase").transform, "Sprite_Icon", "Label_Name", "Label_DetailLeft", "Label_IconLeft", "Label_IconRight");
 			Get<GameObject>(cComp, "m_cPlateBase").transform.Find("Label_DetailLeft").GetComponent<UILabel>().text = "<name> <num>";
 		}
 		if (cComp is UIResultSalesDetail || cComp is UIResultShipmentDetail)
 		{
 			Transform cPlate = Get<GameObject>(cComp, "m_cPlateBase").transform;
-			Cells(cPlate, "Sprite_ShushiIcon", "Label_Name", "Label_MoneyCount", cComp is UIResultSalesDetail ? "Label_StockCount" : "Label_SalesCount");
+			StatusScene.Cell(cPlate, "Sprite_ShushiIcon", "Label_Name", "Label_MoneyCount", cComp is UIResultSalesDetail ? "Label_StockCount" : "Label_SalesCount");
 			cPlate.Find("Label_MoneyCount").GetComponent<UILabel>().text = "<num1>×<num2>";
 		}
 		if (cComp is UIResultQuestDetail)
@@ -118,7 +118,7 @@ public static class BattleScene
 			for (int i = 0; i < GalaxyManager.CHALLENGE_NUM; i++)
 			{
 				Transform cRow = Child<Transform>(cComp.transform, "Quest" + i);
-				Cells(cRow, "Sprite_CheckIcon", "Label_QuestTitle", "Label_Count", "Label_RewradItem", "Sprite_ItemIcon", "Sprite_giftIcon");
+				StatusScene.Cell(cRow, "Sprite_CheckIcon", "Label_QuestTitle", "Label_Count", "Label_RewradItem", "Sprite_ItemIcon", "Sprite_giftIcon");
 				Get<List<GameObject>>(cComp, "m_cQuestObject").Add(cRow.gameObject);
 			}
 		}
@@ -131,7 +131,7 @@ public static class BattleScene
 			for (int i = 0; i < GalaxyManager.CHALLENGE_NUM; i++)
 			{
 				Transform cRow = Child<Transform>(cPause.transform, "Quest" + i);
-				Cells(cRow, "Sprite0", "Sprite1", "Sprite2", "Sprite_Food", "Label_Detail", "Sprite5", "Label_Progress", "Label_Reward", "Sprite_Money", "Sprite_Item");
+				StatusScene.Cell(cRow, "Sprite0", "Sprite1", "Sprite2", "Sprite_Food", "Label_Detail", "Sprite5", "Label_Progress", "Label_Reward", "Sprite_Money", "Sprite_Item");
 				Get<List<GameObject>>(cPause, "m_cQuestObject").Add(cRow.gameObject);
 			}
 		}
@@ -166,22 +166,6 @@ public static class BattleScene
 		cChild.transform.parent = cParent;
 		cChild.transform.localPosition = vLocalPos;
 		return cChild.GetComponent<T>() ?? cChild.AddComponent<T>();
-	}
-
-	/// <summary>Children of these names: a label where the name says so, otherwise a sprite.</summary>
-	static void Cells(Transform cParent, params string[] astrName)
-	{
-		foreach (string strName in astrName)
-		{
-			if (strName.StartsWith("Label"))
-			{
-				Child<UILabel>(cParent, strName);
-			}
-			else
-			{
-				Child<UISprite>(cParent, strName);
-			}
-		}
 	}
 
 	/// <summary>Fills a pool (an array or a list of parts) with parts built and wired as the loader does.</summary>

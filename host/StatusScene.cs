@@ -137,7 +137,8 @@ public static class StatusScene
 	}
 
 	/// <summary>Gives a cell its parts: a label where the name says so, otherwise a sprite.</summary>
-	static void Cell(Transform cCell, params string[] astrParts)
+	/// <summary>Children of these names: a label where the name says so, otherwise a sprite.</summary>
+	internal static void Cell(Transform cCell, params string[] astrParts)
 	{
 		foreach (string strPart in astrParts)
 		{
