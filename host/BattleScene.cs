@@ -42,6 +42,16 @@ public static class BattleScene
 						Pool(cPart, strField, nCount);
 					}
 				}
+				// The clips the code plays by name: the stall's countdown, once a second, and the
+				// banners' show, which the clear waits out before the cut-in (placeholder lengths).
+				if (cPart is UIShopInfo)
+				{
+					Clip(Get<Animation>(cPart, "m_cCountDownAnim"), "UIActionInfo_CountDown_In");
+				}
+				if (cPart is UIActionBanner)
+				{
+					Clip(cPart.GetComponent<Animation>(), "UIActionBanner_Show", 2f);
+				}
 			}
 			// The skill button's two slots (gauge, full overlay, animation) and the dodge button's two cooldown sprites.
 			UISkillButton cSkill = Engine.CreateBootObject<UISkillButton>("UISkillButton");
@@ -190,10 +200,10 @@ public static class BattleScene
 		cField.SetValue(cOwner, cField.FieldType.IsArray ? acPart : Activator.CreateInstance(cField.FieldType, acPart));
 	}
 
-	/// <summary>The animation with a half-second clip of that name.</summary>
-	static Animation Clip(Animation cAnim, string strName)
+	/// <summary>The animation with a clip of that name, half a second long unless another length is given.</summary>
+	static Animation Clip(Animation cAnim, string strName, float fLength = 0.5f)
 	{
-		cAnim.AddClip(new AnimationClip { name = strName, length = 0.5f }, strName);
+		cAnim.AddClip(new AnimationClip { name = strName, length = fLength }, strName);
 		return cAnim;
 	}
 }
