@@ -150,10 +150,12 @@ public class BattleJobTest
 			Assert.Contains("m_cInfoLabel0: [000000FF]INFO_BAR_DNG_GAMEOVER", astrShow[0]);
 			Assert.StartsWith("scene: SceneWorld", astrShow[1]);
 			// The stall loses 10 every half second above a fifth of its life, 5 below; at 0 a
-			// six-second countdown runs before the stage fails.
+			// six-second countdown runs before the stage fails, its number shown with an alert.
 			Assert.Contains("GameParam.GetSushiStallLife = 1290\n", strLog);
 			Assert.Contains("GameParam.GetSushiStallLife = 0\n", strLog);
 			Assert.StartsWith("scene: SceneAction (ePLAY)", astrShow[2]);
+			Assert.Contains("m_cCountDownLabel: 0\n", astrShow[2]);
+			Assert.Equal(6, Regex.Matches(astrShow[2], "ALERT02").Count);	// 5 to 0
 			Assert.StartsWith("scene: SceneAction (eGAMEOVER)", astrShow[3]);
 			Assert.Contains("eBEBOOT_ACTION_STALL_BREAK", strLog);
 			Assert.StartsWith("scene: SceneWorld", astrShow[4]);
