@@ -8,7 +8,8 @@ using UnityEngine;
 /// What the battle scene held beside SceneAction, built when it wakes: the camera, the battle HUD
 /// (BattleUIManager and its parts, wired by the loader), the skill and dodge buttons, and the groups
 /// the characters' shadows and the gimmicks go under; the result screen's plates, challenge icons and
-/// buttons, and its tab panels' rows; the pause menu's minimap house icon and challenge rows.
+/// buttons, its tab panels' rows and the level-up panel's stat rows; the pause menu's minimap house
+/// icon and challenge rows.
 /// Also what residents held for the battle: the icon atlases (UIManager), the player's Mesh Baker
 /// prefab (CharaManager) and the stall's projectile templates (SushiStallWeaponBulletManager).
 /// </summary>
@@ -130,6 +131,16 @@ public static class BattleScene
 				Transform cRow = Child<Transform>(cComp.transform, "Quest" + i);
 				StatusScene.Cell(cRow, "Sprite_CheckIcon", "Label_QuestTitle", "Label_Count", "Label_RewradItem", "Sprite_ItemIcon", "Sprite_giftIcon");
 				Get<List<GameObject>>(cComp, "m_cQuestObject").Add(cRow.gameObject);
+			}
+		}
+		if (cComp is UIResultLevelUpStatus)
+		{
+			// The level-up panel's five stat rows (life, attack, defense, critical, skill attack): value, gain, up icon.
+			for (int i = 0; i < 5; i++)
+			{
+				Transform cRow = Child<Transform>(cComp.transform, "Status" + i);
+				StatusScene.Cell(cRow, "Label_Val", "Label_PlusVal", "Sprite_PlusIcon");
+				Get<List<GameObject>>(cComp, "m_cParent").Add(cRow.gameObject);
 			}
 		}
 		if (cComp is UIPauseMenu cPause)

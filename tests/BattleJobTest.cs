@@ -85,10 +85,12 @@ public class BattleJobTest
 				+ Flick(640, 240, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 240, 2) + STOP
 				+ "tap UIActionInfo Select01\nframes 10\nshow\ntap UIPauseMenu Cancel\nframes 10\n"
 				+ Flick(740, 40, 6) + STOP + Repeat(ATTACK + "tap UIHoldSushiButton NigiriHold\nframes 10\n", 80) + "frames 200\nshow\n"
+				+ "tap UIResultLevelUpStatus OK\nframes 200\ntouch 10 10\nframes 1\nrelease\nframes 30\nshow\n"
 				+ string.Concat(new[] { "GetItem", "Sales", "Shipment", "Quest" }.Select((t, i) => "tap UIResult Select0" + i + "\nframes 20\nshow\ntap UIResult" + t + "Detail OK\nframes 20\n"))
 				+ "tap UIResult OK\nframes 30\ncall UISystemDialog OnClickButton_00 x\nframes 150\nshow");
 			string[] astrShow = Shows(strLog);
 			Assert.DoesNotContain("Exception", strLog);
+			Assert.DoesNotContain("[Num1]", strLog);	// the pause menu's and the result's challenge rows
 			// The world start played events 2, 3 and 4 (a chain); planet 2's start plays event 5 in the battle.
 			Assert.Contains("[ Check Event Timing : eBEBOOT_WORLD_START ] [ Find Event ID : 4 ]", strLog);
 			Assert.StartsWith("scene: SceneAction (eSTART_EVENT_PLAY)", astrShow[0]);
@@ -101,9 +103,16 @@ public class BattleJobTest
 			Assert.Contains("ui UIPauseMenu [Open]", astrShow[1]);
 			Assert.Contains("m_MinimapTexture: []", astrShow[1]);
 			Assert.Contains("Label_Reward: CHALLENGE_REWARD_MONEY 100", astrShow[1]);
-			// The result screen: clear time, kills, experience, sales; its tabs open the rewards,
-			// sales, sushi carried home and challenges; then its OK leads to the hub and the map.
+			// The result screen: the level block (the level and exp the clear saved, and the exp to the
+			// table's next level) and the level-up's status panel, whose OK goes on to the clear time, kills,
+			// experience, sales; its tabs open the rewards, sales, sushi carried home and challenges; then its
+			// OK leads to the hub and the map.
 			Assert.StartsWith("scene: SceneAction (eRESULT)", astrShow[2]);
+			Match cLv = Regex.Match(astrShow[2], "m_cLabelLv: LV0 ([0-9]+)SLASH50\n    m_cLabelTotalExp: ([0-9]+)\n    m_cLabelNextExp: ([0-9]+)\n");
+			int nLv = int.Parse(cLv.Groups[1].Value), nExp = int.Parse(cLv.Groups[2].Value);
+			Assert.Equal(Regex.Matches(File.ReadAllText(Path.Combine(ResourcesDir(), "Chara/Data/level_up_db.json")), "[0-9]+(?=})")[nLv - 1].Value, (nExp + int.Parse(cLv.Groups[3].Value)).ToString());
+			Assert.Contains("ui UIResultLevelUpStatus [Open]", astrShow[2]);
+			astrShow = astrShow.Skip(1).ToArray();
 			Assert.Contains("ui UIResult [Open]", astrShow[2]);
 			int nSales = int.Parse(Regex.Matches(astrShow[2], "Label_Count: ([0-9,]+)")[3].Groups[1].Value.Replace(",", ""));
 			int nReward = int.Parse(Regex.Match(astrShow[2], "m_cGetItemTitle: TAG_MONEY ([0-9]+)").Groups[1].Value);
@@ -118,7 +127,7 @@ public class BattleJobTest
 			Assert.Contains("\"gameMoney\":" + (100 + nSales + nReward) + ",", Store(run, "user_basic.json"));
 			Assert.Contains("\"planetClearFlag\":[6,", Store(run, "quest_progress.json"));
 			Assert.Contains("\"eventFlag\":[60,", Store(run, "event_info.json"));	// events 2 to 4, and 5 sent with the clear
-			Assert.DoesNotContain("\"level\":1,", Store(run, "ch_1.json"));
+			Assert.Contains("\"level\":" + nLv + ",\"exp\":" + nExp + ",", Store(run, "ch_1.json"));
 			string strChara = Regex.Match(Store(run, "ch_1.json"), "\"level\".*?\"exp\":[0-9]+").Value;
 			string[] astrClear = Regex.Matches(Store(run, "quest_progress.json"), "\"(planet|challenge)ClearFlag\":\\[.*?\\]").Select(m => m.Value).ToArray();
 			Assert.Equal(2, astrClear.Length);
