@@ -133,7 +133,7 @@ public class BattleJobTest
 			Assert.Equal(2, astrClear.Length);
 
 			// A skill item drawn with the money earned and put on board 1 opens the character's
-			// active skill: on planet 3 hits fill its gauge and the skill button fires it.
+			// active skill, which the status top names: on planet 3 hits fill its gauge and the skill button fires it.
 			// Then retire from the pause menu, and again with the stall's life run out.
 			const string YES = "call UISystemDialog OnClickButton_00 x\nframes 60\n";
 			strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\ncall UISystemDialog OnClickButton_00 x\nframes 150\n"
@@ -141,7 +141,7 @@ public class BattleJobTest
 				+ "touch 10 10\nframes 2\nrelease\nframes 30\ntap UISkillGacha Cancel\nframes 30\n"
 				+ "tap UIMenuTop Category02\nframes 60\ntap UICharaChange ButtonSkill\nframes 60\ntap UISkillDetail Panel_Select00\nframes 60\n"
 				+ "tap UISkillEquip Button_Skill_Select0000\nframes 2\ntap UISkillEquip Category00\nframes 2\ntap UISkillEquip OK\nframes 2\n" + YES
-				+ "tap UISkillDetail Cancel\nframes 60\ntap UICharaChange Cancel\nframes 60\ncall GameParam GetGameMoney\n"
+				+ "tap UISkillDetail Cancel\nframes 60\nshow\ntap UICharaChange Cancel\nframes 60\ncall GameParam GetGameMoney\n"
 				+ "tap UIWorld Select02\nframes 5\ntap UIWorld Select02\nframes 120\ncall GameParam IsUnlockActiveSkill 0\n"
 				+ Repeat(ATTACK, 10) + "call GameParam GetPlayerSkillGauge 0\ntap UISkillButton Select01\nframes 1\ncall GameParam GetPlayerSkillGauge 0\n"
 				+ "tap UIActionInfo Select01\nframes 10\ntap UIPauseMenu Select01\nframes 10\ncall UISystemDialog OnClickButton_02 x\nframes 30\nshow\nframes 200\nshow\n"
@@ -150,6 +150,8 @@ public class BattleJobTest
 				+ "call GameParam SetSushiStallLife 20\nframes 64\ncall GameParam GetSushiStallLife\nframes 150\nshow\nframes 40\nshow\nframes 200\nshow");
 			astrShow = Shows(strLog);
 			Assert.DoesNotContain("Exception", strLog);
+			Assert.Contains("m_LabelSkill1: ACTIVE_SKILL_001", astrShow[0]);	// the status top names it
+			astrShow = astrShow.Skip(1).ToArray();
 			Assert.Contains("GameParam.IsUnlockActiveSkill = True", strLog);
 			Assert.Contains("GameParam.GetPlayerSkillGauge = 1\n> tap UISkillButton Select01\n", strLog);
 			Assert.Contains("GameParam.GetPlayerSkillGauge = 0\n", strLog);

@@ -75,7 +75,8 @@ public class StatusJobTest : IDisposable
 				+ "tap UIWeaponDetail ButtonStrength\nframes 60\n" + Taps("UIWeaponUpgrade", "WeaponSelect00", "WeaponSelect01", "m_cOKButton") + YES + "show\n" + NO
 				+ "tap UIWeaponUpgrade Cancel\nframes 60\ntap UIWeaponDetail ButtonSell\nframes 60\n" + Taps("UIWeaponSell", "WeaponSelect02", "OK") + "show\n" + YES + YES
 				+ "tap UIWeaponSell Cancel\nframes 60\ntap UIWeaponDetail ButtonStrength\nframes 60\n"
-				+ Taps("UIWeaponUpgrade", "WeaponSelect00", "WeaponSelect01", "m_cOKButton") + YES + YES + "call GameParam GetGameMoney\ncall GameParam IsUnlockActiveSkill 1");
+				+ Taps("UIWeaponUpgrade", "WeaponSelect00", "WeaponSelect01", "m_cOKButton") + YES + YES + "call GameParam GetGameMoney\ncall GameParam IsUnlockActiveSkill 1\n"
+				+ "tap UIWeaponUpgrade Cancel\nframes 60\ntap UIWeaponDetail Cancel\nframes 60\nshow");
 			string[] astrShow = Shows(strLog);
 			Assert.DoesNotContain("Exception", strLog.Substring(strLog.IndexOf("tap UIMenuTop Category02")));
 			// the owned characters, the selected one shown; the change reaches the screen's success
@@ -104,6 +105,7 @@ public class StatusJobTest : IDisposable
 			Assert.Contains("GameParam.GetGameMoney = 0", strLog);
 			Assert.Contains("\"equipWeaponBallIDs\":[\"wb_1\"", Read(strUser, "us_character_tbl", "ch_3"));	// back on the status top, the selected one
 			Assert.Contains("GameParam.IsUnlockActiveSkill = True", strLog);	// its attack opens the weapon's active skill
+			Assert.Contains("m_LabelSkill2: ACTIVE_SKILL_", astrShow[10]);	// which the status top names
 			Assert.Matches("\"attack\":5,.*\"mixCount\":1", Read(strUser, "us_weapon_ball_tbl", "wb_2"));	// 3 + 2
 			Assert.Null(Read(strUser, "us_weapon_ball_tbl", "wb_4"));
 		}
