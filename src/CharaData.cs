@@ -547,9 +547,7 @@ public class CharaData
 			for( int i = 0 ; i < nMaxLevel ; i ++ )
 			{
 				int	nBase = cLevelUpDB.GetExp( nLevel );
-				// This uses a strict greater-than, while CheckLevelUp uses greater-or-equal, so
-				// exp exactly equal to the threshold levels up there but not here.
-				if( nExp > nBase )
+				if( nExp >= nBase )
 				{
 					nLevel ++;
 					bLevelUp = true;
