@@ -10,5 +10,5 @@ public class GameParamTemp
 	public string	m_KiiPassword		= string.Empty;
 	public string	m_DeviceID			= string.Empty;
 	public DateTime	m_LoginDate;
-	public bool		m_bLoginBonusDialog;
+	public bool		m_bLoginBonusDialog	= true;
 }
