@@ -76,8 +76,8 @@ public class BattleJobTest
 
 			// Planet 2: up to the NPC house and round it (a customer is invited), back to the stall,
 			// then fight beside it and serve the customers who sit down.
-			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\n"
-				+ Repeat("tap UIBustupEventWindow Tap\nframes 60\n", 8) + "call UISystemDialog OnClickButton_00 x\nframes 60\ntap UILogin OK\nframes 150\n"
+			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\ntap UILogin OK\nframes 150\n"
+				+ Repeat("tap UIBustupEventWindow Tap\nframes 60\n", 8)
 				+ "tap UIWorld Select01\nframes 5\ncall UnityEngine.Random set_seed 3\ntap UIWorld Select01\nframes 90\nshow\n"
 				+ "tap UIBustupEventWindow Tap\nframes 30\nshow\n"
 				+ Flick(540, 240, 6) + STOP
@@ -136,7 +136,7 @@ public class BattleJobTest
 			// active skill, which the status top names: on planet 3 hits fill its gauge and the skill button fires it.
 			// Then retire from the pause menu, and again with the stall's life run out.
 			const string YES = "call UISystemDialog OnClickButton_00 x\nframes 60\n";
-			strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\ncall UISystemDialog OnClickButton_00 x\nframes 150\n"
+			strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 150\n"
 				+ "tap UIMenuTop Category04\nframes 10\ntap UIGachaTop Select03\nframes 30\ncall KiiCorp.Cloud.Storage.GameServer TestSetSeed 1\ntap UISkillGacha Select00\nframes 5\n" + YES
 				+ "touch 10 10\nframes 2\nrelease\nframes 30\ntap UISkillGacha Cancel\nframes 30\n"
 				+ "tap UIMenuTop Category02\nframes 60\ntap UICharaChange ButtonSkill\nframes 60\ntap UISkillDetail Panel_Select00\nframes 60\n"

@@ -36,7 +36,7 @@ public class GachaShopJobTest : IDisposable
 			OthersMenuRun.Present(strUser, "p_free", EGIFT_TYPE.PAID_POINT_FREE, 40, nNow - 10, false);
 
 			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\n" +
-				"call UISystemDialog OnClickButton_00 x\nframes 20\ntap UILogin OK\nframes 80\n" +     // the day's login bonus
+				"tap UILogin OK\nframes 80\n" +     // the day's login bonus
 				"tap UIMenuTop Category04\nframes 10\ntap UIGachaTop Select03\nframes 30\ntap UISkillGacha Select00\nframes 5\n" +
 				"show\ncall UISystemDialog OnClickButton_00 x\nframes 30\nshow\ncall GameParam GetGameMoney\n" +
 				"touch 10 10\nframes 2\nrelease\nframes 30\ntap UISkillGacha Cancel\nframes 30\n" +
@@ -58,7 +58,7 @@ public class GachaShopJobTest : IDisposable
 			Assert.Equal(2, Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), "si_*.json", SearchOption.AllDirectories).Length);	// and the rare draw's below
 			// the server took the price (300) from the money and handed user_basic back
 			Assert.Contains("GameParam.GetGameMoney = 700", strLog);
-			Assert.Matches("\"gameMoney\"\\s*:\\s*(700|800),", File.ReadAllText(strBasic));	// and the day's login bonus (100, not on the 1st) from the gift box
+			Assert.Matches("\"gameMoney\"\\s*:\\s*800,", File.ReadAllText(strBasic));	// and the day's login bonus (100) from the gift box
 			// no paid points: the character screen offers the shop, and yes opens it
 			Assert.Contains("ui UICharaGacha [Open]", astrShow[2]);
 			Assert.Contains("CL_NO_POINT", astrShow[2]);

@@ -29,9 +29,9 @@ public class GalaxyMapJobTest
 			string strBasic = Directory.GetFiles(strStore, "user_basic.json", SearchOption.AllDirectories).Single();
 			File.WriteAllText(strBasic, Regex.Replace(File.ReadAllText(strBasic), "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 100"));
 
-			// Second launch: information, the day's login bonus (the map sends the player through it), then the map.
+			// Second launch: information, the day's login bonus, then the map.
 			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\n"
-				+ "call UISystemDialog OnClickButton_00 x\nframes 60\ntap UILogin OK\nframes 150\nshow\n"
+				+ "tap UILogin OK\nframes 150\nshow\n"
 				+ "tap UIWorld Right\nframes 5\ntap UIWorld Select01\nframes 5\nshow\n"
 				+ "tap UIWorld Select01\nframes 5\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 5\n"
 				+ "tap UIWorld Select00\nframes 5\ntap UIWorld Sprite_Ring01\nframes 5\nshow\n"
@@ -41,7 +41,7 @@ public class GalaxyMapJobTest
 			// One galaxy is open: its first planet is chosen and "Right" keeps the page.
 			Assert.StartsWith("scene: SceneWorld (eSELECT_WORLD)", astrShow[0]);
 			Assert.Contains("m_cPlanetLabel: PLANET_WATER_A_010", astrShow[0]);
-			Assert.Matches("played: .*, SPACE_01, ", astrShow[0]);	// the map's BGM
+			Assert.Matches("played: .*, SPACE_01", astrShow[0]);	// the map's BGM
 			Assert.Contains("m_TitleLabel: WARLD_010", astrShow[1]);
 			Assert.Contains("[host] tap Right: not shown", strLog);	// the page arrows are hidden
 			// A first tap on planet 2 shows its name and challenge count; a second one answers that it is locked.

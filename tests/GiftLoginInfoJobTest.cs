@@ -25,13 +25,12 @@ public class GiftLoginInfoJobTest
 			OthersMenuRun.Present(strUser, "p_boost", EGIFT_TYPE.BOOST_EXPERIENCE_TWO, 3, nNow - 50, false);
 			OthersMenuRun.Present(strUser, "p_coral", EGIFT_TYPE.PAID_POINT_FREE, 5, nNow - 10, false);
 			OthersMenuRun.Present(strUser, "p_old", EGIFT_TYPE.GAME_MONEY, 999, nNow - 8 * 86400, true);
-			int nBonus = DateTime.UtcNow.AddHours(9).Day == 1 ? 0 : 1;	// the day's login bonus, its first day's 100 money (none offered on the 1st)
 			string[] astrShow = OthersMenuRun.Shows(run.Run(OthersMenuRun.TO_OTHERS + "tap UIOthersTop Select05\nframes 60\nshow\n"
-				+ "tap UIGiftBox Icon0000" + nBonus + "\nframes 30\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 60\nshow\n"
+				+ "tap UIGiftBox Icon00001\nframes 30\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 60\nshow\n"
 				+ "tap UIGiftBox Select01\nframes 100\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 60\nshow\n"
 				+ "call GameParam GetGameMoney\ncall GameParam GetBoostItem eEXP_X2\ncall GameParam GetTotalPaidPoint"));
-			// newest first; the expired one was deleted at log-in
-			Assert.Equal(nBonus, Regex.Matches(astrShow[0], "m_cMoneyLabel: GIFTBOX_INDEX_MONEY NAME_MONEY 100\n    m_cTimeLabel: GIFTBOX_TIME_LIMIT_TIME").Count);
+			// newest first, the day's login bonus (its first day's 100 money) on top; the expired one was deleted at log-in
+			Assert.Single(Regex.Matches(astrShow[0], "m_cMoneyLabel: GIFTBOX_INDEX_MONEY NAME_MONEY 100\n    m_cTimeLabel: GIFTBOX_TIME_LIMIT_TIME"));
 			Assert.Matches("m_cInfoLabel: gift p_coral(.|\n)*m_cInfoLabel: gift p_boost(.|\n)*m_cInfoLabel: gift p_money", astrShow[0]);
 			Assert.DoesNotContain("p_old", astrShow[0]);
 			Assert.Contains("GIFTBOX_RECEIPT_COMPLETE_MESSAGE", astrShow[1]);
@@ -39,7 +38,7 @@ public class GiftLoginInfoJobTest
 			Assert.Contains("gift p_money", astrShow[2]);
 			Assert.Contains("GIFTBOX_RECEIPTALL_COMPLETE", astrShow[3]);
 			Assert.DoesNotContain("UIGiftBoxPanel", astrShow[4]);
-			Assert.Contains("GameParam.GetGameMoney = " + (600 + nBonus * 100), astrShow[4]);
+			Assert.Contains("GameParam.GetGameMoney = 700", astrShow[4]);
 			Assert.Contains("GameParam.GetBoostItem = 3", astrShow[4]);
 			Assert.Contains("GameParam.GetTotalPaidPoint = 5", astrShow[4]);
 			Assert.Equal(new[] { 1, 1, 1, 10 }, new[] { "p_money", "p_boost", "p_coral", "p_old" }	// USER_OPEN, TIME_OVER
@@ -48,7 +47,7 @@ public class GiftLoginInfoJobTest
 	}
 
 	[Fact]
-	public void OnANewDayTheMapOffersTheLoginBonusWhoseDayFollowsTheCountAndTheSameDayGivesNone()
+	public void ALaunchOnANewDayGivesTheLoginBonusWhoseDayFollowsTheCountTheSameDayNoneAndTheMapOffersItWhenTheDayPasses()
 	{
 		using (var run = new HostRun())
 		{
@@ -57,25 +56,35 @@ public class GiftLoginInfoJobTest
 			long nToday = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 9 * 3600) / 86400;
 			File.WriteAllText(strAppUser, Regex.Replace(Regex.Replace(File.ReadAllText(strAppUser),
 				"\"loginDays\"\\s*:\\s*0", "\"loginDays\" : 1"), "\"lastLoginDay\"\\s*:\\s*0", "\"lastLoginDay\" : " + (nToday - 1)));
-			string[] astrShow = OthersMenuRun.Shows(run.Run(OthersMenuRun.TO_WORLD + "show\ncall UISystemDialog OnClickButton_00 x\nframes 100\nshow\n"
-				+ "call GameParam GetLoginBonusCount\ntap UILogin OK\nframes 200\nshow"));
-			if (DateTime.UtcNow.AddHours(9).Day == 1)
+			string[] astrShow = OthersMenuRun.Shows(run.Run(OthersMenuRun.LAUNCH + "show\ncall GameParam GetLoginBonusCount\ntap UILogin OK\nframes 150\nshow\ncall GameParam GetPresentBoxListNum"));
+			Assert.StartsWith("scene: SceneUpdate (LOGIN_BONUS)", astrShow[0]);
+			// the second day's gift of login_bonus_db: one experience booster, then in the gift box
+			Assert.Contains("m_cInfo: LOGINBONUS_GET2 NAME_BOOST_ITEM_EXP_X2 1", astrShow[0]);
+			Assert.Contains("GameParam.GetLoginBonusCount = 2", astrShow[0]);
+			Assert.StartsWith("scene: SceneWorld (eSELECT_WORLD)", astrShow[1]);
+			Assert.DoesNotContain("GIFTBOX_DIALOG6", astrShow[1]);
+			Assert.Contains("GameParam.GetPresentBoxListNum = 1", astrShow[1]);
+
+			// the same day: none, and no dialog; then the server clock a day on, and back to the map
+			astrShow = OthersMenuRun.Shows(run.Run(OthersMenuRun.LAUNCH + "show\ncall GameParam GetLoginBonusCount\ncall GameParam SetServerTime "
+				+ (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 86400) + "\ntap UIMenuTop Category06\nframes 30\ntap UIMenuTop Category01\nframes 30\nshow\n"
+				+ "call GameParam IsNextDay\ncall UISystemDialog OnClickButton_00 x\nframes 100\nshow\ncall GameParam IsNextDay"));
+			Assert.StartsWith("scene: SceneWorld (eSELECT_WORLD)", astrShow[0]);
+			Assert.DoesNotContain("GIFTBOX_DIALOG6", astrShow[0]);
+			Assert.Contains("GameParam.GetLoginBonusCount = 0", astrShow[0]);
+			if (DateTime.UtcNow.AddHours(9).AddDays(1).Day == 1)
 			{
-				// the day of the month is compared with that of the (unset) login date: never greater on the 1st
-				Assert.DoesNotContain("GIFTBOX_DIALOG6", astrShow[0]);
+				// IsNextDay compares the days of the month: the 1st never passes the month's last day
+				Assert.DoesNotContain("GIFTBOX_DIALOG6", astrShow[1]);
 				return;
 			}
-			Assert.Contains("m_lbMessage: GIFTBOX_DIALOG6", astrShow[0]);
-			Assert.StartsWith("scene: SceneUpdate (LOGIN_BONUS)", astrShow[1]);
-			// the second day's gift of login_bonus_db: one experience booster
-			Assert.Contains("m_cInfo: LOGINBONUS_GET2 NAME_BOOST_ITEM_EXP_X2 1", astrShow[1]);
-			Assert.Contains("GameParam.GetLoginBonusCount = 2", astrShow[1]);
-			Assert.StartsWith("scene: SceneWorld", astrShow[2]);
+			// the dialog's OK goes through the login bonus, which sets the login date, and back to the map
+			Assert.Contains("m_lbMessage: GIFTBOX_DIALOG6", astrShow[1]);
+			Assert.Contains("GameParam.IsNextDay = True", astrShow[1]);
+			Assert.Contains("StartNewScene: [SceneUpdate]", astrShow[1]);
+			Assert.StartsWith("scene: SceneWorld (eSELECT_WORLD)", astrShow[2]);
 			Assert.DoesNotContain("GIFTBOX_DIALOG6", astrShow[2]);
-
-			astrShow = OthersMenuRun.Shows(run.Run(OthersMenuRun.TO_WORLD + "call UISystemDialog OnClickButton_00 x\nframes 100\nshow\ncall GameParam GetLoginBonusCount"));
-			Assert.DoesNotContain("UILogin [Open]", astrShow[0]);
-			Assert.Contains("GameParam.GetLoginBonusCount = 0", astrShow[0]);
+			Assert.Contains("GameParam.IsNextDay = False", astrShow[2]);
 		}
 	}
 
@@ -168,11 +177,14 @@ public class PresentBoxDeletionTest : KiiStoreTest
 /// <summary>Reaching the other menu: a new account, then the next launch to the galaxy map (as tests/StartupJobTest.cs does).</summary>
 internal static class OthersMenuRun
 {
-	/// <summary>The second launch: title, notices, galaxy map.</summary>
-	public const string TO_WORLD = "frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 100\n";
+	/// <summary>A launch: title, notices, then the login bonus (on a day already taken, straight on to the galaxy map).</summary>
+	public const string LAUNCH = "frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 60\n";
 
-	/// <summary>Then the day's login bonus when the map offers it (not on the 1st), and the other menu.</summary>
-	public const string TO_OTHERS = TO_WORLD + "call UISystemDialog OnClickButton_00 x\nframes 100\ntap UILogin OK\nframes 200\ntap UIMenuTop Category06\nframes 30\n";
+	/// <summary>The second launch: title, notices, the new day's login bonus, galaxy map.</summary>
+	public const string TO_WORLD = LAUNCH + "tap UILogin OK\nframes 150\n";
+
+	/// <summary>Then the other menu.</summary>
+	public const string TO_OTHERS = TO_WORLD + "tap UIMenuTop Category06\nframes 30\n";
 
 	/// <summary>
 	/// The first launch makes the account; then the money the tutorial's clear would have given,

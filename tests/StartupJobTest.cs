@@ -65,7 +65,7 @@ public class StartupJobTest
 			Assert.Contains("m_lbMessage: ERR_SERVICE_UNAVAILABLE_NOT_NOTIFY", astrShow[3]);
 			File.Delete(strMaintenance);
 
-			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\nshow\ntap UIInformation Cancel\nframes 50\nshow");
+			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\nshow\ntap UIInformation Cancel\nframes 50\ntap UILogin OK\nframes 80\nshow");
 			astrShow = Shows(strLog);
 			Assert.DoesNotContain("(TERMS)", strLog);
 			Assert.Contains("## AccountInitSeq.State_Login", strLog);

@@ -17,7 +17,7 @@ public class StatusJobTest : IDisposable
 	const string FIRST_LAUNCH = "frames 125\ntap UITitle OK\nframes 5\ntap UITerms Select02\nframes 3\n"
 		+ "set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 80";
 	const string TO_STATUS = "frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\n"
-		+ "call UISystemDialog OnClickButton_00 x\nframes 20\ntap UILogin OK\nframes 80\n";
+		+ "tap UILogin OK\nframes 80\n";
 	const string YES = "call UISystemDialog OnClickButton_00 x\nframes 60\n", NO = "call UISystemDialog OnClickButton_01 x\nframes 10\n";
 	const string DRAW = "tap UISkillGacha Select00\nframes 5\n" + YES + "touch 10 10\nframes 2\nrelease\nframes 30\n";
 

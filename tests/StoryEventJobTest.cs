@@ -37,18 +37,18 @@ public class StoryEventJobTest
 			}
 
 			// The world start plays event 2, which chains to 3 and 3 to 4.
-			strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\n"
+			strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\ntap UILogin OK\nframes 60\n"
 				+ "call GameParam GetEventFlag 1\nshow\ntap UIBustupEventWindow Tap\nframes 60\ntap UIBustupEventWindow Tap\nframes 60\n"
 				+ "tap UIBustupEventWindow Tap\nframes 60\nshow\ntap UIBustupEventWindow Tap\nframes 60\nshow\n"
 				+ "tap UIBustupEventWindow Tap\nframes 60\nshow\ntap UIBustupEventWindow Tap\nframes 60\nframes 60\nshow\n"
 				+ "tap UIBustupEventWindow Tap\nframes 60\nshow\n"
 				+ "call GameParam GetEventFlag 3\ncall GameParam GetEventFlag 4\ncall GameParam GetEventParam 2\n"
 				+ "call GameParam GetStallTypeUnlock 2\ncall BustupEventManager EasyCheckStartEvent eBEBOOT_WORLD_START\n"
-				+ "call UISystemDialog OnClickButton_00 x\nframes 60\ntap UILogin OK\nframes 150\ntap UIMenuTop Category03\nframes 30\nshow");
+				+ "tap UIMenuTop Category03\nframes 30\nshow");
 			astrShow = Shows(strLog);
 			Assert.StartsWith("scene: SceneWorld (eEVENT_PLAY)", astrShow[0]);
 			Assert.Contains("GameParam.GetEventFlag = True", strLog.Substring(0, strLog.IndexOf("> show")));	// read back from the server
-			Assert.Contains("[ Check Event Timing : eBEBOOT_WORLD_START ] [ Find Event ID : 2 ]", strLog);
+			Assert.Single(Regex.Matches(strLog, "Find Event ID : 2 ]"));	// once through, after the day's login bonus
 			Assert.Contains("m_cStill: [still_001]", astrShow[0]);
 			Assert.Contains("m_cMessage: Welcome back to the stall.", astrShow[1]);
 			Assert.Contains("m_cCharaRight: [ui_event_chr_009]", astrShow[1]);

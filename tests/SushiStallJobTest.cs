@@ -38,10 +38,9 @@ public class SushiStallJobTest
 			Edit(run, "quest_progress.json", "planetClearFlag", "0", "2");
 			Edit(run, "stall_custom.json", "unlockStallWeapon", "4", "12");
 
-			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 150\n" +
+			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\ntap UILogin OK\nframes 100\n" +	// the day's login bonus
 				string.Concat(Enumerable.Repeat("tap UIBustupEventWindow Tap\nframes 60\n", 8)) +	// world-start events 2 to 4: param 2, stall type 2
 				"call GameParam GetEventParam 2\ncall GameParam GetStallTypeUnlock 2\n" +
-				"call UISystemDialog OnClickButton_00 x\nframes 60\ntap UILogin OK\nframes 100\n" +	// the day's login bonus
 				"tap UIMenuTop Category03\nframes 30\n" +
 				"tap UISushiStallTop Select01\nframes 10\ntap UISushiStallChange Select01\nframes 2\ntap UISushiStallChange OK\nframes 10\nshow\n" + YES +
 				"tap UISushiStallChange Back\nframes 10\ntap UISushiStallTop Select04\nframes 10\n" +
