@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 9: a character table loaded from JSON answers by ID; AStar finds a path around blocked cells.</summary>
+/// <summary>Issue 9: a character table loaded from JSON answers by ID; the level table levels up alike in the clear report and the result; AStar finds a path around blocked cells.</summary>
 public class CharaTableAndPathTest : IDisposable
 {
 	readonly string m_strRoot = Path.Combine(Path.GetTempPath(), "charatest_" + Guid.NewGuid().ToString("N"));
@@ -45,6 +45,31 @@ public class CharaTableAndPathTest : IDisposable
 		Assert.Null(cData.GetCharaParam(2));
 		Assert.Null(cData.GetCharaParam(5));
 		Assert.Equal(new[] { 1 }, cData.GetPlayerList().ConvertAll(c => c.ID));
+	}
+
+	[Fact]
+	public void ExpReachingALevelsThresholdLevelsUpBothInTheClearReportAndOnTheResult()
+	{
+		Engine.ResourcesRoot = HostRun.ResourcesDir();
+		var cData = new CharaData();
+		CharaData.s_cInstance = cData;
+		cData.LoadLevelUpData();
+		GameParam.GetActionLcld().m_cPlayerEntity = new CharaEntity { m_nLevel = 1, m_nExp = 0 };
+		int nBase = int.Parse(System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(Engine.ResourcesRoot, "Chara/Data/level_up_db.json")), "\"Exp\":([0-9]+)").Groups[1].Value);	// level 1's
+		try
+		{
+			GameParam.SetResultExp(nBase);
+			var cEntity = new ResultEntity();
+			Assert.True(CharaData.CalcResultEntity(cEntity));   // what the clear saves
+			GameParam.SetActionPlayerExp(nBase);
+			Assert.True(cData.CheckLevelUp());                  // what the result shows
+			Assert.Equal((2, nBase), (cEntity.m_nLevel, cEntity.m_nExp));
+			Assert.Equal(2, GameParam.GetActionPlayerLevel());
+		}
+		finally
+		{
+			GameParam.GetActionLcld().m_cPlayerEntity = null;
+		}
 	}
 
 	/// <summary>A map whose cells are all walkable but the listed ones (and outside the grid).</summary>
