@@ -65,6 +65,9 @@ public class UIReaultChallenge {
 				m_bReqAnim = false;
 			}
 		}
+		else if(m_bAnim){
+			m_fTime += GlobalParam.s_DeltaTime;
+		}
 	}
 	
 	//========================================

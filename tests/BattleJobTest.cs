@@ -85,7 +85,7 @@ public class BattleJobTest
 				+ Flick(640, 240, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 240, 2) + STOP
 				+ "tap UIActionInfo Select01\nframes 10\nshow\ntap UIPauseMenu Cancel\nframes 10\n"
 				+ Flick(740, 40, 6) + STOP + Repeat(ATTACK + "tap UIHoldSushiButton NigiriHold\nframes 10\n", 80) + "frames 200\nshow\n"
-				+ "tap UIResultLevelUpStatus OK\nframes 200\ntouch 10 10\nframes 1\nrelease\nframes 30\nshow\n"
+				+ "tap UIResultLevelUpStatus OK\nframes 230\nshow\n"
 				+ string.Concat(new[] { "GetItem", "Sales", "Shipment", "Quest" }.Select((t, i) => "tap UIResult Select0" + i + "\nframes 20\nshow\ntap UIResult" + t + "Detail OK\nframes 20\n"))
 				+ "tap UIResult OK\nframes 30\ncall UISystemDialog OnClickButton_00 x\nframes 150\nshow");
 			string[] astrShow = Shows(strLog);
