@@ -110,7 +110,9 @@ public class BattleJobTest
 			Assert.StartsWith("scene: SceneAction (eRESULT)", astrShow[2]);
 			Match cLv = Regex.Match(astrShow[2], "m_cLabelLv: LV0 ([0-9]+)SLASH50\n    m_cLabelTotalExp: ([0-9]+)\n    m_cLabelNextExp: ([0-9]+)\n");
 			int nLv = int.Parse(cLv.Groups[1].Value), nExp = int.Parse(cLv.Groups[2].Value);
-			Assert.Equal(Regex.Matches(File.ReadAllText(Path.Combine(ResourcesDir(), "Chara/Data/level_up_db.json")), "[0-9]+(?=})")[nLv - 1].Value, (nExp + int.Parse(cLv.Groups[3].Value)).ToString());
+			var cTable = new LevelUpDB();
+			cTable.LoadData(File.ReadAllText(Path.Combine(ResourcesDir(), "Chara/Data/level_up_db.json")));
+			Assert.Equal(cTable.GetExp(nLv), nExp + int.Parse(cLv.Groups[3].Value));
 			Assert.Contains("ui UIResultLevelUpStatus [Open]", astrShow[2]);
 			astrShow = astrShow.Skip(1).ToArray();
 			Assert.Contains("ui UIResult [Open]", astrShow[2]);

@@ -55,7 +55,9 @@ public class CharaTableAndPathTest : IDisposable
 		CharaData.s_cInstance = cData;
 		cData.LoadLevelUpData();
 		GameParam.GetActionLcld().m_cPlayerEntity = new CharaEntity { m_nLevel = 1, m_nExp = 0 };
-		int nBase = int.Parse(System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(Engine.ResourcesRoot, "Chara/Data/level_up_db.json")), "\"Exp\":([0-9]+)").Groups[1].Value);	// level 1's
+		var cTable = new LevelUpDB();
+		cTable.LoadData(File.ReadAllText(Path.Combine(Engine.ResourcesRoot, "Chara/Data/level_up_db.json")));
+		int nBase = cTable.GetExp(1);	// the exp that leaves level 1
 		try
 		{
 			GameParam.SetResultExp(nBase);
