@@ -106,8 +106,9 @@ public class ActionInfoDBManger
     /// </summary>
     public void Release()
     {
-        // Frees unused assets and clears the flag, but the parsed records stay in m_cActionInfoDB;
-        // reloading adds the same IDs again.
+        // Frees unused assets, discards the parsed records and clears the flag;
+        // a later load starts from an empty database.
+        m_cActionInfoDB = new ActionInfoTextDB();
         Resources.UnloadUnusedAssets();
         bLoaded = false;
     }
