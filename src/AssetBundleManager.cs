@@ -138,8 +138,9 @@ public class AssetBundleManager : MonoBehaviourSingleton<AssetBundleManager>
     /// </summary>
     void Update()
     {
-        // Update only drives the download state machine; UpdateLoad is not called here.
+        // Update drives the download state machine and then the load steps.
         m_Fsm.Dispatch((int)FSM.eSIGNAL.UPDATE);
+        UpdateLoad();
     }
 
     private void UpdateLoad()
@@ -191,8 +192,7 @@ public class AssetBundleManager : MonoBehaviourSingleton<AssetBundleManager>
             // ロード中
             case ELOAD_STEP.eUPDATE_LOAD:
                 {
-                    // Only completion is checked; the finish step reads assetBundle with no error
-                    // check.
+                    // Only completion is checked; the finish step skips a missing assetBundle.
                     if (m_WWW.isDone)
                     {
                         m_eLoadStep = ELOAD_STEP.eFINISH;
@@ -205,8 +205,12 @@ public class AssetBundleManager : MonoBehaviourSingleton<AssetBundleManager>
                     // The main asset is kept and the bundle is unloaded with false, which frees
                     // the bundle data but keeps loaded objects alive, so the stored object stays
                     // usable.
-                    m_LoadedObjects[m_CurLoadPath] = m_WWW.assetBundle.mainAsset;
-                    m_WWW.assetBundle.Unload(false);
+                    AssetBundle bundle = m_WWW.assetBundle;
+                    if (bundle != null)
+                    {
+                        m_LoadedObjects[m_CurLoadPath] = bundle.mainAsset;
+                        bundle.Unload(false);
+                    }
                     m_WWW = null;
                     m_eLoadStep = ELOAD_STEP.eWAIT;
                 }
