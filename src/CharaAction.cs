@@ -37,7 +37,7 @@ public class CharaAction {
 			// ダメージ
 			case 6:	nRet = PRIORTY_DAMAGE;	break;
 			// 回避
-			case 33: nRet = PRIORTY_DAMAGE; break;
+			case 35: nRet = PRIORTY_DAMAGE; break;
 			// 低HP
 			case 8: nRet = PRIORTY_DAMAGE; break;
 			// 死亡
