@@ -917,11 +917,13 @@ public void				CalcDamage( int nDamage, ECHARA_ATTACKTYPE eAttackType )
 	{
 		return;
 	}
+	int nMinDamage = 1;
 	if( m_eType == ECHARA_TYPE.ePLAYER )
 	{
 		if( SceneAction.IsClear() == true )
 		{
 			nDamage = 0;
+			nMinDamage = 0;
 		}
 
 		//割合ダメージを与える
@@ -947,6 +949,7 @@ public void				CalcDamage( int nDamage, ECHARA_ATTACKTYPE eAttackType )
 			if (m_nLife - nDamage <= 0)
 			{
 				nDamage = m_nLife - 1;
+				nMinDamage = 0;
 			}
 		}
 	}
@@ -961,7 +964,7 @@ public void				CalcDamage( int nDamage, ECHARA_ATTACKTYPE eAttackType )
 		m_eLastAttackType = eAttackType;
 	}
 
-	UtilMath.ClipValue( ref nDamage, 1, 99999 );
+	UtilMath.ClipValue( ref nDamage, nMinDamage, 99999 );
 	SetLife( m_nLife - nDamage );
 	SetColorStatus( ECHARA_COLOR.eDAMAGE );
 	if( m_nLife <= 0 )	{ m_eStatus = ECHARA_STATUS.eDEAD; }
