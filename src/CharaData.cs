@@ -556,9 +556,10 @@ public class CharaData
 					// current exp 900, result 300 gives a stored result exp of 100.
 					if( nLevel >= nMaxLevel )
 					{
-						int	nNextExp = cLevelUpDB.GetExp( nMaxLevel );
+						int	nNextExp = cLevelUpDB.GetExp( nMaxLevel - 1 );
 						nExp = nNextExp - GameParam.GetActionPlayerExp();
 						GameParam.SetResultExp( nExp );
+						nExp = nNextExp;
 						break;
 					}
 				}
