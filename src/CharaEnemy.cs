@@ -2173,10 +2173,10 @@ public class CharaEnemy  : CharaBase
 									CharaEnemy cEnemy = m_listAttackTarget[i].charaBase as CharaEnemy;
 									if (cEnemy != null)
 									{
-										m_vForceMove = cEnemy.m_vPos - m_vPos;
+										cEnemy.m_vForceMove = cEnemy.m_vPos - m_vPos;
 		
-										m_vForceMove.Normalize();
-										m_vForceMove = m_vForceMove * GetAttackKnockBack() * cEnemy.m_cParamDB.GetDamageKnockBack();
+										cEnemy.m_vForceMove.Normalize();
+										cEnemy.m_vForceMove = cEnemy.m_vForceMove * GetAttackKnockBack() * cEnemy.m_cParamDB.GetDamageKnockBack();
 
 										int nCalcAttack = CalcAttack(this, cEnemy);
 										
@@ -2405,7 +2405,6 @@ public class CharaEnemy  : CharaBase
            		
             m_cGameObject.transform.rotation = Quaternion.LookRotation(m_vOldDir);
 
-            AddPosNotFall(ref m_vOldDir);
             if (AddPosNotFall(ref m_vOldDir) == false)
             {
 				SearchAIRoute(m_cAITarget.gameObject.transform.position, true);            
@@ -3783,9 +3782,9 @@ public class CharaEnemy  : CharaBase
 						// through the first count or second event found.
 						cEnemy.m_cAIStateInfo = m_cAIStateType.GetAttackInfo();
 						
-						cEnemy.m_cAIState = CharaData.s_cInstance.GetAIDataBase().GetAIState(m_cAIStateInfo.GetStateType());
+						cEnemy.m_cAIState = CharaData.s_cInstance.GetAIDataBase().GetAIState((cEnemy.m_cAIStateInfo ?? m_cAIStateInfo).GetStateType());
 						
-						cEnemy.m_cAIAction = m_cAIState.Act[0];
+						cEnemy.m_cAIAction = cEnemy.m_cAIState.Act[0];
 						cEnemy.m_nAIActionIndex = 0;
 
 					    if (cEnemy.m_cAIStateInfo == null)
@@ -3808,7 +3807,7 @@ public class CharaEnemy  : CharaBase
 					    {
 							for (int j = 0; j < cEnemy.m_cAIStateInfo.Eve.Count; j++)
 							{
-								AIStateEvent cEvent = m_cAIStateInfo.Eve[j];
+								AIStateEvent cEvent = cEnemy.m_cAIStateInfo.Eve[j];
 							
 								if (cEvent.GetEventType() == EAISTATEEVENT_TYPE.eCOUNT
 								|| cEvent.GetEventType() == EAISTATEEVENT_TYPE.eSEC)
