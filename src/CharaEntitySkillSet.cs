@@ -132,8 +132,8 @@ public class CharaEntitySkillSet
 				}
 				m_cSkillItemEntity[nTableID][nSet] = null;
 			}
-			// Unequipping never calls UpdateParameter, so stats keep the removed item until the
-			// next update.
+			// Unequipping recalculates the parameters, as equipping does.
+			UpdateParameter();
 			return true;
 		}
 		// Rarity must be at least the table rank; for example rank 3 accepts rare 3 and 4 but
@@ -371,7 +371,7 @@ public class CharaEntitySkillSet
 	public bool IsFixID( int nTableID, SkillItemEntity cEntity )
 	{
 		bool bFix = false;
-		if( m_strFixID != null ){
+		if( m_strFixID != null && cEntity.m_cSkillItemUsrd != null ){
 			string cEntityID = cEntity.m_cSkillItemUsrd.ID;
 
 			int nLen = m_strFixID[0].Length;

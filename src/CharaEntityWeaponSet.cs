@@ -82,7 +82,7 @@ public class CharaEntityWeaponSet
 	}
 
 	/// <summary>
-	/// Unlike the skill board, nSet is not range checked and unequipping does recompute the stats.
+	/// Unlike the skill board, nSet is not range checked.
 	/// </summary>
 	public bool SetSkillBord(int nSet, WeaponBallEntity cWeaponBall)
 	{
