@@ -180,6 +180,7 @@ public class CharaMotion
 
 			//初期化
 			m_fTime		= 0.0f;
+			m_bSkipFlag	= false;
 			// Time and loop count restart with the clip, since UpdateMotionTime subtracts length
 			// times loop count from the state time.
 			m_nLoopCnt	= 0;
@@ -207,6 +208,9 @@ public class CharaMotion
 					// each loop fires its events again.
 					m_cMotionEvent.UpdateLoop();
 					m_nLoopCnt++;
+					// The last root position is cleared at the loop seam so the jump back is not
+					// applied as movement.
+					m_vMovePos = GlobalParam.vZero;
 					m_fTime = m_cAnimStatus.time - (m_cAnimStatus.length * m_nLoopCnt);
 				}
 			}
@@ -240,7 +244,7 @@ public class CharaMotion
 			m_cCharaBase.GetTrTrans() ){
 			
 			//ループモーション対策
-			if( m_cAnimStatus.wrapMode == WrapMode.Loop ){
+			if( m_cAnimStatus != null && m_cAnimStatus.wrapMode == WrapMode.Loop ){
 				// This uses the same loop arithmetic as UpdateMotionTime; once past the clip
 				// length the last position is cleared so the jump back at the loop seam is not
 				// applied as movement.
