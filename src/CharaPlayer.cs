@@ -1856,7 +1856,10 @@ public class CharaPlayer : CharaBase
 			}
 		} else {
 			m_fAutoTargetTime = 0.0f;
-			m_cAutoTargetTrans = null;
+			// 攻撃開始待ちの間はタップで指定した対象を保持する
+			if( CharaUtil.GetPlayerAttack() == false ) {
+				m_cAutoTargetTrans = null;
+			}
 			m_bAutoTargetInit = false;
 		}
 	}
