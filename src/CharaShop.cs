@@ -327,7 +327,9 @@ public class CharaShop : CharaEnemy
 			RemoveFromDead(false);
 		}
 
-		m_fDeadCnt += GlobalParam.s_DeltaTime;
+		if (m_eStatus == ECHARA_STATUS.eDEAD) {
+			m_fDeadCnt += GlobalParam.s_DeltaTime;
+		}
 	}
 
 	/// <summary>
@@ -727,6 +729,7 @@ public class CharaShop : CharaEnemy
 		m_fEatWorkTime = 0.0f;
 		m_fWalkSafeTimer = 0.0f;
 		m_fAngerTime = 0.0f;
+		m_fDeadCnt = 0.0f;
 
 		m_bSkull = false;
 		m_bChangeDead = false;
