@@ -885,7 +885,7 @@ public class BustupEventManager : MonoBehaviour
 				int nClearNum = 0;
 				for (int i = 0; i < nPlanetNum; i++)
 				{
-					if (GameParam.GetPlanetClear(planetParameter[i].m_nID))
+					if (planetParameter[i] != null && GameParam.GetPlanetClear(planetParameter[i].m_nID))
 					{
 						nClearNum++;
 					}

@@ -526,9 +526,12 @@ public class GalaxyManager
 				if(planet_list[j] == 0) {
 					continue;
 				}
-				// A planet slot that is used must have a challenge set ID that exists in
-				// m_acChallengeData. A null row here throws.
+				// A planet slot whose challenge set ID has no row in m_acChallengeData (such as
+				// set 0) adds no challenges to the count.
 				ChallengeData challenge = m_acChallengeData[galaxy.GetChallenge()[j]];
+				if(challenge == null) {
+					continue;
+				}
 				int[] uniq_id_list = challenge.GetChallengeUniqueID();
 				foreach (int each in uniq_id_list)
 				{
@@ -637,9 +640,8 @@ public class GalaxyManager
 				param = m_acPlanetParameter[i];
 				nPlanetNum = param.Length;
 				for(int j = 0; j < nPlanetNum; j++) {
-					// Planet rows contain null entries for empty slots, so this access throws when
-					// a galaxy has fewer than PLANETNUM_IN_GALAXY planets.
-					if(param[j].m_nID == nPlanet) {
+					// Planet rows contain null entries for empty slots, which are skipped.
+					if(param[j] != null && param[j].m_nID == nPlanet) {
 						return m_acEnableGalaxyData[i];
 					}
 				}
@@ -654,7 +656,7 @@ public class GalaxyManager
 		for(int i = 0; i < m_acEnableGalaxyData.Length; i++) {
 			PlanetParameter [] param = GetPlanetParameter(m_acEnableGalaxyData[i].GetID());
 			for(int j = 0; j < param.Length; j++) {
-				if(param[j].m_nID == nPlanet) {
+				if(param[j] != null && param[j].m_nID == nPlanet) {
 					return param[j].m_bOpen;
 				}
 			}
@@ -674,7 +676,7 @@ public class GalaxyManager
 		for(int i = 0; i < m_acEnableGalaxyData.Length; i++) {
 			PlanetParameter [] param = GetPlanetParameter(m_acEnableGalaxyData[i].GetID());
 			for(int j = 0; j < param.Length; j++) {
-				if(param[j].m_bOpen) {
+				if(param[j] != null && param[j].m_bOpen) {
 					return param[j].m_nID;
 				}
 			}
@@ -1489,7 +1491,7 @@ public class GalaxyManager
 			for(int i = 0; i < nLength; i++) {
 				if(m_acPlanetParameter[i] != null) {
 					for(int j = 0; j < m_acPlanetParameter[i].Length; j++) {
-						if(m_acPlanetParameter[i][j].m_nID == nPlanetId) {
+						if(m_acPlanetParameter[i][j] != null && m_acPlanetParameter[i][j].m_nID == nPlanetId) {
 							return m_acGalaxyParameter[i].m_nID;
 						}
 					}

@@ -350,7 +350,7 @@ public class UIWorld : UIPartsBase
 			m_acCurPlanetParam = cGalaxyManager.GetPlanetParameter( m_acGalaxyData[i].ID );
 			for( int j=0; j< m_acCurPlanetParam.Length; ++ j )
 			{
-				if( m_acCurPlanetParam[j].m_nID == nPlanetID )
+				if( m_acCurPlanetParam[j] != null && m_acCurPlanetParam[j].m_nID == nPlanetID )
 				{
 					bFind = true;
 					m_nGalaxyIndex = i;
