@@ -445,8 +445,8 @@ public static class GameParam
 	public static bool IsNextDay()
 	{
 		// Both the server time and the login time are moved forward nine hours before their
-		// day-of-month numbers are compared, so the day boundary falls at that shifted midnight.
-		if (GetServerTimeDate().AddHours(9).Day > GetLoginDate().AddHours(9).Day) {
+		// calendar dates are compared, so the day boundary falls at that shifted midnight.
+		if (GetServerTimeDate().AddHours(9).Date > GetLoginDate().AddHours(9).Date) {
 			return true;
 		} else {
 			return false;
@@ -2453,7 +2453,9 @@ public static class GameParam
 			if (s_cSushiStall.m_cGetFood[nIndex].m_nNum <= 0) {
 				//データを前詰
 				for (int i = nIndex; i < dataNum - 1; i++) {
-					s_cSushiStall.m_cGetFood[i] = s_cSushiStall.m_cGetFood[i + 1];
+					s_cSushiStall.m_cGetFood[i].m_nID = s_cSushiStall.m_cGetFood[i + 1].m_nID;
+					s_cSushiStall.m_cGetFood[i].m_nNum = s_cSushiStall.m_cGetFood[i + 1].m_nNum;
+					s_cSushiStall.m_cGetFood[i].m_bBossDrop = s_cSushiStall.m_cGetFood[i + 1].m_bBossDrop;
 				}
 				s_cSushiStall.m_nGetFoodNum--;
 			}
@@ -4198,7 +4200,7 @@ public static class GameParam
 	/// <param name="nIndex">N index.</param>
 	public static int GetEventParam( int nIndex )
 	{
-		if( 0 < nIndex && nIndex <= s_cEventInfoUsrd.eventParam.Length )
+		if( 0 < nIndex && nIndex < s_cEventInfoUsrd.eventParam.Length )
 		{
 			return s_cEventInfoUsrd.eventParam[ nIndex ];
 		}
@@ -4215,7 +4217,7 @@ public static class GameParam
 	{
 		int nIndex = (int)eIndex;
 
-		if( 0 < nIndex && nIndex <= s_cEventInfoUsrd.eventParam.Length )
+		if( 0 < nIndex && nIndex < s_cEventInfoUsrd.eventParam.Length )
 		{
 			return s_cEventInfoUsrd.eventParam[ nIndex ];
 		}

@@ -72,12 +72,6 @@ public class GiftLoginInfoJobTest
 			Assert.StartsWith("scene: SceneWorld (eSELECT_WORLD)", astrShow[0]);
 			Assert.DoesNotContain("GIFTBOX_DIALOG6", astrShow[0]);
 			Assert.Contains("GameParam.GetLoginBonusCount = 0", astrShow[0]);
-			if (DateTime.UtcNow.AddHours(9).AddDays(1).Day == 1)
-			{
-				// IsNextDay compares the days of the month: the 1st never passes the month's last day
-				Assert.DoesNotContain("GIFTBOX_DIALOG6", astrShow[1]);
-				return;
-			}
 			// the dialog's OK goes through the login bonus, which sets the login date, and back to the map
 			Assert.Contains("m_lbMessage: GIFTBOX_DIALOG6", astrShow[1]);
 			Assert.Contains("GameParam.IsNextDay = True", astrShow[1]);
