@@ -87,9 +87,8 @@ public class GameTextUILabel : MonoBehaviour {
 		{
 			string gameText = value.ToString();
 			if (strGameTextLabel == gameText) {return;}
-			strGameTextLabel = gameText;
-			// Reads through the getter so the new label is parsed only when the id is still DUMMY.
-			m_gameTextID = GameTextId;
+			// Goes through the label setter so the id and the displayed text are both updated.
+			GameTextLabel = gameText;
 		}
 	}
 
