@@ -57,7 +57,7 @@ public static class GameTextUtil
 	/// </summary>
 	private static void Init()
 	{
-		// Built once on first use, so a later change of player name or money is not picked up.
+		// Rebuilt on each conversion, so the current player name and money are used.
 		// Order must match m_sTagText index for index.
 		m_sChangeText = new string[]    {"眠太郎",
 										 GameParam.GetActivePlayerEntity().m_cCharaParam.GetName(),//今ログイン中のプレイヤー（名前は様々）
@@ -92,7 +92,7 @@ public static class GameTextUtil
 	/// <param name="sBaseSTR">置換のベースとなる文字列</param>
 	public static string ConvTextTag(string sBaseSTR)
 	{
-		if (m_sChangeText == null) Init();
+		Init();
 		
 		for(int i = 0; i < m_sTagText.Length; i++)
 		{
@@ -109,7 +109,7 @@ public static class GameTextUtil
 
 	public static string ConvTextTag( EGAMETEXT eTextID )
 	{
-		if (m_sChangeText == null) Init();
+		Init();
 
 		GameText cGameText = GameText.GetInstance();
 		string sBaseSTR = null;
