@@ -287,6 +287,12 @@ public class KiiCmdEnhanceStallWeapon : KiiCmdOpExec
 			return EAPI_RESULT.eERR_BAD_REQUEST;
 		}
 
+		if( stallWeaponUsrd.plusDamage >= 19 )
+		{
+			LogError( "StallWeapon PlusDamage Max. PlusDamage[{0}]", stallWeaponUsrd.plusDamage );
+			return EAPI_RESULT.eERR_BAD_REQUEST;
+		}
+
 		int price = stallWeaponData.Price[ (stallWeaponUsrd.plusDamage + 1 ) ];
 		if( GameParam.GetGameMoney() < price )
 		{
