@@ -90,6 +90,7 @@ public class KiiCmdEquipSkillItem : KiiCmdOpExec
 		sendDto				= new KiiServerCodeDto.Send_ReqOperation("equip_skill_item");
 
 		string[][]	equipsArray		= chara.equipSkillItemIDs.Clone() as string[][];
+		equipsArray[m_TableID]		= equipsArray[m_TableID].Clone() as string[];
 		for(int i=0; i<5; ++i)
 		{
 			equipsArray[m_TableID][i]	= m_Equip[i];
