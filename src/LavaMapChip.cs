@@ -63,7 +63,7 @@ public class LavaMapChip : MonoBehaviour {
 		m_cLavaMaterial = m_cModel.sharedMaterial;
 		
 		//高さを変更するパメータの為に足し算をしたパラメーターをセット
-		m_fWaveHeight += m_fAddHeight;
+		m_fWaveHeight = Mathf.Repeat(m_fWaveHeight + m_fAddHeight, 1.0f);
 		
 		//パラメーター
 		m_fPower += m_fAddSpeed;
