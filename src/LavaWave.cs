@@ -119,7 +119,7 @@ public class LavaWave : MonoBehaviour {
 		m_fAddSpeed += m_fAddVec;
 		
 		// 0~1の値に拡張してから振る
-		m_fAddPawer = m_fAddPawerMax + m_fAddPawerMin * Mathf.Sin(m_fAddSpeed);
+		m_fAddPawer = m_fAddPawerMin + (m_fAddPawerMax - m_fAddPawerMin) * (Mathf.Sin(m_fAddSpeed) * 0.5f + 0.5f);
 		
 		
 		// 表示しなければ抜ける
