@@ -593,7 +593,7 @@ public class MapGenerator : MonoBehaviour
 		}
 
 		// 歩行不可
-		if(m_aeFixAttribute[nPosH, nPosW] > EFIX_NOT_WALK_ABLE)
+		if(m_aeFixAttribute[nPosH, nPosW] >= EFIX_NOT_WALK_ABLE)
 		{
 			return (false);
 		}
