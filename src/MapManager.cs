@@ -987,8 +987,9 @@ public class MapManager
         nGeoPlaceDataLen = anGimmickID.Length;
 
         fRate = 0.0f;
-        // This rebuilds the cumulative bounds in the afRate array that was allocated for the
-        // treasure table.
+        afRate = new float[nGeoPlaceDataLen];
+        // This rebuilds the cumulative bounds in an afRate array allocated for the
+        // gimmick table.
         for( int i = 0; i < nGeoPlaceDataLen; ++i ){
             if( anGimmickID[i] != 0 ){
                 fRate += anPlaceRate[i] / 100.0f;
