@@ -1210,6 +1210,7 @@ public class NoahHandler : MonoBehaviour,NoahHandlerInterface
 	public void OnDestroy()
 	{
 		if( Noah.Instance == null )				return;
+		if( s_Instance != this )				return;
 
 		// The SDK is suspended before it is closed.
 		Noah.Instance.Suspend();
