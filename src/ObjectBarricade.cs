@@ -26,6 +26,9 @@ public class ObjectBarricade : ObjectBreak {
 		int nMax = m_acLostPart.Count;
 		for( int i=0; i<nMax; i++ ){
 			cWkObject = m_acLostPart[i];
+			if ( cWkObject == null ){
+				continue;
+			}
 			acWkRenderer.InsertRange(acWkRenderer.Count,cWkObject.GetComponentsInChildren<Renderer>());
 		}
 		m_acLostRenderer = acWkRenderer.ToArray();
@@ -116,6 +119,9 @@ public class ObjectBarricade : ObjectBreak {
 					// 全ての部品を回転させる
 					int nMax = m_acLostPart.Count;
 					for( int i=0; i<nMax; i++ ){
+						if ( m_acLostPart[i] == null ){
+							continue;
+						}
 						m_acLostPart[i].transform.rotation = vRot;
 					}
 				}break;
@@ -125,6 +131,9 @@ public class ObjectBarricade : ObjectBreak {
 					// 全ての部品を回転させる
 					int nMax = m_acLostPart.Count;
 					for( int i=0; i<nMax; i++ ){
+						if ( m_acLostPart[i] == null ){
+							continue;
+						}
 						m_acLostPart[i].transform.rotation = vRot;
 					}
 				}break;

@@ -69,6 +69,9 @@ public class ObjectBreak : ObjectBase {
 		int nMax = m_acLostPart.Count;
 		for( int i=0; i<nMax; i++ ){
 			cWkObject = m_acLostPart[i];
+			if ( cWkObject == null ){
+				continue;
+			}
 			acWkRenderer.InsertRange(acWkRenderer.Count,cWkObject.GetComponentsInChildren<Renderer>());
 		}
 
