@@ -1240,6 +1240,12 @@ public class ObjectManager
 			}
 		}
 
+		// An empty pool has nothing to hand out.
+		if( acDropItem[ number ] == null )
+		{
+			return( null );
+		}
+
 		// When every item is in use, the longest-lying non-boss item is taken back and reused. If
 		// all of them are boss drops, number stays 0 and slot 0 is taken.
 		if( enable == false )	// 両方満杯時・最も長く地面に落ちている物を削除	
