@@ -41,6 +41,8 @@ public class SceneAction : SceneObject
 
 	private float m_fClearSkyTime;
 
+	private int m_nClearSkyFrame = -1;
+
 	private float m_fSushiStallDamage;
 
 	private float m_fSushiStallLifeTime;
@@ -93,7 +95,7 @@ public class SceneAction : SceneObject
 		{
 			instance3.InitChallengeList(GameParam.GetActionPlanetID());
 		}
-		PlanetData planetData = instance3.GetPlanetData(GameParam.GetActionPlanetID());
+		PlanetData planetData = (instance3 == null) ? null : instance3.GetPlanetData(GameParam.GetActionPlanetID());
 		if (planetData != null)
 		{
 			this.m_eActionBGMID = (SoundLabel.BGM)planetData.BGMID;
@@ -1167,7 +1169,11 @@ public class SceneAction : SceneObject
 	{
 		if (SceneAction.IsClear())
 		{
-			this.m_fClearSkyTime += GlobalParam.s_DeltaTime;
+			if (this.m_nClearSkyFrame != Time.frameCount)
+			{
+				this.m_nClearSkyFrame = Time.frameCount;
+				this.m_fClearSkyTime += GlobalParam.s_DeltaTime;
+			}
 			// The time accumulates only while IsClear is true and is never reset here.
 			if (this.m_fClearSkyTime > 30f)
 			{
