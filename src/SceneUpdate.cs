@@ -287,13 +287,18 @@ public class SceneUpdate : SceneObject
 				UIManager.EasyCloseUILoadingFull();
 				NoahHandler.EasyObtavexReview( "OBTAVEX" );
 			}
+			else
+			{
+				ChangeSequence( SEQUENCE.SCENE_END );
+				return;
+			}
 		}
 
 		// 実行終わるまで待つ
 		bFlag = NoahHandler.EasyObtavexReviewExec();
 
-		// When no review was started, the exec check also returns false at once, which still
-		// increments the count and saves.
+		// Once the review has finished, the exec check returns false, which increments the count
+		// and saves.
 		if( bFlag == false )
 		{
 			GameParam.SetLocalReviewNum( GameParam.GetLocalReviewNum() + 1 );
