@@ -106,6 +106,7 @@ public class SceneWorld : SceneObject
         // be switched through EasySetStallLightEnable.
         RenderSettings.ambientLight = Color.black;
 
+        ChangeState(EWORLD_SCENE_STATUS.eINIT);
         Init();
     }
 
