@@ -109,7 +109,7 @@ public class SoundObject : MonoBehaviour
     }
 
     /// <summary>
-    /// Ignored unless playing; a fade is chosen by comparing the target with the current audio
+    /// Ignored unless playing; a fade is chosen by comparing the target with the current base
     /// volume.
     /// </summary>
     public void SetVolume(float vol, float fadeSec = 0.0f)
@@ -118,7 +118,7 @@ public class SoundObject : MonoBehaviour
         {
             if(fadeSec > 0.0f)
             {
-                FadeType fTypeCur = (this.audio.volume < vol) ? FadeType.FADE_IN : FadeType.FADE_OUT;
+                FadeType fTypeCur = (m_BaseVolume < vol) ? FadeType.FADE_IN : FadeType.FADE_OUT;
                 SetFadeProperty(fTypeCur, vol, fadeSec);
             }
             else
@@ -162,7 +162,7 @@ public class SoundObject : MonoBehaviour
     // =========================================================================
     void UpdatePose(bool bUpdate)
     {
-        if(m_cPos != null)
+        if(bUpdate && m_cPos != null)
         {
             this.gameObject.transform.position =  m_cPos.transform.position;
         }
