@@ -141,6 +141,12 @@ public class SushiStallWeapon
 			m_fAttackDelay = m_cWeaponData.Dly + m_cWeaponData.CDly * m_cWeaponData.CCnt;
 			m_fAttackDistanceSquare = m_cWeaponData.Rng * m_cWeaponData.Rng;
 
+			m_cStore = GameParam.GetSushiStallWeaponStoreByID(nWeaponId);
+			if( m_cStore == null ) {
+				GameParam.AddSushiStallWeaponStore(nWeaponId);
+				m_cStore = GameParam.GetSushiStallWeaponStoreByID(nWeaponId);
+			}
+
 			SushiStall.RegisterEffectByType(m_cWeaponData.Typ);
 		}
 
