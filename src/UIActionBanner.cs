@@ -85,6 +85,7 @@ public class UIActionBanner : MonoBehaviour
 		}
 		
 		m_spLevelUP.enabled = false;
+		m_cStartLabel.enabled = false;
 	}
 	
 	
