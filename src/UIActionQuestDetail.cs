@@ -506,11 +506,12 @@ public class UIActionQuestDetail : UIPartsBase
         {
             for( int i = 0; i < m_lListData.Count; i++ )
             {
-                // The rows are matched to challenges by index, so the challenge array must hold at
-                // least as many entries as m_cQuestObject; null entries render as empty rows.
-                m_lListData[i].UpdateChallenge( cChallenge[i], m_eContentsMode );
+                // The rows are matched to challenges by index; rows beyond the challenge array and
+                // null entries render as empty rows.
+                ChallengeParameter cParam = ( i < cChallenge.Length ) ? cChallenge[i] : null;
+                m_lListData[i].UpdateChallenge( cParam, m_eContentsMode );
 
-                if( cChallenge[i] != null && cChallenge[i].m_bClear )
+                if( cParam != null && cParam.m_bClear )
                 {
                     nChallengeNum++;
                 }

@@ -174,8 +174,8 @@ public class UIActionQuestDetailLong : UIPartsBase
 				}
 			}
 			
-			// Both the money icon and the gift icon follow this same flag, so they are shown or
-			// hidden together.
+			// The money icon follows this flag and the gift icon its inverse, so only one of them
+			// shows for a reward.
 			bool bMoney = false;
 			if ( m_cChallenge != null )
 			{
@@ -201,7 +201,7 @@ public class UIActionQuestDetailLong : UIPartsBase
 			{
 				if ( eMode == ECONTENTS_MODE.REWARD )
 				{
-					m_cGiftIcon.enabled = bMoney;
+					m_cGiftIcon.enabled = ( m_cChallenge != null ) && !bMoney;
 				}
 				else
 				{
@@ -382,11 +382,10 @@ public class UIActionQuestDetailLong : UIPartsBase
 		
 		if ( m_lListData != null )
 		{
-			// Row i reads challenge i, so the challenge array must hold at least as many entries
-			// as there are rows.
+			// Row i reads challenge i; rows beyond the challenge array are blanked with null.
 			for ( int i = 0; i < m_lListData.Count; i++ )
 			{
-				m_lListData[ i ].UpdateChallenge( cChallenge[ i ], m_eContentsMode );
+				m_lListData[ i ].UpdateChallenge( ( i < cChallenge.Length ) ? cChallenge[ i ] : null, m_eContentsMode );
 			}
 		}
 		
