@@ -47,6 +47,7 @@ public class UIActionScreenButton : MonoBehaviour
 	
 	public static void EasySetEnable( bool bTrue )
 	{
+		s_bEnable = bTrue;
 		if ( s_Instance != null )
 		{
 			s_Instance.SetEnable( bTrue );
