@@ -40,14 +40,14 @@ public class UICameraObtavex : MonoBehaviourSingleton<UICameraObtavex> {
 		if(isDisable){
 			// Each request type owns one bit, so one feature clearing its own request never undoes
 			// a request made by another.
-			m_DisableFlag = BitUtil.Set(m_DisableFlag, 1 << (int)reqType);
+			m_DisableFlag = BitUtil.Set(m_DisableFlag, 1 << ((int)reqType + (int)camType * 16));
 		}else{
-			m_DisableFlag = BitUtil.Clear(m_DisableFlag, 1 << (int)reqType);
+			m_DisableFlag = BitUtil.Clear(m_DisableFlag, 1 << ((int)reqType + (int)camType * 16));
 		}
 
-		// Input returns only when no request type still holds a bit, and the flag is shared by
-		// both cameras.
-		cam.enabled = (0 == m_DisableFlag);
+		// Input returns only when no request type still holds a bit, and each camera owns its
+		// own 16 bits of the flag.
+		cam.enabled = (0 == (m_DisableFlag & (0xFFFF << ((int)camType * 16))));
 	}
 
 	public UICamera GetNormal() { return m_cCameraNormal; }
