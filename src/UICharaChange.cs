@@ -232,9 +232,9 @@ public class UICharaChange : UIPartsBase
 
 		string strCurrentCharaID = GameParam.GetCurrentCharacter();
 
-		// Every button must hold a CharaList at this point. A scene button beyond the owned count
-		// keeps the null it got in Start and would fail here.
-		for (int i = 0; i < m_listButton.Count; ++i)
+		// Only buttons within the owned count are checked, since a scene button beyond it may
+		// still hold the null it got in Start.
+		for (int i = 0; i < m_listButton.Count && i < m_nCharaCount; ++i)
 		{
 			//選択しているキャラを表示する
 			if (strCurrentCharaID == m_listButton[i].m_cCharaList.m_cCharaUsrData.m_cCharaUsrd.ID)
@@ -247,16 +247,29 @@ public class UICharaChange : UIPartsBase
 	}
 
 	/// <summary>
-	/// Entries are matched to the character list by index, so the button count must not be greater
-	/// than the list length.
+	/// Entries are matched to the character list by index; buttons beyond the list length are
+	/// skipped.
 	/// </summary>
 	void ResetCharaData()
 	{
 		List<CharacterUsrd> listChara = GameParam.GetCharacterList();
 
-		for (int i = 0; i < m_listButton.Count; ++i)
+		for (int i = 0; i < m_listButton.Count && i < listChara.Count; ++i)
 		{
-			m_listButton[i].m_cCharaList.m_cCharaUsrData = GameParamUtil.GetCharaEntity(listChara[i]);
+			CharaEntity cCharaUsrDat = GameParamUtil.GetCharaEntity(listChara[i]);
+			CharaList cCharaList = m_listButton[i].m_cCharaList;
+
+			cCharaList.m_cCharaUsrData = cCharaUsrDat;
+			cCharaList.m_nPlayerID = cCharaUsrDat.m_nPlayerID;
+			cCharaList.m_sName = cCharaUsrDat.m_cCharaParam.GetName();
+			cCharaList.m_nExp = cCharaUsrDat.m_nExp;
+			cCharaList.m_nLevel = cCharaUsrDat.m_nLevel;
+			cCharaList.m_anSkillID = cCharaUsrDat.m_nActiveSkillID;
+			if (CharaData.s_cInstance != null)
+			{
+				cCharaList.m_nNextExp = CharaData.s_cInstance.GetLevelUpExp(cCharaList.m_nLevel) - cCharaUsrDat.m_nExp;
+			}
+			m_listButton[i].m_Icon.spriteName = "ui_icon_" + cCharaUsrDat.m_cCharaParam.MdNm;
 		}
 	}
 
@@ -465,7 +478,7 @@ public class UICharaChange : UIPartsBase
 		{
 			CharaEntity cCharaUsrDat = GameParamUtil.GetCharaEntity(listChara[i]);
 
-			for (int j = 0; j < m_listButton.Count; ++j)
+			for (int j = 0; j < m_listButton.Count && j < m_nCharaCount; ++j)
 			{
 				CharaList cCharaList = m_listButton[j].m_cCharaList;
 
@@ -488,13 +501,17 @@ public class UICharaChange : UIPartsBase
 
 	private void UpdateListView()
 	{
-		for (int i = 0; i < m_listButton.Count && i < m_listButton.Count; ++i)
+		for (int i = 0; i < m_listButton.Count; ++i)
 		{
 			UIStatusButton cStatusList = m_listButton[i];
 			CharaList cCharaUsrDat = m_listButton[i].m_cCharaList;
 
 			//アクティブ
-			cStatusList.m_Button.SetActive(true);
+			cStatusList.m_Button.SetActive(i < m_nCharaCount);
+			if (i >= m_nCharaCount)
+			{
+				continue;
+			}
 
 			//leveltext
 			cStatusList.m_Level.text = GameText.GetInstance().GetText(EGAMETEXT.LV) + cCharaUsrDat.m_nLevel.ToString();
@@ -617,7 +634,7 @@ public class UICharaChange : UIPartsBase
 		ConnectServerDialogCallback);
 		
 		// Clicks stay locked while the dialog is open. ConnectServerDialogCallback releases the
-		// lock on "No", and DesideCharaDialogCallback releases it on success.
+		// lock on "No", and DesideCharaDialogCallback releases it when the server replies.
 		SetLockClick(true);
 
 		//--------------------
@@ -698,7 +715,7 @@ public class UICharaChange : UIPartsBase
 
 	void DesideCharaDialogCallback(APIResult ret)
 	{
-		// On failure the click locks are left in place and m_nDecide does not change.
+		// On failure m_nDecide does not change.
 		if (ret.m_eClientResult == EAPI_CL_RESULT.eOK)
 		{
 			SetLockClick(false);
@@ -710,6 +727,8 @@ public class UICharaChange : UIPartsBase
 		else
 		{
 			// 通信エラー
+			SetLockClick(false);
+			UISceneManager.ClickLockMenuTop(false);
 		}
 
 		//▼ボタン状態更新
