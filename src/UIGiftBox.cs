@@ -504,9 +504,8 @@ public class UIGiftBox : UIPartsBase
 
 		m_nPanelNum = 0;
 		// Presents that are shown are packed into the front of the panel array, so panel index and
-		// list index can differ. Panel slots are read before the draw check, so more than 200 list
-		// entries would index past the end of the array.
-		for (nCnt = 0; nCnt < nNum; nCnt++)
+		// list index can differ. Filling stops once every panel slot is in use.
+		for (nCnt = 0; nCnt < nNum && m_nPanelNum < GIFTBOX_PANEL_MAX; nCnt++)
 		{
 			//パネル取得.
 			cPanel = m_cPanelArray[m_nPanelNum];
@@ -1170,15 +1169,14 @@ public class UIGiftBox : UIPartsBase
 			m_bThisStateInit = true;
 		}
 
-		// Closing the error dialog closes the window. Anime_Close sets eEXEC_END, which is then
-		// overwritten with eEND. Update has no eEND case, so the close-animation wait and
-		// deactivation never run.
+		// Closing the error dialog closes the window. Anime_Close sets eEXEC_END, and the state
+		// stays there so Update waits for the close animation and then deactivates the window.
 		if( UIManager.Easy_SystemDialog_CheckResult(ref bClick) )
 		{
 			Anime_Close();
 
 			//終了状態へ.
-			ChangeOtherState(EOTHERS_STATE.eEND);
+			ChangeOtherState(EOTHERS_STATE.eEXEC_END);
 		}
 	}
 
