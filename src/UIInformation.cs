@@ -254,8 +254,11 @@ public class UIInformation : UIPartsBase
 		//失敗
 		else
 		{
-			// On failure the window stays in eCONNECTING with clicks locked until a later success.
+			// On failure the window gives up waiting and gives input back to the menu and its caller.
 			m_bReadInfomation = false;
+			UISceneManager.ClickLockMenuTop( false );
+			if( m_bOthers ){ UIOthersTop.RequestReturnLevel( true ); }
+			m_eThisState = EOTHERS_STATE.eMIN;
 		}
 	}
 }
