@@ -48,7 +48,9 @@ public class UILogin : UIPartsBase
 						m_cCheck	= trans.GetComponent< UISprite >();
 					}
 				}
-				UIManager.SetGiftIconSprite( m_cIcon, m_cInfo.m_eGiftType , 0);
+				if( m_cInfo != null ){
+					UIManager.SetGiftIconSprite( m_cIcon, m_cInfo.m_eGiftType , 0);
+				}
 			}
 		}
 		public void PlayAnimation()
