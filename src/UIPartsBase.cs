@@ -394,7 +394,7 @@ public class UIPartsBase : MonoBehaviour
 		else if (obj.name.Contains("Icon"))
 		{
 			int nNum = -1;
-			if(!int.TryParse(obj.name.Substring(obj.name.Length - 5), out nNum))
+			if(!int.TryParse(obj.name.Substring(Math.Max(0, obj.name.Length - 5)), out nNum))
 			{
 				nNum = -1;
 			}
