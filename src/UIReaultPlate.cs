@@ -93,7 +93,9 @@ public class UIReaultPlate {
 		// Setting time to the end makes IsAnimating false and shows the exact target value.
 		m_fTime	= m_fEndTime;
 		m_cParent.animation.Stop();
-		m_cAddLjght.enabled = false;
+		if(m_cAddLjght != null){
+			m_cAddLjght.enabled = false;
+		}
 		if(m_cCountLabel != null){
 			if(m_bViewTime){
 				int nMinutes	= (int)(m_fEndValue / 60);
