@@ -33,6 +33,8 @@ public UILabel m_LabelText_ResourceDetail = null;
     eMAX,
   }
   private EOTHERS_STATE m_eThisState;
+  private string m_ResourceAllTemplate = null;
+  private string m_ResourceDetailTemplate = null;
 
 	// Use this for initialization
   protected override void Awake ()
@@ -97,13 +99,21 @@ public UILabel m_LabelText_ResourceDetail = null;
     
     if(null != m_LabelText_ResourceAll)
     {
-      // Replace only acts on tags still present in the text. Once a tag is filled it is gone, so a
-      // later open finds nothing to replace unless the label text is reset.
-      m_LabelText_ResourceAll.text = m_LabelText_ResourceAll.text.Replace (m_Replace_ResourceAllTag, GameParam.GetTotalPaidPoint().ToString ());
+      // Replace only acts on tags still present in the text. Once a tag is filled it is gone, so the
+      // original label text is kept and each open replaces from it.
+      if(null == m_ResourceAllTemplate)
+      {
+        m_ResourceAllTemplate = m_LabelText_ResourceAll.text;
+      }
+      m_LabelText_ResourceAll.text = m_ResourceAllTemplate.Replace (m_Replace_ResourceAllTag, GameParam.GetTotalPaidPoint().ToString ());
     }
     if(null != m_LabelText_ResourceDetail)
     {
-      m_LabelText_ResourceDetail.text = m_LabelText_ResourceDetail.text.Replace (m_Replace_ResourceBuyTag, GameParam.GetPaidPoint().ToString ());
+      if(null == m_ResourceDetailTemplate)
+      {
+        m_ResourceDetailTemplate = m_LabelText_ResourceDetail.text;
+      }
+      m_LabelText_ResourceDetail.text = m_ResourceDetailTemplate.Replace (m_Replace_ResourceBuyTag, GameParam.GetPaidPoint().ToString ());
       m_LabelText_ResourceDetail.text = m_LabelText_ResourceDetail.text.Replace (m_Replace_ResourceFreeTag, GameParam.GetPaidPointFree().ToString ());
     }
     
