@@ -95,17 +95,14 @@ public class UIResultGetItemDetail : UIPartsBase
                         // "<num>" placeholders, replaced in place.
                         string sText = m_cDetailLeft.text;
 
-                        if( cAttrData != null )
+                        // Attribute data is found for attr 0 and 1 (no attribute) too, so only an
+                        // attribute above 1 shows its power; other balls show attack or weight.
+                        if( cAttrData != null && cUsrd.attr > 1 )
                         {
-                            // With a known attribute, only attr values above 1 fill the template;
-                            // attr 0 or 1 with attribute data leaves the template text untouched.
-                            if( cUsrd.attr > 1 )
-                            {
-                                m_cIconLeft.text = cUsrd.attrPower.ToString();
-                                sText = sText.Replace("<name>", GameText.EasyGetText(cAttrData.GetNameID()));
-                                sText = sText.Replace("<num>", cUsrd.attrPower.ToString());
-                                m_cDetailLeft.text = sText;
-                            }
+                            m_cIconLeft.text = cUsrd.attrPower.ToString();
+                            sText = sText.Replace("<name>", GameText.EasyGetText(cAttrData.GetNameID()));
+                            sText = sText.Replace("<num>", cUsrd.attrPower.ToString());
+                            m_cDetailLeft.text = sText;
                         }
                         else if (cUsrd.attack > 0)
                         {
