@@ -209,7 +209,7 @@ public class UISceneManager : MonoBehaviourSingleton<UISceneManager>
 				UIListData cList;
 				cList = GetUIData( EUI_TYPE.eUITOP );
 
-				Instance.m_UITop = cList.m_cUI as UITop;
+				Instance.m_UITop = ( null != cList ) ? cList.m_cUI as UITop : null;
 
 				// 取得できなければ何もしない
 				if( null == Instance.m_UITop )
@@ -230,11 +230,11 @@ public class UISceneManager : MonoBehaviourSingleton<UISceneManager>
 			{
 				UIListData cList;
 				cList = GetUIData( EUI_TYPE.eUITOP );
-				Instance.m_UITop = (UITop) cList.m_cUI;
+				Instance.m_UITop = ( null != cList ) ? (UITop) cList.m_cUI : null;
 			}
 
 			GameText cText = GameText.GetInstance();
-			if( null != cText )
+			if( null != cText && null != Instance.m_UITop )
 			{
 				string strText = cText.GetText( nGameTextID );
 				Instance.m_UITop.SetTitleText( strText );
@@ -249,8 +249,7 @@ public class UISceneManager : MonoBehaviourSingleton<UISceneManager>
 		if( null != Instance &&
 			Instance.m_eActiveTopUI != eUIType )
 		{
-			// Placeholders with no m_cUI; if a type is not registered, the UIClose or UIStart
-			// below is called on null.
+			// Placeholders with no m_cUI; a type that is not registered is skipped below.
 			UIListData cNowList = new UIListData();		// current
 			UIListData cReqList = new UIListData();		// request
 
@@ -268,12 +267,15 @@ public class UISceneManager : MonoBehaviourSingleton<UISceneManager>
 			}
 
 			// 有効なUIを更新
-			if( EUI_TYPE.eUINONE != Instance.m_eActiveTopUI )
+			if( EUI_TYPE.eUINONE != Instance.m_eActiveTopUI && null != cNowList.m_cUI )
 			{
 				cNowList.m_cUI.UIClose();
 			}
 
-			cReqList.m_cUI.UIStart();
+			if( null != cReqList.m_cUI )
+			{
+				cReqList.m_cUI.UIStart();
+			}
 
 			Instance.m_eActiveTopUI = eUIType;
 		}
