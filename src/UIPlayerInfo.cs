@@ -41,6 +41,7 @@ public class UIPlayerInfo: MonoBehaviour
     /// Queue of pending animations; the head item is the one playing.
     /// </summary>
     private List<PlayerInfoData> m_lcInfoData = new List<PlayerInfoData>(); ///> 種類データ
+    private int m_nAddCount = 0;                        ///< 登録通番
 
     private string [] m_sPlayerUIAnimName = new string[]    ///< プレイヤー情報アニメ名
     {
@@ -83,15 +84,19 @@ public class UIPlayerInfo: MonoBehaviour
 
         cData.m_fTime = 0.0f;
         cData.m_nPriority = (int)eType;
-        cData.m_nIndex = m_lcInfoData.Count;
+        cData.m_nIndex = m_nAddCount++;
         // The enum value indexes m_sPlayerUIAnimName, so it must be 0 to 2 and in the same order.
         cData.m_sAnimName = m_sPlayerUIAnimName[(int)eType];
 
         m_lcInfoData.Add(cData);
 
-        // Re-sorting can put a higher-priority entry ahead of one already started, which is then
-        // dropped once the new head finishes without its end being checked.
+        // Re-sorting can put a higher-priority entry ahead of one already started, which then
+        // restarts from its beginning once it is back at the head.
         ListSort();
+        for (int i = 1; i < m_lcInfoData.Count; i++)
+        {
+            m_lcInfoData[i].m_bStart = false;
+        }
     }
 
     /**

@@ -22,6 +22,7 @@ public class UIShopInfo : UIPartsBase {
 
     [SerializeField] private Animation m_cAnimation;
     private List<ShopInfoData> m_lcInfoData = new List<ShopInfoData>();
+    private int m_nAddCount = 0;
 
     [SerializeField] private Animation m_cCountDownAnim;
     [SerializeField] private UILabel m_cCountDownLabel;
@@ -64,13 +65,17 @@ public class UIShopInfo : UIPartsBase {
         cData.m_fTime = 0.0f;
         cData.m_nPriority = (int)eType;
         // Insertion index breaks priority ties so equal alerts keep arrival order.
-        cData.m_nIndex = m_lcInfoData.Count;
+        cData.m_nIndex = m_nAddCount++;
         cData.m_sAnimName = m_sShopUIAnimName[(int)eType];
         m_lcInfoData.Add(cData);
 
         // Sorting can push a new higher-priority alert ahead of a queued one not yet started, but
         // the running head may be displaced, restarting it later from its beginning.
         ListSort();
+        for (int i = 1; i < m_lcInfoData.Count; i++)
+        {
+            m_lcInfoData[i].m_bStart = false;
+        }
     }
 
     private void ListSort()
