@@ -427,11 +427,12 @@ public class UISkillDetail : UIPartsBase
                     break;
             }
 
-            // Only the label is re-enabled here, not the icon, so an icon hidden earlier by
-            // SetSkillItemEnable(false) or the else branch stays hidden when the slot is reused.
+            // Both the label and the icon are re-enabled here, so an icon hidden earlier by
+            // SetSkillItemEnable(false) or the else branch shows again when the slot is reused.
             if (nAtrType[i] >= 0)
             {
                 m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cCAtrIcon[i].spriteName = "ui_status_skill_icon_" + nAtrType[i].ToString("00");
+                m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cCAtrIcon[i].enabled = true;
                 m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cAtrLabel[i].enabled = true;
             }
             else
@@ -444,6 +445,9 @@ public class UISkillDetail : UIPartsBase
         // only when mixCount is above zero.
         m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cSkillItem.spriteName = "ui_status_skill_" + (cSetData.m_cSkillItemUsrd.rare).ToString("00");
         m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cSushiIcon.spriteName = UIStatusUtil.GetSushiIconName(cSetData);
+        m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cSkillItem.enabled = true;
+        m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cSkillItemBG.enabled = true;
+        m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cSushiIcon.enabled = true;
         m_lSkillList[nTableID].m_cIconList[nSetSkillID].m_cMixIcon.enabled = ( cSetData.m_cSkillItemUsrd.mixCount > 0 );
     }
 
