@@ -637,9 +637,12 @@ public class UISkillSell : UIPartsBase {
 		}
 			break;
 		}
-		// The lock is released here after every result, including right after the success dialog
-		// locked it again.
-		SetLockClick( false );
+		// The lock is released here after every result except success, where the dialog callback
+		// releases it.
+		if( ret.m_eClientResult != EAPI_CL_RESULT.eOK )
+		{
+			SetLockClick( false );
+		}
 	}
 	private void EndCallBack( bool bRet )
 	{
