@@ -59,6 +59,9 @@ public class UISushiBook : UIPartsBase{
 		m_bStepInit	= false;
 
 		m_eThisState	= eState;
+		if( eState == EOTHERS_STATE.eEXEC ){
+			SetIconCollderEnable( true );
+		}
 	}
 
 
@@ -423,7 +426,7 @@ public class UISushiBook : UIPartsBase{
 
 		ReStartUI();
 
-		SetIconCollderEnable( true );
+		SetIconCollderEnable( false );
 		UIMenuTop.EasySetSceneChangeWaitMode( true );
 
 		m_bSendRewardEndAll	= false;
