@@ -99,6 +99,8 @@ public class UIWeaponSellStore
         this.m_cCUnSelect.enabled = bEnable;
         this.m_cSelectIcon.enabled = bEnable;
         this.m_cMixIcon.enabled = bEnable;
+        this.m_cValTextSyn.enabled = bEnable;
+        this.m_cMixMaxCount.enabled = bEnable;
     }
 }
 
@@ -384,7 +386,9 @@ public class UIWeaponSell : UIPartsBase
 
 
             m_lcStoreViweList[i].m_cValTextSyn.text = m_lcStoreDataList[i].m_nMixCount.ToString();
+            m_lcStoreViweList[i].m_cValTextSyn.enabled = true;
             m_lcStoreViweList[i].m_cMixMaxCount.text = m_lcStoreDataList[i].m_nMixMaxCount.ToString();
+            m_lcStoreViweList[i].m_cMixMaxCount.enabled = true;
 
             m_lcStoreViweList[i].m_cSelectIcon.enabled = (m_lcStoreDataList[i].m_nSellSelect == true);
             m_lcStoreViweList[i].m_cCUnSelect.enabled = (m_lcStoreDataList[i].m_nSellSelect != true && m_nSellCount == m_nSELLCOUNT_MAX) ? true : false;
@@ -594,11 +598,15 @@ public class UIWeaponSell : UIPartsBase
             // The selected weapon IDs are sent; the result arrives in CallBackSkillSell.
             APIManager.GetInstance().SellWeaponBall(CallBackSkillSell, lpStr);
         }
-        SetLockClick(false);
+        else
+        {
+            SetLockClick(false);
+        }
     }
 
     void CallBackSkillSell(APIResult ret)
     {
+        SetLockClick(false);
         switch (ret.m_eClientResult)
         {
             case EAPI_CL_RESULT.eOK:  //データ要求成功
