@@ -177,9 +177,9 @@ public class UIWeaponUpgrade : UIPartsBase {
 			cData.m_cSkillItemData	= cWeaponBallList[i];						// アイテムのデータ
 			cData.m_bEquip			= cWeaponBallList[i].m_bEquipWeaponBall;	// 装備中か？
 			cData.m_nIndex			= i;
-			// m_nSelect is set to true for orbs already at the mix limit of 10.
+			// m_nSelect starts out false for every orb, since no slot holds it yet.
 			// SetUpgradeWeaponBall and DataReset later clear it to false.
-			cData.m_nSelect			= cWeaponBallList[i].m_cWeaponBallUsrd.mixCount >= m_nMIX_MAXCOUNT;		// 選択できるか？
+			cData.m_nSelect			= false;		// 選択できるか？
 			// Any orb that has been mixed at least once starts out unselectable. Only never-mixed
 			// orbs can be picked as base or material.
 			cData.m_bUnSelect		= cWeaponBallList[i].m_cWeaponBallUsrd.mixCount >= 1;
