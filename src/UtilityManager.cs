@@ -206,13 +206,12 @@ public class UtilityManager : MonoBehaviour
     //プレハブにする際は、awakeにする
     void Awake()
     {
-        s_cUtilityManager = null;
-        if (s_cUtilityManager)
+        if (s_cUtilityManager != null && s_cUtilityManager != this)
         {
-            s_cUtilityManager = CreateInstance();
-            s_cUtilityManager = null;
-            if (s_cUtilityManager) return;
+            Destroy(base.gameObject);
+            return;
         }
+        s_cUtilityManager = this;
 
         // The screen values are computed here so they are valid before any other script's Start.
         Update_ScreenUtility();
@@ -230,14 +229,6 @@ public class UtilityManager : MonoBehaviour
     }
     void LateUpdate()
     {
-        s_cUtilityManager = null;
-        if (s_cUtilityManager)
-        {
-            s_cUtilityManager = CreateInstance();
-            s_cUtilityManager = null;
-            if (s_cUtilityManager) return;
-        }
-
         // Recomputed every frame so rotation or a resize updates all the rates.
         Update_ScreenUtility();
         Update_AppUserID();
