@@ -74,6 +74,28 @@ public class CharaTableAndPathTest : IDisposable
 		}
 	}
 
+	[Fact]
+	public void ExpReachingTheLevelCapIsSavedAsTheCapsExpThatTheResultShows()
+	{
+		Engine.ResourcesRoot = HostRun.ResourcesDir();
+		var cData = new CharaData();
+		CharaData.s_cInstance = cData;
+		cData.LoadLevelUpData();
+		GameParam.GetActionLcld().m_cPlayerEntity = new CharaEntity { m_nLevel = 1, m_nExp = 1, m_cCharaUsrd = new CharacterUsrd { levelCap = 2 } };
+		int nCapExp = cData.GetLevelUpExp(1);	// UIResult's exp at the cap (levelCap - 1)
+		try
+		{
+			GameParam.SetResultExp(nCapExp * 2);
+			var cEntity = new ResultEntity();
+			Assert.True(CharaData.CalcResultEntity(cEntity));
+			Assert.Equal((2, nCapExp, nCapExp - 1), (cEntity.m_nLevel, cEntity.m_nExp, GameParam.GetResultExp()));
+		}
+		finally
+		{
+			GameParam.GetActionLcld().m_cPlayerEntity = null;
+		}
+	}
+
 	/// <summary>A map whose cells are all walkable but the listed ones (and outside the grid).</summary>
 	class TestMap : MapGenerator
 	{
