@@ -225,4 +225,29 @@ public class BattleJobTest
 			GameParam.InitParam();
 		}
 	}
+
+	class PlayerChara : CharaBase { public PlayerChara() { m_eType = ECHARA_TYPE.ePLAYER; } }
+
+	[Fact]
+	public void APlayerHitAfterTheClearLosesNoLife()
+	{
+		try
+		{
+			Engine.Reset();
+			GameParam.InitParam();
+			GameParam.InitResult();
+			GameParam.SetActionGameMode(EACTION_GAME_MODE.TUTORIAL);
+			GameParam.SetResultPlayerKillNum(12);
+			var cPlayer = new PlayerChara();
+			cPlayer.SetLifeMax(5);
+			cPlayer.SetLife(5);
+			cPlayer.CalcDamage(3, ECHARA_ATTACKTYPE.eNPC);
+			Assert.Equal(5, cPlayer.GetLife());
+		}
+		finally
+		{
+			Engine.Reset();
+			GameParam.InitParam();
+		}
+	}
 }
