@@ -83,6 +83,21 @@ public class GiftLoginInfoJobTest
 	}
 
 	[Fact]
+	public void TheDayPassesAtTheTurnOfAMonth()
+	{
+		GameParam.SetLoginDate(new DateTime(2030, 1, 31, 3, 0, 0, DateTimeKind.Utc));	// noon of the 31st in Japan
+		GameParam.SetServerTime(new DateTimeOffset(2030, 1, 31, 15, 0, 0, TimeSpan.Zero).ToUnixTimeSeconds());	// midnight of 1 February
+		try
+		{
+			Assert.True(GameParam.IsNextDay());
+		}
+		finally
+		{
+			GameParam.SetServerTime(DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		}
+	}
+
+	[Fact]
 	public void TheNoticesTheServerHoldsAreShownInTheirOrder()
 	{
 		using (var run = new HostRun())
