@@ -138,4 +138,16 @@ public class SushiStallJobTest
 		Assert.Equal("eERR_BAD_REQUEST", Op(new KiiCmdEnhanceStall()));		// level 20 is the cap
 		Engine.Reset();
 	}
+
+	[Fact]
+	public void FoodEatenUpLeavesTheStallAndANewKindTakesTheFreedSlot()
+	{
+		GameParam.InitSushiStall();
+		GameParam.AddSushiStallFoodNum(1);
+		GameParam.AddSushiStallFoodNum(2);
+		GameParam.SubSushiStallFood(0);		// food 1 eaten up: food 2 moves to the first slot
+		GameParam.AddSushiStallFoodNum(3);
+		Assert.Equal(2, GameParam.GetSushiStallFood(0).m_nID);
+		Assert.Equal(3, GameParam.GetSushiStallFood(1).m_nID);
+	}
 }
