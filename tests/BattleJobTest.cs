@@ -180,6 +180,32 @@ public class BattleJobTest
 	}
 
 	[Fact]
+	public void WithTheGoalMetAndCustomersSeatedANormalStageClearsThirtySecondsLater()
+	{
+		using (var run = new HostRun())
+		{
+			run.Run("frames 125\ntap UITitle OK\nframes 5\ntap UITerms Select02\nframes 3\n"
+				+ "set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 80");
+			foreach (var cEdit in new[] { ("user_basic.json", "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 100"), ("quest_progress.json", "(\"planetClearFlag\"\\s*:\\s*\\[\\s*)0", "${1}2") })
+			{
+				string strFile = Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), cEdit.Item1, SearchOption.AllDirectories).Single();
+				File.WriteAllText(strFile, Regex.Replace(File.ReadAllText(strFile), cEdit.Item2, cEdit.Item3));
+			}
+
+			// Planet 2: round the NPC house, so customers sit at the stall; then the goal is met.
+			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\ntap UILogin OK\nframes 150\n"
+				+ Repeat("tap UIBustupEventWindow Tap\nframes 60\n", 8)
+				+ "tap UIWorld Select01\nframes 5\ncall UnityEngine.Random set_seed 3\ntap UIWorld Select01\nframes 90\ntap UIBustupEventWindow Tap\nframes 30\n"
+				+ Flick(540, 240, 6) + STOP + Flick(540, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(540, 140, 2) + STOP
+				+ "frames 200\ncall GameParam SetResultSellFoodNum 3\nframes 600\nshow\nframes 400\nshow");
+			string[] astrShow = Shows(strLog);
+			Assert.DoesNotContain("Exception", strLog);
+			Assert.StartsWith("scene: SceneAction (ePLAY)", astrShow[0]);	// 20 seconds on
+			Assert.StartsWith("scene: SceneAction (eGAMECLEAR", astrShow[1]);
+		}
+	}
+
+	[Fact]
 	public void TheClearConditionsAndTheResultMoneyAndExperienceFollowTheRules()
 	{
 		try
