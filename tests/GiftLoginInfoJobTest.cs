@@ -56,7 +56,7 @@ public class GiftLoginInfoJobTest
 			long nToday = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 9 * 3600) / 86400;
 			File.WriteAllText(strAppUser, Regex.Replace(Regex.Replace(File.ReadAllText(strAppUser),
 				"\"loginDays\"\\s*:\\s*0", "\"loginDays\" : 1"), "\"lastLoginDay\"\\s*:\\s*0", "\"lastLoginDay\" : " + (nToday - 1)));
-			string[] astrShow = OthersMenuRun.Shows(run.Run(OthersMenuRun.LAUNCH + "show\ncall GameParam GetLoginBonusCount\ntap UILogin OK\nframes 150\nshow\ncall GameParam GetPresentBoxListNum"));
+			string[] astrShow = OthersMenuRun.Shows(run.Run(OthersMenuRun.LAUNCH + "show\ncall GameParam GetLoginBonusCount\ntap UILogin OK\nframes 150\nshow\ncall GameParam GetPresentBoxListNum\ncall GameParam GetLocalReviewNum"));
 			Assert.StartsWith("scene: SceneUpdate (LOGIN_BONUS)", astrShow[0]);
 			// the second day's gift of login_bonus_db: one experience booster, then in the gift box
 			Assert.Contains("m_cInfo: LOGINBONUS_GET2 NAME_BOOST_ITEM_EXP_X2 1", astrShow[0]);
@@ -64,6 +64,7 @@ public class GiftLoginInfoJobTest
 			Assert.StartsWith("scene: SceneWorld (eSELECT_WORLD)", astrShow[1]);
 			Assert.DoesNotContain("GIFTBOX_DIALOG6", astrShow[1]);
 			Assert.Contains("GameParam.GetPresentBoxListNum = 1", astrShow[1]);
+			Assert.Contains("GameParam.GetLocalReviewNum = 0", astrShow[1]);	// no world clear: no review asked, none counted
 
 			// the same day: none, and no dialog; then the server clock a day on, and back to the map
 			astrShow = OthersMenuRun.Shows(run.Run(OthersMenuRun.LAUNCH + "show\ncall GameParam GetLoginBonusCount\ncall GameParam SetServerTime "
