@@ -47,6 +47,26 @@ public class GiftLoginInfoJobTest
 	}
 
 	[Fact]
+	public void AGiftBoxOfMoreThanTwoHundredPresentsOpensWithTheFirstTwoHundred()
+	{
+		using (var run = new HostRun())
+		{
+			string strUser = OthersMenuRun.NewAccount(run);
+			long nNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			for (int i = 0; i < 201; i++)
+			{
+				OthersMenuRun.Present(strUser, "p" + i.ToString("000"), EGIFT_TYPE.GAME_MONEY, 10, nNow - 1000 + i, false);
+			}
+			string strLog = run.Run(OthersMenuRun.TO_OTHERS + "tap UIOthersTop Select05\nframes 60\nshow");
+			// more presents without a limit than panels: the 200 panels are filled
+			Assert.DoesNotContain("Exception", strLog);
+			string strShow = OthersMenuRun.Shows(strLog)[0];
+			Assert.Contains("ui UIGiftBox [Open]", strShow);
+			Assert.Equal(200, Regex.Matches(strShow, "m_cInfoLabel: gift ").Count);
+		}
+	}
+
+	[Fact]
 	public void ALaunchOnANewDayGivesTheLoginBonusWhoseDayFollowsTheCountTheSameDayNoneAndTheMapOffersItWhenTheDayPasses()
 	{
 		using (var run = new HostRun())
