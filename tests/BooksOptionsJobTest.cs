@@ -109,6 +109,22 @@ public class BooksOptionsJobTest
 			Assert.Contains("m_InfomationLabel: [000000FF]INFORMATION_DEFAULT_TEXT", astrShow[2]);
 		}
 	}
+
+	[Fact]
+	public void TheBalanceOpenedAgainShowsPointsReceivedSinceTheFirstOpening()
+	{
+		using (var run = new HostRun())
+		{
+			string strUser = OthersMenuRun.NewAccount(run);
+			OthersMenuRun.Present(strUser, "p_coral", EGIFT_TYPE.PAID_POINT_FREE, 5, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 10, false);
+			string[] astrShow = OthersMenuRun.Shows(run.Run(OthersMenuRun.TO_OTHERS + "tap UIOthersTop Select06\nframes 30\nshow\ntap UIResourceConfirm Cancel\nframes 30\n"
+				+ "tap UIOthersTop Select05\nframes 60\ntap UIGiftBox Select01\nframes 100\ncall UISystemDialog OnClickButton_00 x\nframes 60\ntap UIGiftBox Cancel\nframes 60\n"
+				+ "tap UIOthersTop Select06\nframes 30\nshow"));
+			Assert.Contains("m_LabelText_ResourceAll: 0", astrShow[0]);
+			Assert.Contains("m_LabelText_ResourceAll: 5", astrShow[1]);
+			Assert.Contains("m_LabelText_ResourceDetail: 0 / 5", astrShow[1]);
+		}
+	}
 }
 
 /// <summary>In-process: the option gauges set the volumes while open, and Back puts the opening volumes back.</summary>
