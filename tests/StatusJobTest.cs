@@ -111,6 +111,22 @@ public class StatusJobTest : IDisposable
 		}
 	}
 
+	[Fact]
+	public void TheSellButtonStaysLockedWhileTheSkillSaleSuccessDialogIsOpen()
+	{
+		using (var run = new HostRun())
+		{
+			run.Run(FIRST_LAUNCH);
+			Seed(run);
+			string strLog = run.Run(TO_STATUS + "call KiiCorp.Cloud.Storage.GameServer TestSetSeed 1\n"
+				+ "tap UIMenuTop Category04\nframes 10\ntap UIGachaTop Select03\nframes 30\n" + DRAW + "tap UISkillGacha Cancel\nframes 30\n"
+				+ "tap UIMenuTop Category02\nframes 60\ntap UICharaChange ButtonSkill\nframes 60\ntap UISkillDetail ButtonSell\nframes 60\n"
+				+ Taps("UISkillSell", "Button_Skill_Select0000", "OK") + YES + Taps("UISkillSell", "OK") + YES + "show\n");
+			// the OK behind the success dialog is refused, so no second sale is offered once it closes
+			Assert.DoesNotContain("dialog", Shows(strLog)[0]);
+		}
+	}
+
 	public void Dispose()
 	{
 		Engine.Reset();
