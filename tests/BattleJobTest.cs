@@ -6,7 +6,7 @@ using Xunit;
 using static HostRun;
 
 /// <summary>
-/// Jobs 5 and 10 (issue 16): the tutorial stage and a normal stage, cleared and failed.
+/// The tutorial stage and a normal stage, cleared and failed.
 /// The player taps to attack (touch and release on the track-ball pad's centre, then holds still to
 /// stop), flicks across the pad to move, and serves with the hold-sushi button. The tests fix the
 /// random seed as a stage starts, so its map and fight repeat.

@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 19, 20 and 21 (issue 22): the sushi and enemy books, the options, the other menu's
+/// The sushi and enemy books, the options, the other menu's
 /// balance, credit and web pages. The player's collection is put into the store before the run.
 /// </summary>
 public class BooksOptionsJobTest

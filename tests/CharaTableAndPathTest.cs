@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 9: a character table loaded from JSON answers by ID; the level table levels up alike in the clear report and the result; AStar finds a path around blocked cells.</summary>
+/// <summary>A character table loaded from JSON answers by ID; the level table levels up alike in the clear report and the result; AStar finds a path around blocked cells.</summary>
 public class CharaTableAndPathTest : IDisposable
 {
 	readonly string m_strRoot = Path.Combine(Path.GetTempPath(), "charatest_" + Guid.NewGuid().ToString("N"));

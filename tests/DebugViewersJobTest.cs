@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 23: the debug viewers (sound, map, shader menu, viewer camera), started on their own scene.</summary>
+/// <summary>The debug viewers (sound, map, shader menu, viewer camera), started on their own scene.</summary>
 public class DebugViewersJobTest
 {
 	const BindingFlags ANY = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;

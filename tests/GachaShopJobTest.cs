@@ -8,7 +8,7 @@ using Xunit;
 using static HostRun;
 using static KiiRun;
 
-/// <summary>Jobs 16 and 17: skill and character lotteries, coral and item purchases.</summary>
+/// <summary>Skill and character lotteries, coral and item purchases.</summary>
 public class GachaShopJobTest : IDisposable
 {
 	const int NORMAL_CHARA_GACHA = 1, NORMAL_SKILL_GACHA = 1;   // the screens' lottery IDs

@@ -10,7 +10,7 @@ using static HostRun;
 using static KiiRun;
 
 /// <summary>
-/// Jobs 8 and 9 (issue 15): the galaxy map (pages, planet selection, quest detail, locked planets,
+/// The galaxy map (pages, planet selection, quest detail, locked planets,
 /// boosts) and the start of a stage through KiiCmdAceptQuest.
 /// Data: galaxy 1 (planets 1..11, each opened by clearing the one before), galaxy 2 (planets 12..22)
 /// opened by clearing planet 11.

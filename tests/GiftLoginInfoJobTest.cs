@@ -9,7 +9,7 @@ using Xunit;
 using static KiiRun;
 
 /// <summary>
-/// Jobs 7, 18 and 4 (issue 21): the login bonus of a new day, the gift box, the notices.
+/// The login bonus of a new day, the gift box, the notices.
 /// Presents are put into the player's store folder before the run, in PresentBoxUsrd's shape.
 /// </summary>
 public class GiftLoginInfoJobTest

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static KiiRun;
 
-/// <summary>Issue 7: user data written by a KiiCmd* operation is read back into GameParam by its KiiCmdLoad* command.</summary>
+/// <summary>User data written by a KiiCmd* operation is read back into GameParam by its KiiCmdLoad* command.</summary>
 public class KiiUserDataTest : KiiStoreTest
 {
 	[Fact]

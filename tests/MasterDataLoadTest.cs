@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static HostRun;
 
-/// <summary>Issue 12: the title's master-data step loads every table in Resources/ and the tables answer for their IDs.</summary>
+/// <summary>The title's master-data step loads every table in Resources/ and the tables answer for their IDs.</summary>
 public class MasterDataLoadTest
 {
 	/// <summary>The repo's Resources, found from this file (HostRun.ResourcesDir misses it when BUILD_ROOT moves bin/).</summary>

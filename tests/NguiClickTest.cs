@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 4: a click reaches a UIPartsBase screen's OnClick_* handler by the button's name.</summary>
+/// <summary>A click reaches a UIPartsBase screen's OnClick_* handler by the button's name.</summary>
 public class NguiClickTest
 {
 	[Fact]

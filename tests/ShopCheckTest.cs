@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static HostRun;
 
-/// <summary>Issue 10: GameParamChecker checks a skill lottery's price (from the shop tables) against the player's purse.</summary>
+/// <summary>GameParamChecker checks a skill lottery's price (from the shop tables) against the player's purse.</summary>
 public class ShopCheckTest
 {
 	const int NORMAL_SKILL_GACHA = 1, RARE_SKILL_GACHA = 2;    // UIGachaTop's and UISkillGacha's lottery IDs

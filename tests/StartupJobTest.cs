@@ -6,7 +6,7 @@ using Xunit;
 using static HostRun;
 
 /// <summary>
-/// Jobs 1-4 and 6: title, new account (terms, name), log-in and data sync, update hub, galaxy map.
+/// Title, new account (terms, name), log-in and data sync, update hub, galaxy map.
 /// </summary>
 public class StartupJobTest
 {
@@ -46,7 +46,7 @@ public class StartupJobTest
 			Assert.Equal(100000001, cAccount.appUserID);
 			Assert.Equal(100000001, ReadSave<AppSaveData>(Path.Combine(run.WorkDir, "save/appsave.dat"), "PLACEHOLDER_KEY!").m_nUserID);
 
-			// stands for the tutorial's clear (job 5): the player has earned money
+			// stands for the tutorial's clear: the player has earned money
 			string strBasic = Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), "user_basic.json", SearchOption.AllDirectories).Single();
 			Assert.Matches("\"userName\"\\s*:\\s*\"Taro\"", File.ReadAllText(strBasic));
 			File.WriteAllText(strBasic, Regex.Replace(File.ReadAllText(strBasic), "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 100"));

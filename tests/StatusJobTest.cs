@@ -9,8 +9,8 @@ using static HostRun;
 using static KiiRun;
 
 /// <summary>
-/// Jobs 12-14 (issue 18): choose the character, equip, sell and upgrade skill items and weapon
-/// balls from the status screens, with issue 11's server command reaching its screen's success branch.
+/// Choose the character, equip, sell and upgrade skill items and weapon
+/// balls from the status screens, with the server command reaching its screen's success branch.
 /// </summary>
 public class StatusJobTest : IDisposable
 {
@@ -80,7 +80,7 @@ public class StatusJobTest : IDisposable
 			string[] astrShow = Shows(strLog);
 			Assert.DoesNotContain("Exception", strLog.Substring(strLog.IndexOf("tap UIMenuTop Category02")));
 			// the owned characters, the selected one shown; the change reaches the screen's success
-			// branch (issue 11): clicks unlocked, the decided one not offered again, another one is
+			// branch: clicks unlocked, the decided one not offered again, another one is
 			Assert.Contains("m_LabelName: ソード", astrShow[0]);
 			Assert.Equal(2, Regex.Matches(astrShow[0], "LvLabel: LV1").Count);
 			Assert.Matches("GetExec = True\n(> .*\n)+.*GetExec = False", strLog);	// the history opens and closes

@@ -5,7 +5,7 @@ using Xunit;
 using static HostRun;
 
 /// <summary>
-/// Job 11 (issue 17): story events play through UIBustupEventWindow, chain, skip, and save their
+/// Story events play through UIBustupEventWindow, chain, skip, and save their
 /// flags and params through KiiCmdEventEntity outside a battle; in a battle they are kept locally.
 /// Data: event 1 (opening); 2, 3 and 4 start with the world once planet 1 is clear: 2 chains to 3
 /// (sets param 2, unlocks stall type 2), which chains to 4 (needs param 2 >= 1); 5 starts planet 2's battle.
@@ -29,7 +29,7 @@ public class StoryEventJobTest
 			Assert.Contains("m_cCharaLeft: [ui_event_chr_001]", astrShow[0]);
 			Assert.Contains("GameParam.GetEventFlag = True", strLog);
 
-			// stands for the tutorial's clear (job 5): money and planet 1's clear; the next launch goes to the galaxy map
+			// stands for the tutorial's clear: money and planet 1's clear; the next launch goes to the galaxy map
 			foreach (var cEdit in new[] { ("user_basic.json", "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 100"), ("quest_progress.json", "(\"planetClearFlag\"\\s*:\\s*\\[\\s*)0", "${1}2") })
 			{
 				string strFile = Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), cEdit.Item1, SearchOption.AllDirectories).Single();

@@ -7,7 +7,7 @@ using Xunit;
 using static HostRun;
 
 /// <summary>
-/// Job 15 (issue 19): the stall menu (world menu 3, open once event param 2 is set) buys and
+/// The stall menu (world menu 3, open once event param 2 is set) buys and
 /// chooses stall types, paints and weapons, upgrades weapons and life; the battle's stall life
 /// follows the life level.
 /// </summary>
