@@ -57,9 +57,9 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
     private GameObject[] m_cSkullGameObj = new GameObject[CHARA_SKULL_MAX];
     private ObjectSkull[] m_cSkull = new ObjectSkull[CHARA_SKULL_MAX];
     private HealItemData m_cHealItem = new HealItemData();
-    private int m_cSkullIndex = 0;
+    private int m_nSkullIndex = 0;
     private int m_nShadowDrawNum = 0;
-    private float m_nHoldSushiTime = 0.0f;
+    private float m_fHoldSushiTime = 0.0f;
     private int m_nHoldSushiSeatID = 0;
     private int m_nDamageFloor = 2;
     private float m_fShadwoDistance = 7*7;
@@ -156,7 +156,7 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
         s_bMotionStop = false;
 
         m_nShadowDrawNum = 0;
-        m_nHoldSushiTime = 0.0f;
+        m_fHoldSushiTime = 0.0f;
         m_nHoldSushiSeatID = 0;
         m_fPlayerHealTime = 0.0f;
 
@@ -278,7 +278,7 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
 
             CharaUtil.ResetPlayerPowerCharge();
 
-            m_nHoldSushiTime = 0.0f;
+            m_fHoldSushiTime = 0.0f;
             m_nHoldSushiSeatID = 0;
             m_fPlayerHealTime = 0.0f;
 
@@ -363,7 +363,7 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
             m_cSkullGameObj[index] = null;
             m_cSkull[index] = null;
         }
-        m_cSkullIndex = 0;
+        m_nSkullIndex = 0;
 
         InitHealItemData();
 
@@ -482,13 +482,13 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
         {
             // The two skulls are used alternately; each call takes the next slot, wrapping to 0,
             // so a new skull can replace an older one still showing.
-            charaManager.m_cSkullIndex++;
-            if (charaManager.m_cSkullIndex >= charaManager.m_cSkull.Length)
+            charaManager.m_nSkullIndex++;
+            if (charaManager.m_nSkullIndex >= charaManager.m_cSkull.Length)
             {
-                charaManager.m_cSkullIndex = 0;
+                charaManager.m_nSkullIndex = 0;
             }
 
-            ObjectSkull skull = charaManager.m_cSkull[charaManager.m_cSkullIndex];
+            ObjectSkull skull = charaManager.m_cSkull[charaManager.m_nSkullIndex];
             if (skull != null && cChara != null)
             {
                 skull.StartSkull(ref cChara.m_vPos);
@@ -2168,10 +2168,10 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
 
         // While a serve is in progress, the button state is not re-evaluated; it is re-evaluated
         // only once the timer has run out.
-        if (m_nHoldSushiTime > 0.0f)
+        if (m_fHoldSushiTime > 0.0f)
         {
-            m_nHoldSushiTime -= GlobalParam.s_DeltaTime;
-            if (m_nHoldSushiTime < 0.0f)
+            m_fHoldSushiTime -= GlobalParam.s_DeltaTime;
+            if (m_fHoldSushiTime < 0.0f)
             {
                 EndHoldSushi();
             }
@@ -2506,7 +2506,7 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
             s_cCharaPlayer.ActionHoldSushi();
             // The player is locked in the serving action for 1 second. UpdateHoldSushi counts this
             // down and calls EndHoldSushi when it drops below zero.
-            m_nHoldSushiTime = 1.0f;
+            m_fHoldSushiTime = 1.0f;
 
             if (s_cSushiStall != null)
             {
@@ -2734,7 +2734,7 @@ public class CharaManager : MonoBehaviourSingleton<CharaManager>
             m_bHoldSushiViewUI = false;
         }
         s_cCharaPlayer.ActionStop(true);
-        m_nHoldSushiTime = 0.0f;
+        m_fHoldSushiTime = 0.0f;
     }
     /*------------------------------------------------------------------------------------------*/
 
