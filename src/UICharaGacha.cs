@@ -71,7 +71,7 @@ public class UICharaGacha : UIPartsBase
     /// cap release, or minus 10 for the all-max case. For example, a cap of 60 shows "55 to 60" or
     /// "50 to 60".
     /// </summary>
-    private int m_cGetCharaLevelCap = 0;
+    private int m_nGetCharaLevelCap = 0;
     private int m_nCharaID = 0;
     [SerializeField]
     private float m_fLoopKeyPostion = 0.4f;
@@ -235,8 +235,8 @@ public class UICharaGacha : UIPartsBase
                         {
                             string sDialogMessage = GameText.EasyGetText(EGAMETEXT.GACHA_CHARA_LIMITBREAK);
                             sDialogMessage = sDialogMessage.Replace("<name>", m_sGetCharaName);
-                            sDialogMessage = sDialogMessage.Replace("<num01>", (m_cGetCharaLevelCap-5).ToString());
-                            sDialogMessage = sDialogMessage.Replace("<num02>", (m_cGetCharaLevelCap).ToString());
+                            sDialogMessage = sDialogMessage.Replace("<num01>", (m_nGetCharaLevelCap-5).ToString());
+                            sDialogMessage = sDialogMessage.Replace("<num02>", (m_nGetCharaLevelCap).ToString());
                             UIDialogShow1(EGAMETEXT.DIALOG_CONFIRM_TITLE, sDialogMessage, EGAMETEXT.OK, GetCharaCallBack);
                         }
                         break;
@@ -244,8 +244,8 @@ public class UICharaGacha : UIPartsBase
                         {
                             string sDialogMessage = GameText.EasyGetText(EGAMETEXT.GACHA_CHARA_LIMITBREAK_ALL_MAX);
                             sDialogMessage = sDialogMessage.Replace("<name>", m_sGetCharaName);
-                            sDialogMessage = sDialogMessage.Replace("<num01>", (m_cGetCharaLevelCap-10).ToString());
-                            sDialogMessage = sDialogMessage.Replace("<num02>", (m_cGetCharaLevelCap).ToString());
+                            sDialogMessage = sDialogMessage.Replace("<num01>", (m_nGetCharaLevelCap-10).ToString());
+                            sDialogMessage = sDialogMessage.Replace("<num02>", (m_nGetCharaLevelCap).ToString());
                             UIDialogShow1(EGAMETEXT.DIALOG_CONFIRM_TITLE, sDialogMessage, EGAMETEXT.OK, GetCharaCallBack);
                         }
                         break;
@@ -561,7 +561,7 @@ public class UICharaGacha : UIPartsBase
                 }
                 CharaEntity cCharaEntity = GameParamUtil.GetCharaEntity(cCharaUserData);
 
-                m_cGetCharaLevelCap = cCharaEntity.m_cCharaUsrd.levelCap;
+                m_nGetCharaLevelCap = cCharaEntity.m_cCharaUsrd.levelCap;
 
                 string pathEventImage = cCharaEntity.m_cCharaParam.GetEventImageFilePath();
                 m_cCharaTexture.mainTexture = Resources.Load(pathEventImage) as Texture2D;
