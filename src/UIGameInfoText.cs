@@ -9,12 +9,12 @@ public class UIGameInfoText : MonoBehaviour
 	[SerializeField] UILabel m_cInfoLabel = null;
 	[SerializeField] Animation m_cLabelAnimetion = null;
 	private string m_cLabelAnimName = null;
-	private int m_cTextType = -1;
+	private int m_nTextType = -1;
 	
 	private void Init()
 	{
 		m_cLabelAnimetion.Stop();
-		m_cTextType = -1;
+		m_nTextType = -1;
 		m_cLabelAnimName = null;
 	}
 	
@@ -47,6 +47,6 @@ public class UIGameInfoText : MonoBehaviour
 	
 	public int	GetPriorityType()
 	{
-		return m_cTextType;
+		return m_nTextType;
 	}
 }
