@@ -47,7 +47,7 @@ public class UIMenuTop : UIPartsBase
 	/// Checked only for the stall button, so a locked stall still plays the error sound instead of
 	/// being silently ignored.
 	/// </summary>
-	bool m_nButtonStallEnable = true;
+	bool m_bButtonStallEnable = true;
 
 	/// <summary>
 	/// Menu lifecycle is CLOSE, OPEN_WAIT, OPEN, CLOSE_WAIT. The *_WAIT states last until Update
@@ -501,7 +501,7 @@ public class UIMenuTop : UIPartsBase
 		bProc = true;
 		if( eType == EPauseMenuTable.eStallButton )		// 屋台ボタン
 		{
-			if( false == m_nButtonStallEnable )
+			if( false == m_bButtonStallEnable )
 				bProc = false;
 		}
 
@@ -574,19 +574,19 @@ public class UIMenuTop : UIPartsBase
 	{
 		// A locked stall is drawn at 25% brightness, so RGB is (0.25, 0.25, 0.25). Alpha stays at
 		// the Color default of 1.
-		float nColor = 0.25f;
+		float fColor = 0.25f;
 
 		if( true == bEnable )
 		{
-			nColor = 1.0f;
+			fColor = 1.0f;
 		}
 
 		if( null != m_cSpriteStallBG )
 		{
-			m_cSpriteStallBG.color = new Color( nColor, nColor, nColor );
+			m_cSpriteStallBG.color = new Color( fColor, fColor, fColor );
 		}
 
-		m_nButtonStallEnable = bEnable;
+		m_bButtonStallEnable = bEnable;
 	}
 
 	// 屋台の稼働状態をチェックして、トップのボタンを更新
