@@ -860,9 +860,9 @@ public class ObjectManager
 			ObjectStrongPoint[] anStrongPoint = m_acStrongPoint;
 			// The denominator includes null slots, so skipped areas lower the maximum rate below
 			// 1. An empty array cannot occur, because AddStrongPoint returns early on zero length.
-			float	nMax	= anStrongPoint.Length;
+			float	fMax	= anStrongPoint.Length;
 			float	fCount	= 0;
-			for( int index = 0; index < nMax; index++ )
+			for( int index = 0; index < fMax; index++ )
 			{
 				if( anStrongPoint[ index ] != null && 
 					anStrongPoint[ index ].m_nStrength == 3 )
@@ -871,7 +871,7 @@ public class ObjectManager
 				}
 			}
 
-			return( ( fCount / nMax ) );
+			return( ( fCount / fMax ) );
 		}
 
 		return( 0 );
