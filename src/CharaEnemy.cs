@@ -3862,7 +3862,7 @@ public class CharaEnemy  : CharaBase
 			// Fixed angular step in radians between successive circle points, at a radius of 6
 			// units around the stall.
 			const float CircleRadians = 1.6929694f;
-			const float nRange = 6f;
+			const float fRange = 6f;
 		
 			int nSafeCount = 0;
 
@@ -3871,8 +3871,8 @@ public class CharaEnemy  : CharaBase
 			{
 				vRet = vStallPos;
 				fDigree = s_nAroundStallCount * CircleRadians;
-				vRet.x += Mathf.Cos(fDigree) * nRange;
-				vRet.z += Mathf.Sin(fDigree) * nRange;
+				vRet.x += Mathf.Cos(fDigree) * fRange;
+				vRet.z += Mathf.Sin(fDigree) * fRange;
 				// The shared counter advances even for unwalkable points, so failed points are not
 				// retried.
 				s_nAroundStallCount++;
