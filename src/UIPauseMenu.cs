@@ -229,7 +229,7 @@ public class UIPauseMenu : UIPartsBase
         
         // Starts at 0 and is incremented before use, so slot 0 of m_cMinimapNPCHouse is never
         // placed by this loop.
-        int cIndex = 0;
+        int nIndex = 0;
 
         ObjectStrongPoint[] Listcharapoint = null;
 		if(ObjectManager.s_cInstance!=null)
@@ -251,10 +251,10 @@ public class UIPauseMenu : UIPartsBase
 
             if(bActive)
             {
-                ++cIndex;
+                ++nIndex;
 
                 //! 全オブジェクトがアクティブの時
-                if(m_cMinimapNPCHouse.Count - 1 < cIndex)
+                if(m_cMinimapNPCHouse.Count - 1 < nIndex)
                 {
                     GameObject cObjTemp = Instantiate(m_cMiniMapNPCObject) as GameObject;
                     cObjTemp.transform.parent = m_cMiniMapNPCObject.transform.parent;
@@ -275,8 +275,8 @@ public class UIPauseMenu : UIPartsBase
                     Vector3 cTempPos = new Vector3(m_MinimapTexture.width * (m_cMinimapParam.m_avNPCHouseUV[i].x - 0.5f), m_MinimapTexture.height * (m_cMinimapParam.m_avNPCHouseUV[i].y - 0.5f), 0.0f);
                     // Existing icons are only moved; icons left over from an earlier opening keep
                     // their old position.
-                    m_cMinimapNPCHouse[cIndex].transform.localPosition = cTempPos;
-                    m_cMinimapNPCHouse[cIndex].transform.localRotation = m_cMiniMapNPCObject.transform.localRotation;
+                    m_cMinimapNPCHouse[nIndex].transform.localPosition = cTempPos;
+                    m_cMinimapNPCHouse[nIndex].transform.localRotation = m_cMiniMapNPCObject.transform.localRotation;
                 }
             }
         }
