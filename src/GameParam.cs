@@ -3406,10 +3406,10 @@ public static class GameParam
 	/// 寿司屋台色ストアデータセット
 	/// </summary>
 	/// <param name="nIndex">N index.</param>
-	/// <param name="nEnable">N enable.</param>
-	public static void SetSushiStallColorStore( int nIndex, bool nEnable )
+	/// <param name="bEnable">B enable.</param>
+	public static void SetSushiStallColorStore( int nIndex, bool bEnable )
 	{
-		BitFlagUtil.Set( s_cStore.m_nSushiStallColor, nIndex, nEnable );
+		BitFlagUtil.Set( s_cStore.m_nSushiStallColor, nIndex, bEnable );
 	}
 
 	/// <summary>
