@@ -340,12 +340,12 @@ public class EffectManager
     /// <param name="cTrans">ワールド位置、行列</param>
     /// <param name="fScale">サイズスケール</param>
     //----------------------------------------
-    public static int EasyPlayEffect(EffectID.EEFECT_ID eEffectID, Transform cTrans, bool fForce = true, float fScale = 1.0f, CharaBase cChara = null)
+    public static int EasyPlayEffect(EffectID.EEFECT_ID eEffectID, Transform cTrans, bool bForce = true, float fScale = 1.0f, CharaBase cChara = null)
     {
         if (s_cInstance != null)
         {
             s_cInstance.m_bTempObject = false;
-            return s_cInstance.PlayEffect(eEffectID, cTrans, fForce, fScale, cChara);
+            return s_cInstance.PlayEffect(eEffectID, cTrans, bForce, fScale, cChara);
         }
         return 0;
     }
@@ -358,7 +358,7 @@ public class EffectManager
     /// <param name="rvPos">ワールド位置</param>
     /// <param name="fScale">サイズスケール</param>
     //----------------------------------------
-    public static int EasyPlayEffect(EffectID.EEFECT_ID eEffectID, ref Vector3 rvPos, bool fForce = true, float fScale = 1.0f, CharaBase cChara = null)
+    public static int EasyPlayEffect(EffectID.EEFECT_ID eEffectID, ref Vector3 rvPos, bool bForce = true, float fScale = 1.0f, CharaBase cChara = null)
     {
         if (s_cInstance != null)
         {
@@ -366,7 +366,7 @@ public class EffectManager
             // This flag tells AddTraceList not to follow the shared temp transform. It would jump
             // to the next caller's position.
             s_cInstance.m_bTempObject = true;
-            return s_cInstance.PlayEffect(eEffectID, s_cInstance.m_cTempObject.transform, fForce, fScale, cChara);
+            return s_cInstance.PlayEffect(eEffectID, s_cInstance.m_cTempObject.transform, bForce, fScale, cChara);
         }
         return 0;
     }
@@ -379,12 +379,12 @@ public class EffectManager
     /// <param name="cCharaBase">キャラクタ情報</param>
     /// <param name="fScale">サイズスケール</param>
     //----------------------------------------
-    public static int EasyPlayEffectOffset(EffectOffsetID.EEFECT_OFFSET_ID eEffOffID, CharaBase cCharaBase, bool fForce = true, float fScale = 1.0f)
+    public static int EasyPlayEffectOffset(EffectOffsetID.EEFECT_OFFSET_ID eEffOffID, CharaBase cCharaBase, bool bForce = true, float fScale = 1.0f)
     {
         if (s_cInstance != null)
         {
             s_cInstance.m_bTempObject = false;
-            return s_cInstance.PlayEffectOffset(eEffOffID, cCharaBase, fForce, fScale);
+            return s_cInstance.PlayEffectOffset(eEffOffID, cCharaBase, bForce, fScale);
         }
         return 0;
     }
@@ -397,7 +397,7 @@ public class EffectManager
     /// <param name="cCharaBase">キャラクタ情報</param>
     /// <param name="fScale">サイズスケール</param>
     //----------------------------------------
-    public int PlayEffectOffset(EffectOffsetID.EEFECT_OFFSET_ID eEffOffID, CharaBase cCharaBase, bool fForce = true, float fScale = 1.0f)
+    public int PlayEffectOffset(EffectOffsetID.EEFECT_OFFSET_ID eEffOffID, CharaBase cCharaBase, bool bForce = true, float fScale = 1.0f)
     {
         EffectOffset cOffset = m_cEffectOffsetDB.GetEffectOffsetData((int)eEffOffID);
         if (cOffset != null)
@@ -408,7 +408,7 @@ public class EffectManager
             cOffset.SetupOffset(cOffsetData, cCharaBase);
 
             m_bTempObject = false;
-            return PlayEffectOffset(cOffsetData, fForce, fScale, cCharaBase);
+            return PlayEffectOffset(cOffsetData, bForce, fScale, cCharaBase);
         }
         return 0;
     }
