@@ -395,9 +395,9 @@ public class UISkillEquip : UIPartsBase
 				nRank.ToString();
 		}
 		// 解放条件テキスト
-		bool nFlag1 = m_cCharaData.m_cUISkillSet.IsSkillOpen( m_nTableID, 0 );
-		bool nFlag2 = m_cCharaData.m_cUISkillSet.IsSkillOpen( m_nTableID, 1 );
-		bool nFlag3 = m_cCharaData.m_cUISkillSet.IsSkillOpen( m_nTableID, 2 );
+		bool bSkillOpen1 = m_cCharaData.m_cUISkillSet.IsSkillOpen( m_nTableID, 0 );
+		bool bSkillOpen2 = m_cCharaData.m_cUISkillSet.IsSkillOpen( m_nTableID, 1 );
+		bool bSkillOpen3 = m_cCharaData.m_cUISkillSet.IsSkillOpen( m_nTableID, 2 );
 		bool bOpenFlag = false;
 
 	 //UISPriteのチェックマーク
@@ -472,9 +472,9 @@ public class UISkillEquip : UIPartsBase
 		m_cCheckIcon[ 2 ].spriteName = "ui_status_skill_icon_" + StringToType( cText ).ToString("00");
 		
 		// 色
-		m_cAbilityText.color = ( nFlag1 ? m_cActiveColor : m_cDeActiveColor );
-		m_cOpenText[ 0 ].color = ( nFlag2 ? m_cActiveColor : m_cDeActiveColor );
-		m_cOpenText[ 1 ].color = ( nFlag3 ? m_cActiveColor : m_cDeActiveColor );
+		m_cAbilityText.color = ( bSkillOpen1 ? m_cActiveColor : m_cDeActiveColor );
+		m_cOpenText[ 0 ].color = ( bSkillOpen2 ? m_cActiveColor : m_cDeActiveColor );
+		m_cOpenText[ 1 ].color = ( bSkillOpen3 ? m_cActiveColor : m_cDeActiveColor );
 
 		// 料金の変更
 		m_nPrice = 0;
@@ -789,17 +789,17 @@ public class UISkillEquip : UIPartsBase
 		// スキルA攻略演出用Update
 		if( m_bComplete ){
 			
-			bool nFlag = false;
+			bool bFlag = false;
 			for( int i=0;i<(int)BONUS_INDEX.eMAX;i++ ){
 				if( m_bPreAbilityOpen[ i ] == true ){
 					if( EndAnimation( "UISkillEquip_SkillOpen", i ) ){
 						m_bComplete = false;
-						nFlag = true;
+						bFlag = true;
 					}
 				}
 			}
 			
-			if( nFlag ){
+			if( bFlag ){
 				
 				for( int i=0;i<(int)BONUS_INDEX.eMAX;i++ ){
 					StopAnim( "UISkillEquip_SkillOpen", i );
@@ -1416,14 +1416,14 @@ public class UISkillEquip : UIPartsBase
 		m_bComplete = true;
 		// With no bonus open, no animation will end the screen through Update, so the screen
 		// returns to the detail screen here.
-		bool nFlag = true;
+		bool bFlag = true;
 		for( int i=0;i<(int)BONUS_INDEX.eMAX;i++ ){
 			if( m_bPreAbilityOpen[ i ] == true ){
-				nFlag = false;
+				bFlag = false;
 			}
 		}
 		
-		if( nFlag ){
+		if( bFlag ){
 			// ▼プレビューを見せて装備詳細に戻る
 			UISceneManager.UIChange( EUI_TYPE.eUISKILLDETAIL, true );
 		}
