@@ -7,7 +7,7 @@ public class UISkillSell : UIPartsBase {
 	{
 		public SkillItemEntity m_cSkillItemData;
 		public bool m_bEquip;
-		public bool m_nSellSelect;
+		public bool m_bSellSelect;
 		public int m_nRate = -1;
 		public int[] m_nAtrVal = new int[2];
 		public int[] m_nAtrType = new int[2];
@@ -264,11 +264,11 @@ public class UISkillSell : UIPartsBase {
 		m_lcStoreViweList[ nIndex ].m_cSushiIcon.spriteName				= UIStatusUtil.GetSushiIconName( m_lcStoreDataList[nIndex].m_cSkillItemData );
 		m_lcStoreViweList[ nIndex ].m_cSkillItem.enabled				= true;
 		m_lcStoreViweList[ nIndex ].m_cSushiIcon.enabled				= true;
-		m_lcStoreViweList[ nIndex ].m_cSelectIcon.enabled				= m_lcStoreDataList[nIndex].m_nSellSelect;
+		m_lcStoreViweList[ nIndex ].m_cSelectIcon.enabled				= m_lcStoreDataList[nIndex].m_bSellSelect;
 		m_lcStoreViweList[ nIndex ].m_cCheck.enabled					= false;
 		// The "unselectable" overlay is shown on unselected items only once ten are picked, so it
 		// turns on and off with the count.
-		m_lcStoreViweList[ nIndex ].m_cCUnSelect.enabled				= (!m_lcStoreDataList[nIndex].m_nSellSelect) && m_nSellCount == m_nSELLCOUNT_MAX;
+		m_lcStoreViweList[ nIndex ].m_cCUnSelect.enabled				= (!m_lcStoreDataList[nIndex].m_bSellSelect) && m_nSellCount == m_nSELLCOUNT_MAX;
 		m_lcStoreViweList[ nIndex ].m_cMixIcon.enabled					= m_lcStoreDataList[nIndex].m_cSkillItemData.m_cSkillItemUsrd.mixCount > 0;
 
 		for( int i = 0 ; i < 2 ; i++ )
@@ -307,9 +307,9 @@ public class UISkillSell : UIPartsBase {
 			m_lcStoreViweList[ nNum ].m_cSushiIcon.spriteName					= UIStatusUtil.GetSushiIconName( m_lcStoreDataList[ nNum ].m_cSkillItemData );
 			m_lcStoreViweList[ nNum ].m_cSkillItem.enabled						= true;
 			m_lcStoreViweList[ nNum ].m_cSushiIcon.enabled						= true;
-			m_lcStoreViweList[ nNum ].m_cSelectIcon.enabled						= m_lcStoreDataList[ nNum ].m_nSellSelect;
+			m_lcStoreViweList[ nNum ].m_cSelectIcon.enabled						= m_lcStoreDataList[ nNum ].m_bSellSelect;
 			m_lcStoreViweList[ nNum ].m_cCheck.enabled							= false;
-			m_lcStoreViweList[ nNum ].m_cCUnSelect.enabled						= (!m_lcStoreDataList[ nNum ].m_nSellSelect) && m_nSellCount == m_nSELLCOUNT_MAX;
+			m_lcStoreViweList[ nNum ].m_cCUnSelect.enabled						= (!m_lcStoreDataList[ nNum ].m_bSellSelect) && m_nSellCount == m_nSELLCOUNT_MAX;
 			m_lcStoreViweList[ nNum ].m_cMixIcon.enabled						= m_lcStoreDataList[ nNum ].m_cSkillItemData.m_cSkillItemUsrd.mixCount > 0;
 			m_lcStoreViweList[ nNum ].m_cIconBG.enabled							= true;
 
@@ -332,7 +332,7 @@ public class UISkillSell : UIPartsBase {
 
 	private void SetSellMoney( SkillItemData cSellData )
 	{
-		if( !cSellData.m_nSellSelect )
+		if( !cSellData.m_bSellSelect )
 		{
 			// At the cap a further pick is refused with an error sound; deselecting is always
 			// allowed, so the count stays between 0 and m_nSELLCOUNT_MAX.
@@ -342,7 +342,7 @@ public class UISkillSell : UIPartsBase {
 				m_cMoneyMaxText.text = m_nSellMoney.ToString();
 
 				m_lcStoreViweList[cSellData.m_nIndex].m_cSelectIcon.enabled = true;
-				cSellData.m_nSellSelect = true;
+				cSellData.m_bSellSelect = true;
 
 				m_nSellCount++;
 				
@@ -361,7 +361,7 @@ public class UISkillSell : UIPartsBase {
 			m_cMoneyMaxText.text = m_nSellMoney.ToString();
 			
 			m_lcStoreViweList[cSellData.m_nIndex].m_cSelectIcon.enabled = false;
-			cSellData.m_nSellSelect = false;
+			cSellData.m_bSellSelect = false;
 
 			m_nSellCount--;
 			
@@ -428,7 +428,7 @@ public class UISkillSell : UIPartsBase {
 		bool bRareRank		= false;
 		for( int i = 0 ; i < m_lcStoreDataList.Count ; i++ )
 		{
-			if( m_lcStoreDataList[i].m_nSellSelect )
+			if( m_lcStoreDataList[i].m_bSellSelect )
 			{
 				//表示が変化する項目を上げていく
 				bSkillSellNone = true;
@@ -597,7 +597,7 @@ public class UISkillSell : UIPartsBase {
 			int nAddCount = 0;
 			for( int i = 0 ; i < m_lcStoreDataList.Count ; i++ )
 			{
-				if( m_lcStoreDataList[i].m_nSellSelect )
+				if( m_lcStoreDataList[i].m_bSellSelect )
 				{
 					if( nAddCount < m_nSellCount )
 					{

@@ -174,7 +174,7 @@ public class UIWeaponSell : UIPartsBase
         public int m_nValRight = -1;
         public int m_nIndex = -1;
         public int m_nSellVal = -1;
-        public bool m_nSellSelect;
+        public bool m_bSellSelect;
 
         public int m_nMixCount = -1;
         public int m_nMixMaxCount = -1;
@@ -360,9 +360,9 @@ public class UIWeaponSell : UIPartsBase
 
         m_lcStoreViweList[nIndex].m_cMixMaxCount.text = m_lcStoreDataList[nIndex].m_nMixMaxCount.ToString();
 
-        m_lcStoreViweList[nIndex].m_cSelectIcon.enabled = (m_lcStoreDataList[nIndex].m_nSellSelect == true);
+        m_lcStoreViweList[nIndex].m_cSelectIcon.enabled = (m_lcStoreDataList[nIndex].m_bSellSelect == true);
         // Unselected cells are greyed only while the cap is reached.
-        m_lcStoreViweList[nIndex].m_cCUnSelect.enabled = (m_lcStoreDataList[nIndex].m_nSellSelect != true && m_nSellCount == m_nSELLCOUNT_MAX) ? true : false;
+        m_lcStoreViweList[nIndex].m_cCUnSelect.enabled = (m_lcStoreDataList[nIndex].m_bSellSelect != true && m_nSellCount == m_nSELLCOUNT_MAX) ? true : false;
 
         m_lcStoreViweList[nIndex].m_cMixIcon.enabled = (m_lcStoreDataList[nIndex].m_cWeaponItemData.m_cWeaponBallUsrd.mixCount > 0);
     }
@@ -390,8 +390,8 @@ public class UIWeaponSell : UIPartsBase
             m_lcStoreViweList[i].m_cMixMaxCount.text = m_lcStoreDataList[i].m_nMixMaxCount.ToString();
             m_lcStoreViweList[i].m_cMixMaxCount.enabled = true;
 
-            m_lcStoreViweList[i].m_cSelectIcon.enabled = (m_lcStoreDataList[i].m_nSellSelect == true);
-            m_lcStoreViweList[i].m_cCUnSelect.enabled = (m_lcStoreDataList[i].m_nSellSelect != true && m_nSellCount == m_nSELLCOUNT_MAX) ? true : false;
+            m_lcStoreViweList[i].m_cSelectIcon.enabled = (m_lcStoreDataList[i].m_bSellSelect == true);
+            m_lcStoreViweList[i].m_cCUnSelect.enabled = (m_lcStoreDataList[i].m_bSellSelect != true && m_nSellCount == m_nSELLCOUNT_MAX) ? true : false;
 
             m_lcStoreViweList[i].m_cMixIcon.enabled = (m_lcStoreDataList[i].m_cWeaponItemData.m_cWeaponBallUsrd.mixCount > 0);
         }
@@ -408,14 +408,14 @@ public class UIWeaponSell : UIPartsBase
     /// </summary>
     void SetSellMoney(WeaponItemStoreData cSellData)
     {
-        if (cSellData.m_nSellSelect != true)
+        if (cSellData.m_bSellSelect != true)
         {
             if (m_nSellCount != m_nSELLCOUNT_MAX)
             {
                 m_nSellMoney += cSellData.m_nSellVal;
                 m_cMoneyMaxText.text = m_nSellMoney.ToString();
                 m_lcStoreViweList[cSellData.m_nIndex].m_cSelectIcon.enabled = true;
-                cSellData.m_nSellSelect = true;
+                cSellData.m_bSellSelect = true;
 
                 m_nSellCount++;
 
@@ -431,7 +431,7 @@ public class UIWeaponSell : UIPartsBase
             m_nSellMoney -= cSellData.m_nSellVal;
             m_cMoneyMaxText.text = m_nSellMoney.ToString();
             m_lcStoreViweList[cSellData.m_nIndex].m_cSelectIcon.enabled = false;
-            cSellData.m_nSellSelect = false;
+            cSellData.m_bSellSelect = false;
 
             m_nSellCount--;
             SoundManager.EasyPlaySE(SoundLabel.SE.SELECT02, null);
@@ -488,7 +488,7 @@ public class UIWeaponSell : UIPartsBase
 
         for (int i = 0; i < m_lcStoreDataList.Count; i++)
         {
-            if (m_lcStoreDataList[i].m_nSellSelect)
+            if (m_lcStoreDataList[i].m_bSellSelect)
             {
                 bSell = true;
             }
@@ -588,7 +588,7 @@ public class UIWeaponSell : UIPartsBase
             int nCnt = 0;
             for (int i = 0; i < m_lcStoreDataList.Count; i++)
             {
-                if (m_lcStoreDataList[i].m_nSellSelect && nCnt < m_nSellCount)
+                if (m_lcStoreDataList[i].m_bSellSelect && nCnt < m_nSellCount)
                 {
                     lpStr[nCnt] = m_lcStoreDataList[i].m_cWeaponItemData.m_cWeaponBallUsrd.ID;
                     nCnt++;
