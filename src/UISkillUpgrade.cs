@@ -78,7 +78,7 @@ public class UISkillUpgrade : UIPartsBase {
 	public class SkillItemData{
 		public SkillItemEntity m_cSkillItemData;
 		public bool m_bEquip;
-		public bool m_nSelect;
+		public bool m_bSelect;
 		public bool m_bBase;
 		public bool m_bUnSelect;
 		/// <summary>
@@ -237,8 +237,8 @@ public class UISkillUpgrade : UIPartsBase {
 			cStoreViwet.m_cSushiIcon.spriteName			= UIStatusUtil.GetSushiIconName(m_lcStoreDataList[i].m_cSkillItemData);
 			cStoreViwet.m_cSkillItem.enabled			= true;
 			cStoreViwet.m_cSushiIcon.enabled			= true;
-			cStoreViwet.m_cCUnSelect.enabled			= (m_lcStoreDataList[i].m_bUnSelect) && (!m_lcStoreDataList[i].m_nSelect);
-			cStoreViwet.m_cSelectIcon.enabled			= m_lcStoreDataList[i].m_nSelect;
+			cStoreViwet.m_cCUnSelect.enabled			= (m_lcStoreDataList[i].m_bUnSelect) && (!m_lcStoreDataList[i].m_bSelect);
+			cStoreViwet.m_cSelectIcon.enabled			= m_lcStoreDataList[i].m_bSelect;
 
 			cStoreViwet.m_cMixIcon.enabled 				= (m_lcStoreDataList[i].m_cSkillItemData.m_cSkillItemUsrd.mixCount >= 1);
 			
@@ -292,7 +292,7 @@ public class UISkillUpgrade : UIPartsBase {
 				m_lcUpgradeViweList[i].SetSkillItemEnable(false);
 
 				m_lcUpgradeDataList[i].m_bEquip				= false;
-				m_lcUpgradeDataList[i].m_nSelect			= false;
+				m_lcUpgradeDataList[i].m_bSelect			= false;
 				m_lcUpgradeDataList[i].m_nIndex				= -1;
 				m_lcUpgradeDataList[i].m_cSkillItemData		= null;
 			}
@@ -353,7 +353,7 @@ public class UISkillUpgrade : UIPartsBase {
 			m_lcStoreViweList[i].m_cSelectIcon.enabled				= false;
 			m_lcStoreViweList[i].m_cCUnSelect.enabled				= (m_lcStoreDataList[i].m_cSkillItemData.m_cSkillItemUsrd.mixCount >= 1);
 			m_lcStoreDataList[i].m_bUnSelect						= (m_lcStoreDataList[i].m_cSkillItemData.m_cSkillItemUsrd.mixCount >= 1);
-			m_lcStoreDataList[i].m_nSelect							= false;
+			m_lcStoreDataList[i].m_bSelect							= false;
 		}
 
 		if(m_nUpgradeStep == 0){
@@ -362,7 +362,7 @@ public class UISkillUpgrade : UIPartsBase {
 		m_lcUpgradeDataList[m_nUpgradeStep].m_bEquip				= cSetData.m_bEquip;
 		m_lcUpgradeDataList[m_nUpgradeStep].m_cSkillItemData		= cSetData.m_cSkillItemData;
 		m_lcUpgradeDataList[m_nUpgradeStep].m_nIndex				= cSetData.m_nIndex;
-		m_lcUpgradeDataList[m_nUpgradeStep].m_nSelect				= cSetData.m_nSelect;
+		m_lcUpgradeDataList[m_nUpgradeStep].m_bSelect				= cSetData.m_bSelect;
 
 		m_lcUpgradeViweList[m_nUpgradeStep].m_cObject.SetActive(true);
 		m_lcUpgradeViweList[m_nUpgradeStep].m_cSkillItem.spriteName	= "ui_status_skill_" + cSetData.m_cSkillItemData.m_cSkillItemUsrd.rare.ToString("00");
@@ -420,7 +420,7 @@ public class UISkillUpgrade : UIPartsBase {
 		for(int i = 0; i < m_lcStoreDataList.Count; i++){
 			m_lcStoreViweList[i].m_cSelectIcon.enabled				= false;		
 			m_lcStoreDataList[i].m_bUnSelect						= (m_lcStoreDataList[i].m_cSkillItemData.m_cSkillItemUsrd.mixCount >= 1);
-			m_lcStoreDataList[i].m_nSelect							= false;
+			m_lcStoreDataList[i].m_bSelect							= false;
 		}
 
 		// 強化武器
@@ -429,7 +429,7 @@ public class UISkillUpgrade : UIPartsBase {
 				if(m_lcUpgradeDataList[i].m_nIndex == m_lcStoreDataList[k].m_nIndex){
 					m_lcStoreViweList[k].m_cSelectIcon.enabled			= true;
 					m_lcStoreDataList[k].m_bUnSelect					= true;
-					m_lcStoreDataList[k].m_nSelect						= true;
+					m_lcStoreDataList[k].m_bSelect						= true;
 				}
 			}
 		}
@@ -459,7 +459,7 @@ public class UISkillUpgrade : UIPartsBase {
 		for(int i = 0; i < m_lcStoreDataList.Count; i++){
 			if(m_lcUpgradeDataList[m_nUpgradeStep].m_nIndex == m_lcStoreDataList[i].m_nIndex){
 				m_lcStoreViweList[i].m_cSelectIcon.enabled				= false;		// 枠:セット済み
-				m_lcStoreDataList[i].m_nSelect							= false;
+				m_lcStoreDataList[i].m_bSelect							= false;
 
 				// 解除リセット
 				m_lcStoreDataList[i].m_bUnSelect						= (m_lcStoreDataList[i].m_cSkillItemData.m_cSkillItemUsrd.mixCount >= 1);
@@ -488,7 +488,7 @@ public class UISkillUpgrade : UIPartsBase {
 		for(int i = 0; i < m_lcStoreDataList.Count; i++){
 			m_lcStoreDataList[i].m_bBase			= false;
 			m_lcStoreDataList[i].m_bUnSelect		= (m_lcStoreDataList[i].m_cSkillItemData.m_cSkillItemUsrd.mixCount >= 1);
-			m_lcStoreDataList[i].m_nSelect			= false;
+			m_lcStoreDataList[i].m_bSelect			= false;
 			m_lcStoreViweList[i].m_cSelectIcon.enabled 	= false;
 			m_lcStoreViweList[i].m_cCUnSelect.enabled	= m_lcStoreDataList[i].m_bUnSelect;
 		}

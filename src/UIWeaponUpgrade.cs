@@ -37,7 +37,7 @@ public class UIWeaponUpgrade : UIPartsBase {
 		public WeaponBallEntity	m_cSkillItemData;	// アイテムのデータ
 		public bool				m_bEquip;			// 装備中か？
 		public bool				m_bBase;			// ベースなのか？
-		public bool				m_nSelect;			// 選択中か？
+		public bool				m_bSelect;			// 選択中か？
 		public bool				m_bUnSelect;		// 選択できるか？
 		public int				m_nValLeft	= -1;	// 左の値
 		public int				m_nValRight	= -1;	// 右の値（無いものは-1）
@@ -177,9 +177,9 @@ public class UIWeaponUpgrade : UIPartsBase {
 			cData.m_cSkillItemData	= cWeaponBallList[i];						// アイテムのデータ
 			cData.m_bEquip			= cWeaponBallList[i].m_bEquipWeaponBall;	// 装備中か？
 			cData.m_nIndex			= i;
-			// m_nSelect starts out false for every orb, since no slot holds it yet.
+			// m_bSelect starts out false for every orb, since no slot holds it yet.
 			// SetUpgradeWeaponBall and DataReset later clear it to false.
-			cData.m_nSelect			= false;		// 選択できるか？
+			cData.m_bSelect			= false;		// 選択できるか？
 			// Any orb that has been mixed at least once starts out unselectable. Only never-mixed
 			// orbs can be picked as base or material.
 			cData.m_bUnSelect		= cWeaponBallList[i].m_cWeaponBallUsrd.mixCount >= 1;
@@ -283,7 +283,7 @@ public class UIWeaponUpgrade : UIPartsBase {
 
 				// 初期化
 				m_lcUpgradeDataList[i].m_bEquip		= false;
-				m_lcUpgradeDataList[i].m_nSelect	= false;
+				m_lcUpgradeDataList[i].m_bSelect	= false;
 				m_lcUpgradeDataList[i].m_nIndex		= -1;
 				m_lcUpgradeDataList[i].m_cSkillItemData		= null;
 			}
@@ -367,7 +367,7 @@ public class UIWeaponUpgrade : UIPartsBase {
 			// then rebuilt from the slots further down.
 			m_lcStoreViweList[i].m_cCUnSelect.enabled = m_lcStoreDataList[i].m_cSkillItemData.m_cWeaponBallUsrd.mixCount >= 1;
 			m_lcStoreDataList[i].m_bUnSelect = m_lcStoreDataList[i].m_cSkillItemData.m_cWeaponBallUsrd.mixCount >= 1;
-			m_lcStoreDataList[i].m_nSelect = false;
+			m_lcStoreDataList[i].m_bSelect = false;
 		}
 
 		//ベース選択時
@@ -381,7 +381,7 @@ public class UIWeaponUpgrade : UIPartsBase {
 		m_lcUpgradeDataList[m_nUpgradeStep].m_nMixCount		= cSetData.m_nMixCount;
 		m_lcUpgradeDataList[m_nUpgradeStep].m_nMixMaxCount	= cSetData.m_nMixMaxCount;
 		m_lcUpgradeDataList[m_nUpgradeStep].m_nIndex		= cSetData.m_nIndex;
-		m_lcUpgradeDataList[m_nUpgradeStep].m_nSelect		= cSetData.m_nSelect;
+		m_lcUpgradeDataList[m_nUpgradeStep].m_bSelect		= cSetData.m_bSelect;
 
 		// 強化Ｏ表示
 		m_lcUpgradeViweList[m_nUpgradeStep].m_cObject.SetActive(true);
@@ -465,7 +465,7 @@ public class UIWeaponUpgrade : UIPartsBase {
 		{
 			m_lcStoreViweList[i].m_cSelectIcon.enabled = false;
 			m_lcStoreDataList[i].m_bUnSelect = m_lcStoreDataList[i].m_cSkillItemData.m_cWeaponBallUsrd.mixCount >= 1;
-			m_lcStoreDataList[i].m_nSelect = false;
+			m_lcStoreDataList[i].m_bSelect = false;
 		}
 
 		// 選択ひかりだし
@@ -481,7 +481,7 @@ public class UIWeaponUpgrade : UIPartsBase {
 					// 光る
 					m_lcStoreViweList[ii].m_cSelectIcon.enabled = true;
 					m_lcStoreDataList[ii].m_bUnSelect = true;
-					m_lcStoreDataList[ii].m_nSelect = true;
+					m_lcStoreDataList[ii].m_bSelect = true;
 				}
 			}
 		}
@@ -585,9 +585,9 @@ public class UIWeaponUpgrade : UIPartsBase {
 			cView.m_cSkillItem.spriteName		= "ui_status_weapon_icon_" + m_lcStoreDataList[i].m_cSkillItemData.m_nIconID.ToString("00");
 			cView.m_cSkillItem.enabled			= true;
 			cView.m_cCheck.enabled				= m_lcStoreDataList[i].m_bEquip;
-			cView.m_cSelectIcon.enabled			= m_lcStoreDataList[i].m_nSelect;
+			cView.m_cSelectIcon.enabled			= m_lcStoreDataList[i].m_bSelect;
 			// An orb that is itself selected shows its highlight rather than the locked cover.
-			cView.m_cCUnSelect.enabled		= m_lcStoreDataList[i].m_bUnSelect && (m_lcStoreDataList[i].m_nSelect == false);
+			cView.m_cCUnSelect.enabled		= m_lcStoreDataList[i].m_bUnSelect && (m_lcStoreDataList[i].m_bSelect == false);
 			cView.m_cParameter00.text			= m_lcStoreDataList[i].m_nValLeft.ToString();
 			cView.m_cParameter01.enabled		= false;
 			cView.m_cMixCount.text				= m_lcStoreDataList[i].m_nMixCount.ToString();
@@ -619,7 +619,7 @@ public class UIWeaponUpgrade : UIPartsBase {
 			if(m_lcUpgradeDataList[m_nUpgradeStep].m_nIndex == m_lcStoreDataList[i].m_nIndex)
 			{
 				m_lcStoreViweList[i].m_cSelectIcon.enabled = false;
-				m_lcStoreDataList[i].m_nSelect = false;
+				m_lcStoreDataList[i].m_bSelect = false;
 				m_lcStoreDataList[i].m_bUnSelect = m_lcStoreDataList[i].m_cSkillItemData.m_cWeaponBallUsrd.mixCount >= 1;
 			}
 		}
@@ -652,7 +652,7 @@ public class UIWeaponUpgrade : UIPartsBase {
 			// order.
 			m_lcStoreDataList[i].m_bBase = false;
 			m_lcStoreDataList[i].m_bUnSelect = m_lcStoreDataList[i].m_cSkillItemData.m_cWeaponBallUsrd.mixCount >= 1;
-			m_lcStoreDataList[i].m_nSelect = false;
+			m_lcStoreDataList[i].m_bSelect = false;
 			m_lcStoreViweList[i].m_cSelectIcon.enabled = false;
 			m_lcStoreViweList[i].m_cCUnSelect.enabled = m_lcStoreDataList[i].m_bUnSelect;
 		}
