@@ -63,7 +63,7 @@ public class CustomerPlaceData {
 			return 0;
 		}
 		
-		return (int)pID[nGetID];
+		return pID[nGetID];
 	}
 }
 

@@ -776,7 +776,7 @@ public class EffectManager
             string strFilePath = "Effect/" + cData.GetName();
             // Prefabs load from Resources under Effect/ followed by the DB name. A missing prefab
             // returns null and logs an error in StartAction.
-            return (GameObject)Resources.Load(strFilePath, typeof(GameObject)) as GameObject;
+            return (GameObject)Resources.Load(strFilePath, typeof(GameObject));
         }
         return null;
     }

@@ -724,10 +724,10 @@ public class GalaxyManager
 				if(param.m_eRewardType != EGIFT_TYPE.PARAMETER_UP) {
 					reward	            = new RewardData();
 					reward.m_eType      = param.m_eRewardType;
-					reward.m_nNum       = (int)param.m_nRewardNum;
+					reward.m_nNum       = param.m_nRewardNum;
 					reward.m_eReason    = EREWARD_REASON.CHALLENGE;
 					reward.m_nID        = param.m_nUniqueID;
-					reward.m_nPresentID = (int)param.m_nRewardPresentID;
+					reward.m_nPresentID = param.m_nRewardPresentID;
 					GameParam.SetResultChallengeReward(reward, j);
 				}
 				GameParam.SetChallengeClear(param.m_nUniqueID);
@@ -1070,11 +1070,11 @@ public class GalaxyManager
 				int nKillCharaNum = GameParam.GetResultKillCharaNum();
 				for(int j = 0; j < nKillCharaNum; j++) {
 					cKillChara = GameParam.GetResultKillChara(j);
-					cParam.m_nCount += (int)cKillChara.m_nKillPlayer;
-					cParam.m_nCount += (int)cKillChara.m_nKillSuishiStall;
+					cParam.m_nCount += cKillChara.m_nKillPlayer;
+					cParam.m_nCount += cKillChara.m_nKillSuishiStall;
 				}
 				if(cParam.m_nCount >= cParam.m_nMax) {
-					cParam.m_nCount = (int)cParam.m_nMax;
+					cParam.m_nCount = cParam.m_nMax;
 					cParam.m_bClear = true;
 				}
 				break;
@@ -1085,12 +1085,12 @@ public class GalaxyManager
 					cKillChara = GameParam.GetResultKillChara(j);
 					if(cParam.m_nTargetID == cKillChara.m_nID) {
 						// The count keeps its last value when the target has no kill entry yet.
-						cParam.m_nCount = (int)cKillChara.m_nNum;
+						cParam.m_nCount = cKillChara.m_nNum;
 						break;
 					}
 				}
 				if(cParam.m_nCount >= cParam.m_nMax) {
-					cParam.m_nCount = (int)cParam.m_nMax;
+					cParam.m_nCount = cParam.m_nMax;
 					cParam.m_bClear = true;
 				}
 				break;
@@ -1100,10 +1100,10 @@ public class GalaxyManager
 				nKillCharaNum = GameParam.GetResultKillCharaNum();
 				for(int j = 0; j < nKillCharaNum; j++) {
 					cKillChara = GameParam.GetResultKillChara(j);
-					cParam.m_nCount += (int)cKillChara.m_nKillPlayer;
+					cParam.m_nCount += cKillChara.m_nKillPlayer;
 				}
 				if(cParam.m_nCount >= cParam.m_nMax) {
-					cParam.m_nCount = (int)cParam.m_nMax;
+					cParam.m_nCount = cParam.m_nMax;
 					cParam.m_bClear = true;
 				}
 				break;
@@ -1113,12 +1113,12 @@ public class GalaxyManager
 				for(int j = 0; j < nKillCharaNum; j++) {
 					cKillChara = GameParam.GetResultKillChara(j);
 					if(cParam.m_nTargetID == cKillChara.m_nID) {
-						cParam.m_nCount = (int)cKillChara.m_nKillPlayer;
+						cParam.m_nCount = cKillChara.m_nKillPlayer;
 						break;
 					}
 				}
 				if(cParam.m_nCount >= cParam.m_nMax) {
-					cParam.m_nCount = (int)cParam.m_nMax;
+					cParam.m_nCount = cParam.m_nMax;
 					cParam.m_bClear = true;
 				}
 				break;
@@ -1128,10 +1128,10 @@ public class GalaxyManager
 				nKillCharaNum = GameParam.GetResultKillCharaNum();
 				for(int j = 0; j < nKillCharaNum; j++) {
 					cKillChara = GameParam.GetResultKillChara(j);
-					cParam.m_nCount += (int)cKillChara.m_nKillSuishiStall;
+					cParam.m_nCount += cKillChara.m_nKillSuishiStall;
 				}
 				if(cParam.m_nCount >= cParam.m_nMax) {
-					cParam.m_nCount = (int)cParam.m_nMax;
+					cParam.m_nCount = cParam.m_nMax;
 					cParam.m_bClear = true;
 				}
 				break;
@@ -1144,7 +1144,7 @@ public class GalaxyManager
 					cParam.m_nCount += cKillChara.m_nKillSuishiStall;
 				}
 				if(cParam.m_nCount >= cParam.m_nMax) {
-					cParam.m_nCount = (int)cParam.m_nMax;
+					cParam.m_nCount = cParam.m_nMax;
 					cParam.m_bClear = true;
 				}
 				break;
@@ -1202,7 +1202,7 @@ public class GalaxyManager
 				//	ネスト破壊
 				cParam.m_nCount = GameParam.GetResultNestBreakNum();
 				if(cParam.m_nCount >= cParam.m_nMax) {
-					cParam.m_nCount = (int)cParam.m_nMax;
+					cParam.m_nCount = cParam.m_nMax;
 					cParam.m_bClear = true;
 				}
 				break;
@@ -1226,7 +1226,7 @@ public class GalaxyManager
 				//	完全破壊
 				cParam.m_nCount = GameParam.GetResultNestBreakNum();
 				if(cParam.m_nCount >= cParam.m_nMax) {
-					cParam.m_nCount = (int)cParam.m_nMax;
+					cParam.m_nCount = cParam.m_nMax;
 					cParam.m_bClear = true;
 				}
 				break;
@@ -1276,7 +1276,7 @@ public class GalaxyManager
 			case ChallengeTypeID.CHALLENGE_TYPE_ID.eCHTYPE_ALL_BREAK:
 				cParam.m_nCount = GameParam.GetResultBreakObjectNum();
 				if(cParam.m_nCount >= cParam.m_nMax) {
-					cParam.m_nCount = (int)cParam.m_nMax;
+					cParam.m_nCount = cParam.m_nMax;
 					cParam.m_bClear = true;
 				}
 				break;
@@ -1306,7 +1306,7 @@ public class GalaxyManager
 				//	ノーマルネスト破壊
 				cParam.m_nCount = GameParam.GetResultVisitNPCHouseNum();
 				if(cParam.m_nCount >= cParam.m_nMax) {
-					cParam.m_nCount = (int)cParam.m_nMax;
+					cParam.m_nCount = cParam.m_nMax;
 					cParam.m_bClear = true;
 				}
 				break;
@@ -1314,7 +1314,7 @@ public class GalaxyManager
 				//	ノーマルネスト完全破壊
 				cParam.m_nCount = GameParam.GetResultVisitNPCHouseNum();
 				if(cParam.m_nCount >= cParam.m_nMax) {
-					cParam.m_nCount = (int)cParam.m_nMax;
+					cParam.m_nCount = cParam.m_nMax;
 					cParam.m_bClear = true;
 				}
 				break;
@@ -1348,8 +1348,8 @@ public class GalaxyManager
 	/// </summary>
 	private string CreateTimeLimitTimeText(int nRemainSecond, ref int nRefCount)
 	{
-		int nSecond = (int)(nRemainSecond % 60);
-		int nMinute = (int)(nRemainSecond / 60);
+		int nSecond = nRemainSecond % 60;
+		int nMinute = nRemainSecond / 60;
 		string sSentence = GameText.EasyGetText(EGAMETEXT.CHALLENGE_PROGRESS_TIMELIMIT_002);
 		string sMinute   = nMinute.ToString();
 		string sSecond   = nSecond.ToString("D2");

@@ -37,11 +37,11 @@ public class KiiObjectSyncStallCustom : KiiObjectSync
         // flags, which come from default lists.
         for( int i = 0 ; i < 30 ; ++i )
         {
-            BitFlagUtil.Set( cutomObj.unlockStallPaint , (int)i , true );
+            BitFlagUtil.Set( cutomObj.unlockStallPaint , i , true );
         }
         for( int i = 0 ; i < CommonDefine.DEFAULT_OWNED_STALL_COLOR.Length ; ++i )
         {
-            BitFlagUtil.Set( cutomObj.stallPaintFlags , (int)CommonDefine.DEFAULT_OWNED_STALL_COLOR[i] , true );
+            BitFlagUtil.Set( cutomObj.stallPaintFlags , CommonDefine.DEFAULT_OWNED_STALL_COLOR[i] , true );
         }
         for( int i = 0 ; i < CommonDefine.DEFAULT_UNLOCK_STALL_WEAPON.Length ; ++i )
         {

@@ -81,7 +81,7 @@ public static class KiiUtil
                 // are copied in by hand after mapping.
                 usrdObj.ID = KiiUtil.GetKiiObjectID( kiiObj );
                 // A missing "_version" is read as 1.
-                usrdObj.Version = kiiObj.GetInt( "_version" , ( int )1 );
+                usrdObj.Version = kiiObj.GetInt( "_version" , 1 );
             }
         }
         return obj;

@@ -206,7 +206,7 @@ public class ObjectFall : ObjectBase {
 		int length = m_avFallPosition.Length;
 		// Integer Random.Range leaves out the upper bound, so any valid index can come up; an
 		// empty array would throw.
-		int nFallPositionArray = (int)( Random.Range( 0,length ) );
+		int nFallPositionArray = Random.Range( 0,length );
 		Vector3 v3CurrPos = m_avFallPosition[nFallPositionArray];
 		
 		m_fShadowScale = m_fShadowScaleMin;

@@ -1557,7 +1557,7 @@ public class ObjectManager
 		int[] anValues = new int[ nDropNum ];
 
 		int[] narrTable =  { EXP_BORDER_01, EXP_BORDER_02, EXP_BORDER_03, EXP_BORDER_04 };
-		int nTableNo = (int)EEXP_TYPE_MAX - 1;
+		int nTableNo = EEXP_TYPE_MAX - 1;
 		int nCount = 0;
 		int nValue1 = 0;
 		int nExplose = 0;

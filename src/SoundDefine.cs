@@ -1,9 +1,9 @@
 public static class SoundDefine {
 	// BGMのアンディファインド
-	public const int SOUND_BGM_UNDEFINE = (int)0;	// ラベルではないのでEnumに入れない
+	public const int SOUND_BGM_UNDEFINE = 0;	// ラベルではないのでEnumに入れない
 
 	// SEのアンディファインド
-	public const int SOUND_SE_UNDEFINE = (int)0;	// ラベルではないのでEnumに入れない
+	public const int SOUND_SE_UNDEFINE = 0;	// ラベルではないのでEnumに入れない
 
 	//===========================================
 	// ラベリング

@@ -12,7 +12,7 @@ public class StallStatusUsrd : KiiUsrd
 	/// <summary>
 	/// 装備中の塗装色
 	/// </summary>
-	public int			stallPaint		= (int)CommonDefine.DEFAULT_OWNED_STALL_COLOR[0];
+	public int			stallPaint		= CommonDefine.DEFAULT_OWNED_STALL_COLOR[0];
 
 	/// <summary>
 	/// 体力強化段階 (0～LimitDefine.STALL_ENHANCE_MAX)

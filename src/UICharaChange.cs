@@ -409,7 +409,7 @@ public class UICharaChange : UIPartsBase
 			}
 			// Rare must not be greater than the number of rarity sprites, or the index goes out of
 			// range.
-			for (int i = 0; i < (int)cCharaUsrDat.m_cCharaUsrData.m_cCharaParam.Rare; i++)
+			for (int i = 0; i < cCharaUsrDat.m_cCharaUsrData.m_cCharaParam.Rare; i++)
 			{
 				m_cCharaRare[i].enabled = true;
 			}
@@ -560,7 +560,7 @@ public class UICharaChange : UIPartsBase
 			m_cCharaDetile.SetLabelName(m_listButton[m_nSelect].m_cCharaList.m_cCharaUsrData.m_cCharaParam.Name);
 
 			//Rare表示
-			m_cCharaDetile.SetRare((int)m_listButton[m_nSelect].m_cCharaList.m_cCharaUsrData.m_cCharaParam.Rare);
+			m_cCharaDetile.SetRare(m_listButton[m_nSelect].m_cCharaList.m_cCharaUsrData.m_cCharaParam.Rare);
 
 			//キャラクターを登録する
 			m_cCharaDetile.SetPlayerChara(m_listButton[m_nSelect].m_cCharaList.m_cCharaUsrData.m_cCharaParam.ID);

@@ -599,7 +599,7 @@ public class UICharaGacha : UIPartsBase
 
                 // An unknown ETYPE keeps the previous result type, so the dialog could show text
                 // from an earlier draw.
-                switch ((APIResultLotteryChara.ETYPE)cResult.m_eType)
+                switch (cResult.m_eType)
                 {
                     case APIResultLotteryChara.ETYPE.eGET_CHARA:
                         {

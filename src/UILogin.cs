@@ -82,7 +82,7 @@ public class UILogin : UIPartsBase
 			// One slot is always built for each of 31 days, even in shorter months, so an index
 			// from the login count lines up with a day of the month. Days beyond the children
 			// under m_cIconParent get a null parent, and their calls do nothing.
-			for( int i = 0; i < ( int )31; i++ ){
+			for( int i = 0; i < 31; i++ ){
 				LoginBonusInfo cInfo;
 				cInfo	= LoginBonusDB.s_cInstance.GetLoginBonus( cDate.Year, cDate.Month, i + 1 );
 				GameObject cObject	= null;

@@ -232,7 +232,7 @@ public class UIResult : UIPartsBase
 
 
             // キャラクターの次のレベルに上がるのに必要な経験値
-			int nSubExp = characterData.GetLevelUpExp(m_cCharaData.m_nLevel) - (int)m_cCharaData.m_nExp;
+			int nSubExp = characterData.GetLevelUpExp(m_cCharaData.m_nLevel) - m_cCharaData.m_nExp;
 			m_cLabelNextExp.text = (int)m_fPlayerExp == m_nLevelCapExp ? "0" : nSubExp.ToString("N0");
 
             // 現在の所持経験値

@@ -179,7 +179,7 @@ public class UISushiStallWeapon : UIPartsBase
         RefreshSelect();
         // Reapplies the last sort type so the ordering survives reopening; SetSort repositions
         // every button and moves the cursor again after the grid layout above.
-        SetSort( (int)m_nSortType );
+        SetSort( m_nSortType );
         UpdateButtonEnable();
 	}
 
@@ -485,7 +485,7 @@ public class UISushiStallWeapon : UIPartsBase
 			EGAMETEXT.SUSHISTALL_SORT_RATE,
 		};
 		
-		this.m_cLabelSort.text = GameText.EasyGetText( eSortText[ ( int )m_nSortType ] );
+		this.m_cLabelSort.text = GameText.EasyGetText( eSortText[ m_nSortType ] );
 		
 		switch( ( SORT_TYPE )m_nSortType )
 		{

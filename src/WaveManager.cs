@@ -374,7 +374,7 @@ public class WaveManager
 	[System.Obsolete("ExecWaveData plan delete")]
 	public ExecWaveData GetCounterWaveExec()
 	{
-		return m_acExecWaveData[(int)WaveManager.EWAVE_TYPE_COUNTER];
+		return m_acExecWaveData[WaveManager.EWAVE_TYPE_COUNTER];
 	}
 
 	/// <summary>
@@ -384,7 +384,7 @@ public class WaveManager
 	[System.Obsolete("ExecWaveData plan delete")]
 	public ExecWaveData GetTimeWaveExec()
 	{
-		return m_acExecWaveData[(int)WaveManager.EWAVE_TYPE_TIME];
+		return m_acExecWaveData[WaveManager.EWAVE_TYPE_TIME];
 	}
 
 	/// <summary>
@@ -698,7 +698,7 @@ public class WaveManager
 		///	基本は現在の体力を元に該当するウェーブを取得する.
 		switch (nWaveType)
 		{
-			case (int)EWAVE_TYPE_ROUTINE:
+			case EWAVE_TYPE_ROUTINE:
 
 				///	ネストと連動している場合は、体力を元に敵を選出する.
 				nLen = cData.m_anRWaveID.Length;
@@ -727,7 +727,7 @@ public class WaveManager
 				// the chosen wave.
 				nSelWaveID = cFlagBuffer[Random.Range(0, cFlagBuffer.Count)];
 				break;
-			case (int)EWAVE_TYPE_COUNTER:
+			case EWAVE_TYPE_COUNTER:
 				nLen = cData.m_anCWaveID.Length;
 				for (int nCntCWaveID = 0; nCntCWaveID < nLen; ++nCntCWaveID)
 				{
@@ -749,7 +749,7 @@ public class WaveManager
 				}
 				nSelWaveID = cFlagBuffer[Random.Range(0, cFlagBuffer.Count)];
 				break;
-			case (int)EWAVE_TYPE_BREAK:
+			case EWAVE_TYPE_BREAK:
 				// A break wave skips the life-rate filter and always uses the nest's single break
 				// wave ID.
 				nSelWaveID = cData.m_nBreakWaveID;
