@@ -846,7 +846,7 @@ public class EffectManager
                 // Untraced effects, those with no character, and the given character's own effects
                 // keep playing.
                 if (s_cInstance.m_acParticle[i] != null && s_cInstance.m_acParticle[i].isPlaying && 
-                (object)s_cInstance.m_asTraceData[i].m_cChara != cChara && null != s_cInstance.m_asTraceData[i].m_cChara)
+                s_cInstance.m_asTraceData[i].m_cChara != cChara && null != s_cInstance.m_asTraceData[i].m_cChara)
                 {
                     s_cInstance.m_acParticle[i].Pause();
                 }
@@ -1006,7 +1006,7 @@ public class EffectManager
         {
             // This is a reference comparison. Passing null also matches every slot with no
             // character and deletes those traces.
-            if ((object)m_asTraceData[i].m_cChara == cChara)
+            if (m_asTraceData[i].m_cChara == cChara)
             {
                 DeleteTrace(i);
             }
@@ -1043,7 +1043,7 @@ public class EffectManager
 
         for (int i = 0; i < EFFECT_MAX; ++i)
         {
-            if ((object)m_asTraceData[i].m_cChara == cChara)
+            if (m_asTraceData[i].m_cChara == cChara)
             {
                 // Traces for this character inside the excluded effect's slot block are kept, and
                 // all others are removed.

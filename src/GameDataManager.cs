@@ -271,7 +271,7 @@ public class GameDataManager : MonoBehaviourSingleton<GameDataManager>
                 m_cCharaData = new CharaData();
                 // A new object is never null, so this check always passes and Start is always
                 // called.
-                if (CheckDB(m_cCharaData != (object)null, "m_cCharaData"))
+                if (CheckDB(m_cCharaData != null, "m_cCharaData"))
                 {
                     m_cCharaData.Start();
                 }
@@ -287,7 +287,7 @@ public class GameDataManager : MonoBehaviourSingleton<GameDataManager>
             // エフェクトデータベースのストアを開始する
             case ELOAD_STATUS.ELOADSTART_EFFECT_DATA:
                 m_cEffectManager = new EffectManager();
-                if (CheckDB(m_cEffectManager != (object)null, "m_cEffectManager"))
+                if (CheckDB(m_cEffectManager != null, "m_cEffectManager"))
                 {
                     m_cEffectManager.Start();
                 }
@@ -303,7 +303,7 @@ public class GameDataManager : MonoBehaviourSingleton<GameDataManager>
             // 武器データマネージャを開始する
             case ELOAD_STATUS.ELOADSTART_WEAPON_DATA:
                 m_cWeaponManager = new WeaponManager();
-                if (CheckDB(m_cWeaponManager != (object)null, "m_cWeaponManager"))
+                if (CheckDB(m_cWeaponManager != null, "m_cWeaponManager"))
                 {
                     m_cWeaponManager.Start();
                 }
@@ -320,7 +320,7 @@ public class GameDataManager : MonoBehaviourSingleton<GameDataManager>
                 // Shop data comes from CreateInstance rather than new, so the null check can
                 // matter here; LoadRequest runs only after Start.
                 m_cShopDataManager = ShopDatabaseManager.CreateInstance ();
-                if (CheckDB(m_cShopDataManager != (object)null, "m_cShopDataManager"))
+                if (CheckDB(m_cShopDataManager != null, "m_cShopDataManager"))
                 {
                     m_cShopDataManager.Start();
 
@@ -339,7 +339,7 @@ public class GameDataManager : MonoBehaviourSingleton<GameDataManager>
             // 銀河データベースを開始する
             case ELOAD_STATUS.ELOADSTART_GALAXY_DATA:
                 m_cGalaxyManager = new GalaxyManager();
-                if (CheckDB(m_cGalaxyManager != (object)null, "m_cGalaxyManager"))
+                if (CheckDB(m_cGalaxyManager != null, "m_cGalaxyManager"))
                 {
                     m_cGalaxyManager.Start();
                 }
@@ -354,7 +354,7 @@ public class GameDataManager : MonoBehaviourSingleton<GameDataManager>
             // オブジェクトデータベースを開始する
             case ELOAD_STATUS.ELOADSTART_OBJECT_DATA:
                 m_cObjectManager = new ObjectManager();
-                if (CheckDB(m_cObjectManager != (object)null, "m_cObjectManager"))
+                if (CheckDB(m_cObjectManager != null, "m_cObjectManager"))
                 {
                     m_cObjectManager.Start();
                 }
@@ -369,7 +369,7 @@ public class GameDataManager : MonoBehaviourSingleton<GameDataManager>
             // マップデータベースを開始する
             case ELOAD_STATUS.ELOADSTART_MAP_DATA:
                 m_cMapManager = new MapManager();
-                if (CheckDB(m_cMapManager != (object)null, "m_cMapManager"))
+                if (CheckDB(m_cMapManager != null, "m_cMapManager"))
                 {
                     m_cMapManager.Start();
                 }
@@ -384,7 +384,7 @@ public class GameDataManager : MonoBehaviourSingleton<GameDataManager>
             // ドロップデータベースを開始する
             case ELOAD_STATUS.ELOADSTART_DROP_DATA:
                 m_cDropManager = new DropManager();
-                if (CheckDB(m_cDropManager != (object)null, "m_cDropManager"))
+                if (CheckDB(m_cDropManager != null, "m_cDropManager"))
                 {
                     m_cDropManager.Start();
                 }
@@ -399,7 +399,7 @@ public class GameDataManager : MonoBehaviourSingleton<GameDataManager>
             // WAVEデータベースを開始する
             case ELOAD_STATUS.ELOADSTART_WAVE_DATA:
                 m_cWaveManager = new WaveManager();
-                if (CheckDB(m_cWaveManager != (object)null, "m_cWaveManager"))
+                if (CheckDB(m_cWaveManager != null, "m_cWaveManager"))
                 {
                     m_cWaveManager.Start();
                 }
