@@ -230,7 +230,7 @@ public class MapGenerator : MonoBehaviour
 			return (cSeaPlane);
 		}
 
-		return ((GameObject)null);
+		return (null);
 	}
 	
 	/// <summary>
@@ -995,7 +995,7 @@ public class MapGenerator : MonoBehaviour
 	/// </summary>
 	virtual public List<Vector3> GetHousePosition()
 	{
-		return ((List<Vector3>)null);
+		return (null);
 	}
 	
 	/// <summary>
@@ -1003,7 +1003,7 @@ public class MapGenerator : MonoBehaviour
 	/// </summary>
 	virtual public List<Vector3> GetNestPosition()
 	{
-		return ((List<Vector3>)null);
+		return (null);
 	}
 	
 	
@@ -1012,7 +1012,7 @@ public class MapGenerator : MonoBehaviour
 	/// </summary>
 	virtual public Vector3[] GetStrongPosition()
 	{
-		return ((Vector3[])null);
+		return (null);
 	}
 
 	/// <summary>
@@ -1020,7 +1020,7 @@ public class MapGenerator : MonoBehaviour
 	/// </summary>
 	virtual public int[] GetAreaStrength()
 	{
-		return ((int[])null);
+		return (null);
 	}
 
 	/// <summary>
