@@ -392,9 +392,9 @@ public class CharaEnemy  : CharaBase
 
 		// The wait pose is re-applied only while the current action is already one of IDs 16–20.
 		// Every other action is replaced by the stop action.
-		if (16 <= nActionID && nActionID <= 20)
+		if (CharaActionID.m_nACT_SIT <= nActionID && nActionID <= CharaActionID.m_nACT_SIT_DAMAGE)
 		{
-			SetAction(16, false);
+			SetAction(CharaActionID.m_nACT_SIT, false);
 		}
 		else
 		{
@@ -1668,7 +1668,7 @@ public class CharaEnemy  : CharaBase
 			{
 				// Entering the damage action also pulls nearby idle enemies of the same kind into
 				// an attack on this target.
-				SetAction(6, true);
+				SetAction(CharaActionID.m_nACT_DAMAGE, true);
 				LinkEnemyAttack(true);
 				break;
 			}
@@ -1699,7 +1699,7 @@ public class CharaEnemy  : CharaBase
 				if (SitSeat(m_nSeat) == false)
 				{
 					m_nSeat = -1;
-					SetAction(0, true);
+					SetAction(CharaActionID.m_nACT_IDLE, true);
 				}
 				break;
 			}
@@ -1712,8 +1712,8 @@ public class CharaEnemy  : CharaBase
 			}
 			case EAIACTION_TYPE.eEAT:
 			{
-				BattleUIManager.ShowPredation(ref m_vPos, GetAnimationTime(15));
-				SetAction(15, true);
+				BattleUIManager.ShowPredation(ref m_vPos, GetAnimationTime(CharaActionID.m_nACT_PREDATION));
+				SetAction(CharaActionID.m_nACT_PREDATION, true);
 				UpdateAction();
 				break;
 			}
@@ -2074,7 +2074,7 @@ public class CharaEnemy  : CharaBase
 			{
 				// A dead or missing target ends the attack during wind-up without swinging.
 				m_cAITarget = null;
-				SetAction(0, true);
+				SetAction(CharaActionID.m_nACT_IDLE, true);
 				m_nAIActionCount++;
 				m_bActionEnd = true;
 			}
@@ -2087,9 +2087,9 @@ public class CharaEnemy  : CharaBase
 			{
 				case EAIACTION_TYPE.eATTACK2:	ActionAttack2(true);	break;
 				case EAIACTION_TYPE.eATTACK3:	ActionAttack3(true);	break;
-	            case EAIACTION_TYPE.eSKILL1:	SetAction(9, true);		break;
-	            case EAIACTION_TYPE.eSKILL2:	SetAction(10, true);	break;
-	            case EAIACTION_TYPE.eSKILL3:	SetAction(11, true);	break;
+	            case EAIACTION_TYPE.eSKILL1:	SetAction(CharaActionID.m_nACT_SPECIAL_ATACK1, true);		break;
+	            case EAIACTION_TYPE.eSKILL2:	SetAction(CharaActionID.m_nACT_SPECIAL_ATACK2, true);	break;
+	            case EAIACTION_TYPE.eSKILL3:	SetAction(CharaActionID.m_nACT_SPECIAL_ATACK3, true);	break;
 				default:						ActionAttack(true);		break;
 			}
 		}
@@ -2107,7 +2107,7 @@ public class CharaEnemy  : CharaBase
 		
 			if(m_fAIAttackTime <= fTmpA && fEndTime > fTmpA){
 				/* 待機アニメへ戻す */
-				SetAction(0, true);
+				SetAction(CharaActionID.m_nACT_IDLE, true);
 			}
 			
 			if (IsAttackTime() == true)
@@ -2209,7 +2209,7 @@ public class CharaEnemy  : CharaBase
 		// Only non-looping damage animations end the damage action.
 		if (IsAnimationFinish() == true && IsAnimationLoop() == false)
 		{
-			SetAction(0, true);
+			SetAction(CharaActionID.m_nACT_IDLE, true);
 			m_nAIActionCount++;
 			m_bActionEnd = true;
 		}
@@ -2266,7 +2266,7 @@ public class CharaEnemy  : CharaBase
 			// With no route the enemy stands still, and re-plans only if the player is beyond 2
 			// units.
 			m_vOldDir = GlobalParam.vZero;
-			SetAction(0, true);
+			SetAction(CharaActionID.m_nACT_IDLE, true);
 			if (fDistancePlayerSQXZ > fNearDis)
 			{
 				bSearch = true;
@@ -2344,7 +2344,7 @@ public class CharaEnemy  : CharaBase
 			
 			if (m_fAIAttackTime >= fAnimTime && fOldAIAttackTime < fAnimTime)
 			{
-				SetAction(0, true);
+				SetAction(CharaActionID.m_nACT_IDLE, true);
 			}
 				
 			if (IsAttackTime() == true)
@@ -2419,7 +2419,7 @@ public class CharaEnemy  : CharaBase
 				if (m_cAStarTarget == null)
 				{
 					m_cAStarTarget = null;
-					SetAction(0, true);
+					SetAction(CharaActionID.m_nACT_IDLE, true);
 				}
 			}
 
@@ -2463,14 +2463,14 @@ public class CharaEnemy  : CharaBase
 				{
 					if (GetLife() == GetLifeMax())
 					{
-						SetAction(19, true);
+						SetAction(CharaActionID.m_nACT_SIT_STAND, true);
 					}
 					else
 					{
-						SetAction(16, true);
+						SetAction(CharaActionID.m_nACT_SIT, true);
 						UpdateAction();
 					
-						SetAction(18, true);
+						SetAction(CharaActionID.m_nACT_SIT_EAT, true);
 						
 						// Each sitting cycle heals a quarter of maximum life, integer-divided and
 						// clamped. Example: max 100 at 90 gives 100.
@@ -2612,7 +2612,7 @@ public class CharaEnemy  : CharaBase
 			
 			if (m_cAITarget == null)
 			{
-				SetAction(0, true);
+				SetAction(CharaActionID.m_nACT_IDLE, true);
 			}
 			else
 			{
@@ -3951,7 +3951,7 @@ public class CharaEnemy  : CharaBase
 				if (nIndex < cSushiStall.GetSeatCount() && cSushiStall.IsSeatSat(nIndex) == false)
 				{
 					cSushiStall.SeatOnChara(nIndex, this);
-					SetAction(16, true);
+					SetAction(CharaActionID.m_nACT_SIT, true);
 					UpdateAction();
 					
 					return true;
@@ -4088,7 +4088,7 @@ public class CharaEnemy  : CharaBase
 			SoundManager.EasyPlayBGM(SoundLabel.BGM.BATTLE_EVENT_01);
 			CharaManager.StartBossCutIn(this);
 			// Bosses skip the jump and play the cut-in with action 36 instead.
-			SetAction(36, true);
+			SetAction(CharaActionID.m_nACT_BOSS_ENTER, true);
 			m_eStatus = ECHARA_STATUS.eCUT_IN;
 		}
 		else

@@ -236,9 +236,9 @@ public class CharaShop : CharaEnemy
 				m_cGameObject.transform.rotation = Quaternion.LookRotation(vLen);
 				if (!bAction) {
 					if (Random.value < 0.5f) {
-						SetAction(31, false);
+						SetAction(CharaActionID.m_nACT_GUEST1, false);
 					} else {
-						SetAction(32, false);
+						SetAction(CharaActionID.m_nACT_GUEST2, false);
 					}
 				}
 				return;
@@ -262,7 +262,7 @@ public class CharaShop : CharaEnemy
 			m_vOldDir = m_vOldDir * 0.03f;
 			m_cGameObject.transform.rotation = Quaternion.LookRotation(m_vOldDir);
 			AddPos(ref m_vOldDir);
-			SetAction(1, false);
+			SetAction(CharaActionID.m_nACT_WALK, false);
 
 			m_fEatWorkTime += GlobalParam.s_DeltaTime;
 			if (m_fEatWorkTime > 10.0f) {
@@ -271,7 +271,7 @@ public class CharaShop : CharaEnemy
 			}
 
 		} else {
-			SetAction(0, false);
+			SetAction(CharaActionID.m_nACT_IDLE, false);
 		}
 	}
 
@@ -299,7 +299,7 @@ public class CharaShop : CharaEnemy
 		// result run once. Changed deaths skip them and the skull.
 		if (m_fDeadCnt == 0) {
 			if (!m_bChangeDead) {
-				SetAction(7, true);
+				SetAction(CharaActionID.m_nACT_DEAD, true);
 				SoundManager.EasyPlaySE(SoundLabel.SE.COLLAPSE01, GetGameObject(), true);
 				AddDeadResult();
 			}
@@ -385,7 +385,7 @@ public class CharaShop : CharaEnemy
 			m_fPanicDir = 0;
 		}
 
-		SetAction(24, true);
+		SetAction(CharaActionID.m_nACT_PANIC_RUN, true);
 		SceneAction.SetActionPanicFlag(true);
 
 		// After 0.7 seconds, being within 5 units of the player (squared 25) ends the panic at
@@ -423,7 +423,7 @@ public class CharaShop : CharaEnemy
 		case EAT_STATUS_STAND_WAIT:
 		{
 			if (GetAction() != 27) {
-				SetAction(27, true);
+				SetAction(CharaActionID.m_nACT_IRRITATED, true);
 			} else if (GetShopActionFinish() == true) {
 				int nNow = CheckSit();
 				if (nNow == SIT_NG_FULL) {
@@ -450,10 +450,10 @@ public class CharaShop : CharaEnemy
 		{
 			int nAction = GetAction();
 			if (nAction != 16 && nAction != 17) {
-				SetAction(16, true);
+				SetAction(CharaActionID.m_nACT_SIT, true);
 			} else if (GetShopActionFinish() == true) {
 				StartBallonFace(5);
-				SetAction(17, true);
+				SetAction(CharaActionID.m_nACT_SIT_LP, true);
 				//ここから寿司食うまで極端に短くする。
 				NextEatStatus();
 			}
@@ -485,7 +485,7 @@ public class CharaShop : CharaEnemy
 							GameParam.SetResultCustomerAngry(true);
 							m_fAngerTime = 0;
 						}
-						SetAction(23, true);
+						SetAction(CharaActionID.m_nACT_SIT_IRRITATED, true);
 						SetEatStatus(EAT_STATUS_SIT_ANGER);
 					} else {
 						m_fAngerTime = 0;
@@ -503,7 +503,7 @@ public class CharaShop : CharaEnemy
 			// animation ends. Either way it goes back to ordering, which re-checks the food count.
 			if (GetShopActionFinish() || GameParam.GetSushiStallFoodNum() > 0) {
 				if (GameParam.GetSushiStallFoodNum() > 0) {
-					SetAction(17, true);
+					SetAction(CharaActionID.m_nACT_SIT_LP, true);
 				}
 				SetEatStatus(EAT_STATUS_SIT_ODER);
 				m_fEatWorkTime = 0; // 食べに来るまで少しウエイト
@@ -513,7 +513,7 @@ public class CharaShop : CharaEnemy
 		case EAT_STATUS_SIT_EAT_START:
 		{
 			if (m_fEatWorkTime > 2.0f) {
-				SetAction(18, true);
+				SetAction(CharaActionID.m_nACT_SIT_EAT, true);
 				NextEatStatus();
 			} else {
 				// For the first 2 seconds this step keeps eating every frame while food remains
@@ -529,7 +529,7 @@ public class CharaShop : CharaEnemy
 		{
 			if (GetShopActionFinish()) {
 				if (m_fEatWorkTime > 5.0f) {
-					SetAction(17, true);
+					SetAction(CharaActionID.m_nACT_SIT_LP, true);
 					NextEatStatus();
 				} else {
 					ForceLoopAction(18);
@@ -566,7 +566,7 @@ public class CharaShop : CharaEnemy
 				SoundManager.EasyPlaySE(SoundLabel.SE.FLY01, GetGameObject(), true);
 				SoundManager.EasyPlaySE(SoundLabel.SE.GOTO_HEVEN01, GetGameObject(), true);
 				EffectUtil.ShopCharaSky(m_cMainTrans, this);
-				SetAction(25, true);
+				SetAction(CharaActionID.m_nACT_ROCKET, true);
 				NextEatStatus();
 			}
 		}
@@ -651,7 +651,7 @@ public class CharaShop : CharaEnemy
 				}
 
 				UpdateAI_AppStall();
-				SetAction(1, false);
+				SetAction(CharaActionID.m_nACT_WALK, false);
 				// Within 6 units (squared 36), if the customer is still not in place after 5
 				// seconds, it is moved onto the stall position.
 				if (fLen < 36.0f) {
@@ -692,7 +692,7 @@ public class CharaShop : CharaEnemy
 				m_cGameObject.transform.rotation = Quaternion.LookRotation(m_vOldDir);
 
 				AddPos(ref m_vOldDir);
-				SetAction(1, false);
+				SetAction(CharaActionID.m_nACT_WALK, false);
 				bReturn = false;
 			} else {
 				ActionStop(false);
@@ -840,9 +840,9 @@ public class CharaShop : CharaEnemy
 		DamageResetCondition();
 
 		if (m_bSitFlag) {
-			SetAction(20, true);
+			SetAction(CharaActionID.m_nACT_SIT_DAMAGE, true);
 		} else {
-			SetAction(6, true);
+			SetAction(CharaActionID.m_nACT_DAMAGE, true);
 		}
 
 		int nAction = GetAction();
@@ -1139,7 +1139,7 @@ public class CharaShop : CharaEnemy
 	/// would keep running.
 	/// </summary>
 	private void ForceLoopAction(int nActionID) {
-		SetAction(0, true);
+		SetAction(CharaActionID.m_nACT_IDLE, true);
 		UpdateAction();
 		SetAction(nActionID, true);
 	}
