@@ -3789,19 +3789,19 @@ public class CharaEnemy  : CharaBase
 
 					    if (cEnemy.m_cAIStateInfo == null)
 					    {
-					       	DBGLog.Print("cEnemy.m_cAIStateInfo is null ...", new object[0]);
+					       	DBGLog.Print("cEnemy.m_cAIStateInfo is null ...");
 					    }
 					    else if (cEnemy.m_cAIState == null)
 					    {
-					       	DBGLog.Print("cEnemy.m_cAIState is null ...", new object[0]);
+					       	DBGLog.Print("cEnemy.m_cAIState is null ...");
 						}
 					    else if (cEnemy.m_cAIAction == null)
 					    {
-					       	DBGLog.Print("cEnemy.m_cAIAction is null ...", new object[0]);
+					       	DBGLog.Print("cEnemy.m_cAIAction is null ...");
 						}
 					    else if (cEnemy.m_cAIStateInfo.Eve == null)
 					    {
-					       	DBGLog.Print("cEnemy.m_cAIStateInfo.Eve is null ...", new object[0]);
+					       	DBGLog.Print("cEnemy.m_cAIStateInfo.Eve is null ...");
 						}
 					    else
 					    {

@@ -1893,7 +1893,7 @@ public static class GameParam
 		// ID 0 marks an empty slot, so it cannot be recorded as food.
 		if (nFoodID == 0) {
 			//0は存在しないので戻る
-			DBGLog.Error( DBGLog.ECATEGORY.eGAME, "GameParam.AddActionFood() error! nFoodID = " + nFoodID, new object[0]);
+			DBGLog.Error( DBGLog.ECATEGORY.eGAME, "GameParam.AddActionFood() error! nFoodID = " + nFoodID);
 			return;
 		}
 		
