@@ -413,7 +413,7 @@ public class CharaEnemy  : CharaBase
 		{
 			UpdateAction();
 
-			if (GetAction() != 36 || IsAnimationFinish() == true)
+			if (GetAction() != CharaActionID.m_nACT_BOSS_ENTER || IsAnimationFinish() == true)
 			{
 				CharaManager.EndBossCutIn(this);
 				
@@ -2444,9 +2444,9 @@ public class CharaEnemy  : CharaBase
 		}
 		else
 		{
-			// Action 19 is the full-life pose. After it finishes, the action ends only if life is
+			// SIT_STAND is the full-life pose. After it finishes, the action ends only if life is
 			// still at the maximum.
-			if (GetAction() == 19)
+			if (GetAction() == CharaActionID.m_nACT_SIT_STAND)
 			{
 				/* HPMaxな立ち待機中 */
 				if (IsAnimationFinish() == true)

@@ -214,7 +214,7 @@ public class CharaShop : CharaEnemy
 		if (m_bTalkPlayer) {
 			bool bAction = false;
 			bool bFinish = false;
-			if (GetAction() == 31 || GetAction() == 32) {
+			if (GetAction() == CharaActionID.m_nACT_GUEST1 || GetAction() == CharaActionID.m_nACT_GUEST2) {
 				bAction = true;
 			}
 
@@ -422,12 +422,12 @@ public class CharaShop : CharaEnemy
 		switch (m_nEatStatus) {
 		case EAT_STATUS_STAND_WAIT:
 		{
-			if (GetAction() != 27) {
+			if (GetAction() != CharaActionID.m_nACT_IRRITATED) {
 				SetAction(CharaActionID.m_nACT_IRRITATED, true);
 			} else if (GetShopActionFinish() == true) {
 				int nNow = CheckSit();
 				if (nNow == SIT_NG_FULL) {
-					ForceLoopAction(27);
+					ForceLoopAction(CharaActionID.m_nACT_IRRITATED);
 				} else if (nNow == SIT_OK) {
 					MoveSitSeat();
 				} else {
@@ -532,7 +532,7 @@ public class CharaShop : CharaEnemy
 					SetAction(CharaActionID.m_nACT_SIT_LP, true);
 					NextEatStatus();
 				} else {
-					ForceLoopAction(18);
+					ForceLoopAction(CharaActionID.m_nACT_SIT_EAT);
 				}
 			}
 		}
