@@ -753,16 +753,16 @@ public class UISkillGacha : UIPartsBase {
 		//	成功
 		if( ret.m_eClientResult == EAPI_CL_RESULT.eOK ){
 			//	キャスト成功
-			APIResultLotterySkillItem franchise = ret as APIResultLotterySkillItem;
+			APIResultLotterySkillItem cResult = ret as APIResultLotterySkillItem;
 
 			// Returns without changing the step if the cast fails or the item is missing, so the
 			// screen stays idle.
-			if( franchise == null ){
+			if( cResult == null ){
 				return;
 			}
 
 			//	寿司取ってくる
-			SkillItemUsrd result = GameParam.GetSkillItem( franchise.m_UsrdID );
+			SkillItemUsrd result = GameParam.GetSkillItem( cResult.m_UsrdID );
 			
 			if( result == null ){
 				return;
