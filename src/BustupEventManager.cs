@@ -71,7 +71,7 @@ public class BustupEventManager : MonoBehaviour
 
 	private bool m_bEnableSkip;
 
-	private int m_eStepType;
+	private int m_nStepType;
 
 	private static BustupEventManager s_cInstance = null;
 
@@ -172,7 +172,7 @@ public class BustupEventManager : MonoBehaviour
 
 	public void SetStepType(int nStep)
 	{
-		m_eStepType = nStep;
+		m_nStepType = nStep;
 	}
 
 	/// <summary>
@@ -190,7 +190,7 @@ public class BustupEventManager : MonoBehaviour
 
 	public int GetStepType()
 	{
-		return m_eStepType;
+		return m_nStepType;
 	}
 
 	public static bool EasyGetGamePause()
@@ -205,7 +205,7 @@ public class BustupEventManager : MonoBehaviour
 	public bool GetGamePause()
 	{
 		// Only auto-step (1) lets the game keep running; tap-step and any undefined type pause it.
-		return m_eStepType != 1;
+		return m_nStepType != 1;
 	}
 
 	public static void Easy_OnClick_Wait()
@@ -296,31 +296,31 @@ public class BustupEventManager : MonoBehaviour
 		// frame.
 		if (!m_bEnableSkip)
 		{
-			bool flag = false;
+			bool bWait = false;
 			if (m_fCommandWaitTimer > 0f)
 			{
 				m_fCommandWaitTimer -= GlobalParam.s_DeltaTime;
-				flag = true;
+				bWait = true;
 			}
-			if (m_eStepType == 1)
+			if (m_nStepType == 1)
 			{
 				if (!UIBustupEventWindow.EasyGetAutoModeComplete())
 				{
-					flag = true;
+					bWait = true;
 				}
 			}
-			else if (m_eStepType == 0)
+			else if (m_nStepType == 0)
 			{
 				if (m_bCommandClickWait)
 				{
-					flag = true;
+					bWait = true;
 				}
 			}
 			else
 			{
-				Debug.Log("[ERROR] BustupEventManager.Update_PlayEvent() : m_eStepType is Undefined...");
+				Debug.Log("[ERROR] BustupEventManager.Update_PlayEvent() : m_nStepType is Undefined...");
 			}
-			if (flag)
+			if (bWait)
 			{
 				return;
 			}
@@ -568,13 +568,13 @@ public class BustupEventManager : MonoBehaviour
 		m_eBeforeBGMID = SoundManager.EasyGetPlayBGMID();
 		m_eState = ESTATE.ePLAY;
 		m_bEnableSkip = false;
-		m_eStepType = m_cBEListInfo.GetStepType();
+		m_nStepType = m_cBEListInfo.GetStepType();
 		// Continuity is checked only once per scene, in EndEvent, and is then cleared.
 		m_bCheckContinuity = ((m_cBEListInfo.GetEventContinue() != 0) ? true : false);
 		UIBustupEventWindow.EasyReset();
 		UIBustupEventWindow.EasyEventStart();
 		UIBustupEventWindow.EasySetInputEnable(bFlag: true);
-		UIBustupEventWindow.EasySetStepType(m_eStepType);
+		UIBustupEventWindow.EasySetStepType(m_nStepType);
 		UISceneManager.ClickLockMenuTop(bLock: true);
 		// Returns true here since bRead was checked above.
 		return bRead;
@@ -700,7 +700,7 @@ public class BustupEventManager : MonoBehaviour
 		m_nPlayEventID = 0;
 		m_nPlayCommandID = 0;
 		m_fCommandWaitTimer = 0f;
-		m_eStepType = 0;
+		m_nStepType = 0;
 		// Restores the music saved at scene start only if a BGM command set the resume flag; the
 		// flag itself is not cleared here.
 		if (m_bBGMResume)
@@ -945,7 +945,7 @@ public class BustupEventManager : MonoBehaviour
 	{
 		BustupEventListInfo[] bootInfo = BustupEventListDB.GetBootInfo(eBoot);
 		int nInfoNum = bootInfo.Length;
-		bool flag = false;
+		bool bFind = false;
 		if (nInfoNum > 0)
 		{
 			for (int i = 0; i < nInfoNum; i++)
@@ -953,11 +953,11 @@ public class BustupEventManager : MonoBehaviour
 				BustupEventListInfo bustupEventListInfo = bootInfo[i];
 				if (bustupEventListInfo != null && (bustupEventListInfo.GetID() == 115 || !GameParam.GetEventFlag(bustupEventListInfo.GetID())) && (!m_bPlayAction || m_anExecEventID.IndexOf(bustupEventListInfo.GetID()) == -1) && (!m_bCheckContinuity || m_anExecEventID.IndexOf(bustupEventListInfo.GetID()) == -1))
 				{
-					flag = true;
+					bFind = true;
 					break;
 				}
 			}
 		}
-		return flag;
+		return bFind;
 	}
 }
