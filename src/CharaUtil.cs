@@ -83,8 +83,8 @@ public static class CharaUtil
             {
                 s_nPlayerAttack = 1;
                 // 攻撃待機時間の設定
-                bool m = IsPlayerActiveSkill();
-                SetPlayerAttackWait(m);
+                bool bActiveSkill = IsPlayerActiveSkill();
+                SetPlayerAttackWait(bActiveSkill);
             }
         }
         else { s_nPlayerAttack = 0; }
@@ -501,24 +501,24 @@ public static class CharaUtil
     static public float GetPlayerSkillAttackAttr( int nAttribute )
     {
         //attack, import, skill
-        float m =   GameParam.GetAttributeAttackGrowUp( nAttribute ) * 
+        float fRate = GameParam.GetAttributeAttackGrowUp( nAttribute ) * 
                     GameParam.GetAttributeAttackGrowUp( 7 ) *
                     CharaManager.GetPlayerStrongAttrAttack();
-        return m;
+        return fRate;
     }
     static public float GetPlayerSkillDefenseAttr( int nAttribute )
     {
         // defence, import, skill
-        float m =   GameParam.GetAttributeDefenseGrowUp( nAttribute ) * 
+        float fRate = GameParam.GetAttributeDefenseGrowUp( nAttribute ) * 
                     GameParam.GetAttributeDefenseGrowUp( 7 ) *
                     CharaManager.GetPlayerStrongAttrDefesce( nAttribute );
-        return m;
+        return fRate;
     }
     static public float GetPlayerSkillConditionAvrage( int nCondition )
     {
-        float m =   GameParam.GetStopConditionGrowUp( nCondition ) * 
+        float fRate = GameParam.GetStopConditionGrowUp( nCondition ) * 
                     GameParam.GetStopConditionGrowUp( 8 ) * // フィールド適合度として８を入れる
                     CharaManager.GetPlayerStrongConditionAvr( nCondition );
-        return m;
+        return fRate;
     }
 }
