@@ -176,14 +176,14 @@ public class BustupEventManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// With no instance this reports 2, which is neither tap (0) nor auto (1), so
-	/// GetGamePause-style callers see a paused game.
+	/// With no instance this reports STEP_UNDEFINE, which is neither tap (STEP_NORMAL) nor auto
+	/// (STEP_TIME), so GetGamePause-style callers see a paused game.
 	/// </summary>
 	public static int EasyGetStepType()
 	{
 		if (s_cInstance == null)
 		{
-			return 2;
+			return BustupEventListDB.STEP_UNDEFINE;
 		}
 		return s_cInstance.GetStepType();
 	}
@@ -204,8 +204,8 @@ public class BustupEventManager : MonoBehaviour
 
 	public bool GetGamePause()
 	{
-		// Only auto-step (1) lets the game keep running; tap-step and any undefined type pause it.
-		return m_nStepType != 1;
+		// Only auto-step (STEP_TIME) lets the game keep running; tap-step and any undefined type pause it.
+		return m_nStepType != BustupEventListDB.STEP_TIME;
 	}
 
 	public static void Easy_OnClick_Wait()
@@ -302,14 +302,14 @@ public class BustupEventManager : MonoBehaviour
 				m_fCommandWaitTimer -= GlobalParam.s_DeltaTime;
 				bWait = true;
 			}
-			if (m_nStepType == 1)
+			if (m_nStepType == BustupEventListDB.STEP_TIME)
 			{
 				if (!UIBustupEventWindow.EasyGetAutoModeComplete())
 				{
 					bWait = true;
 				}
 			}
-			else if (m_nStepType == 0)
+			else if (m_nStepType == BustupEventListDB.STEP_NORMAL)
 			{
 				if (m_bCommandClickWait)
 				{
@@ -700,7 +700,7 @@ public class BustupEventManager : MonoBehaviour
 		m_nPlayEventID = 0;
 		m_nPlayCommandID = 0;
 		m_fCommandWaitTimer = 0f;
-		m_nStepType = 0;
+		m_nStepType = BustupEventListDB.STEP_NORMAL;
 		// Restores the music saved at scene start only if a BGM command set the resume flag; the
 		// flag itself is not cleared here.
 		if (m_bBGMResume)
@@ -732,7 +732,7 @@ public class BustupEventManager : MonoBehaviour
 			BustupEventListInfo info = BustupEventListDB.GetInfo(i);
 			if (info != null && info.GetID() == nEventID)
 			{
-				if (info.GetStepType() == 1)
+				if (info.GetStepType() == BustupEventListDB.STEP_TIME)
 				{
 					return false;
 				}

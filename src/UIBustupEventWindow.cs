@@ -268,7 +268,7 @@ public class UIBustupEventWindow : UIPartsBase
 		m_bSkipShow = false;
 		m_bSkipEnable = false;
 		m_fSkipOutTimer = 0.0f;
-		m_nStepType = 0;
+		m_nStepType = BustupEventListDB.STEP_NORMAL;
 		m_fAutoTimer = 0.0f;
 		m_bEventEnd = false;
 		m_bMoving = false;
