@@ -764,7 +764,7 @@ public class BustupEventManager : MonoBehaviour
 				BustupEventListInfo bustupEventListInfo = bootInfo[i];
 				// Scene 115 is eligible even when its flag is set; other scenes must be unplayed
 				// and not already played in this action or chain run.
-				if (bustupEventListInfo != null && (bustupEventListInfo.GetID() == 115 || !GameParam.GetEventFlag(bustupEventListInfo.GetID())) && (!m_bPlayAction || m_anExecEventID.IndexOf(bustupEventListInfo.GetID()) == -1) && (!m_bCheckContinuity || m_anExecEventID.IndexOf(bustupEventListInfo.GetID()) == -1))
+				if (bustupEventListInfo != null && (bustupEventListInfo.GetID() == (int)BustupEventListID.EBELIST.eBELIST_TEST_055 || !GameParam.GetEventFlag(bustupEventListInfo.GetID())) && (!m_bPlayAction || m_anExecEventID.IndexOf(bustupEventListInfo.GetID()) == -1) && (!m_bCheckContinuity || m_anExecEventID.IndexOf(bustupEventListInfo.GetID()) == -1))
 				{
 					bustupEventListInfo.GetEventCond1(ref m_cCondParameter);
 					// Both conditions must hold; the first matching row in list order wins and 0
@@ -951,7 +951,7 @@ public class BustupEventManager : MonoBehaviour
 			for (int i = 0; i < nInfoNum; i++)
 			{
 				BustupEventListInfo bustupEventListInfo = bootInfo[i];
-				if (bustupEventListInfo != null && (bustupEventListInfo.GetID() == 115 || !GameParam.GetEventFlag(bustupEventListInfo.GetID())) && (!m_bPlayAction || m_anExecEventID.IndexOf(bustupEventListInfo.GetID()) == -1) && (!m_bCheckContinuity || m_anExecEventID.IndexOf(bustupEventListInfo.GetID()) == -1))
+				if (bustupEventListInfo != null && (bustupEventListInfo.GetID() == (int)BustupEventListID.EBELIST.eBELIST_TEST_055 || !GameParam.GetEventFlag(bustupEventListInfo.GetID())) && (!m_bPlayAction || m_anExecEventID.IndexOf(bustupEventListInfo.GetID()) == -1) && (!m_bCheckContinuity || m_anExecEventID.IndexOf(bustupEventListInfo.GetID()) == -1))
 				{
 					bFind = true;
 					break;
