@@ -165,8 +165,8 @@ public static class CharaUtil
     static public void UpdatePlayerUI( int nLife, int nLifeMax )
     {
         // 命が一定値以下になったら
-        float nWarningLine = nLifeMax * 0.4f;
-        if ( nLife < (int)nWarningLine )
+        float fWarningLine = nLifeMax * 0.4f;
+        if ( nLife < (int)fWarningLine )
         {
             s_fPlayerWarningUI -= GlobalParam.s_DeltaTime;
             // The timer starts at 0, so the first frame below the line shows the animation at

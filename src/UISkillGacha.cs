@@ -113,7 +113,7 @@ public class UISkillGacha : UIPartsBase {
 	private ESkillGachaFlowStep m_eStep	= new ESkillGachaFlowStep();
 
 	//	ガチャタイプ
-	private EGACHA_TYPE m_nGachaType = EGACHA_TYPE.eSKILL_NORMAL;
+	private EGACHA_TYPE m_eGachaType = EGACHA_TYPE.eSKILL_NORMAL;
 
 	//	くちを変える名前
 	string[] m_sAnimName = { "SkillAnimationRare_Get", "SkillAnimation_Get" };
@@ -274,16 +274,16 @@ public class UISkillGacha : UIPartsBase {
 		}
 
 		//	テクスチャ変更
-		m_cButtonSprite.spriteName = m_sButtonTexture[(int)m_nGachaType];
+		m_cButtonSprite.spriteName = m_sButtonTexture[(int)m_eGachaType];
 		// The normal, hover and disabled sprites are all set so the button looks the same in every
 		// state.
-		m_cGachaButton.normalSprite = m_sButtonTexture[ (int) m_nGachaType ];
-		m_cGachaButton.hoverSprite = m_sButtonTexture[ (int) m_nGachaType ];
-		m_cGachaButton.disabledSprite = m_sButtonTexture[ (int) m_nGachaType ];
-		m_cBGSprite.spriteName = m_sBGName[ (int) m_nGachaType ];
+		m_cGachaButton.normalSprite = m_sButtonTexture[ (int) m_eGachaType ];
+		m_cGachaButton.hoverSprite = m_sButtonTexture[ (int) m_eGachaType ];
+		m_cGachaButton.disabledSprite = m_sButtonTexture[ (int) m_eGachaType ];
+		m_cBGSprite.spriteName = m_sBGName[ (int) m_eGachaType ];
 		//	リザルトエフェクト背景 
 		for( int i = 0; i < m_cResultEffecyBGSprite.Count; ++i ){
-			m_cResultEffecyBGSprite[ i ].spriteName = m_sResultEffectBGName[ (int) m_nGachaType ];
+			m_cResultEffecyBGSprite[ i ].spriteName = m_sResultEffectBGName[ (int) m_eGachaType ];
 		}
 
 		//	リザルト
@@ -343,7 +343,7 @@ public class UISkillGacha : UIPartsBase {
 
 		// Without a GameText instance the price label keeps its previous text.
 		if( inst != null ){
-			if( m_nGachaType == EGACHA_TYPE.eSKILL_NORMAL ){
+			if( m_eGachaType == EGACHA_TYPE.eSKILL_NORMAL ){
 				//	通常ガチャのお寿司の金額
 
 				
@@ -367,9 +367,9 @@ public class UISkillGacha : UIPartsBase {
 		}
 		
 		//	テクスチャ更新
-		m_cSpriteMoneyIcon.spriteName = m_sMoneyName[ (int) m_nGachaType ];
-		m_cSpritePlayerMoneyIcon.spriteName = m_sMoneyName[ (int) m_nGachaType ];
-		m_cSpriteDish.spriteName = m_sPlateName[ (int) m_nGachaType ];
+		m_cSpriteMoneyIcon.spriteName = m_sMoneyName[ (int) m_eGachaType ];
+		m_cSpritePlayerMoneyIcon.spriteName = m_sMoneyName[ (int) m_eGachaType ];
+		m_cSpriteDish.spriteName = m_sPlateName[ (int) m_eGachaType ];
 
 		SetLockClick( false );
 	}
@@ -414,7 +414,7 @@ public class UISkillGacha : UIPartsBase {
 	void UpdateText()
 	{
 		int num = 0;
-		if( m_nGachaType == EGACHA_TYPE.eSKILL_NORMAL ){
+		if( m_eGachaType == EGACHA_TYPE.eSKILL_NORMAL ){
 			// ゲームマネーの更新
 			num = GameParam.GetGameMoney();
 		}else{
@@ -433,7 +433,7 @@ public class UISkillGacha : UIPartsBase {
 		//	カメラ移動前のボタンで	リザルト画面が動く
 
 		//	終了して、ボタンを選ぶ
-		if( EndAnimation( m_sAnimName[ (int) m_nGachaType ] ) ){
+		if( EndAnimation( m_sAnimName[ (int) m_eGachaType ] ) ){
 
 			// After the reveal has finished, any click or touch starts the reset fade.
 			if ( Input.GetMouseButton(0) || Input.touchCount > 0 ) {
@@ -447,12 +447,12 @@ public class UISkillGacha : UIPartsBase {
 		}
 
 		//	処理が終わってたらスキップしない
-		if( m_bSkip == false && CheckSkipAnim( m_sAnimName[ (int) m_nGachaType ] ) ){
+		if( m_bSkip == false && CheckSkipAnim( m_sAnimName[ (int) m_eGachaType ] ) ){
 			//	クリック後に、一定時間待つ
 
 			if ( Input.GetMouseButton(0) || Input.touchCount > 0 ) {
 				//	アニメーション等をとばす
-				SkipAnim( m_sAnimName[ (int) m_nGachaType ], 4.0f );
+				SkipAnim( m_sAnimName[ (int) m_eGachaType ], 4.0f );
 				m_bSkip = true;
 			}
 		}
@@ -585,7 +585,7 @@ public class UISkillGacha : UIPartsBase {
 		int price = 0;
 		string sDialogMessage = null;
 
-		switch ( m_nGachaType ) {
+		switch ( m_eGachaType ) {
 		
 		case EGACHA_TYPE.eSKILL_NORMAL:
 			
@@ -636,7 +636,7 @@ public class UISkillGacha : UIPartsBase {
 			EGAMETEXT eGameText = EGAMETEXT.DUMMY;
 
 			price = 0;
-			switch( m_nGachaType )
+			switch( m_eGachaType )
 			{
 				case EGACHA_TYPE.eSKILL_NORMAL:
 
@@ -871,7 +871,7 @@ public class UISkillGacha : UIPartsBase {
 			m_cSkillItem.m_cSushiIcon.spriteName = UIStatusUtil.GetSushiIconName( result );
 
 
-			m_cParticle[ (int) m_nGachaType ].Stop();
+			m_cParticle[ (int) m_eGachaType ].Stop();
 
 			// The two star lists must be the same length, and result.rare must not exceed it.
 			for( int i = 0; i < m_lcSprite_StarBlack.Count; i++ ){
@@ -891,10 +891,10 @@ public class UISkillGacha : UIPartsBase {
 
 			//	アニメーション開始
 			if( m_bFarst ){
-				StartAnim( m_sAnimName[ (int) m_nGachaType ], 0.0f );
+				StartAnim( m_sAnimName[ (int) m_eGachaType ], 0.0f );
 				m_bFarst = false;
 			}else{
-				StartAnim( m_sAnimName[ (int) m_nGachaType ], m_fLoopKeyPostion );
+				StartAnim( m_sAnimName[ (int) m_eGachaType ], m_fLoopKeyPostion );
 			}
 
 			//	演出中音楽
@@ -915,7 +915,7 @@ public class UISkillGacha : UIPartsBase {
 	{
 		//	スキルうる
 		if( ret ){
-			switch( m_nGachaType ){
+			switch( m_eGachaType ){
 				case EGACHA_TYPE.eSKILL_NORMAL:
 					// The result comes back asynchronously through ConnectingSaverSkillGacha.
 					APIManager.GetInstance().BuyLotterySkillItem( ConnectingSaverSkillGacha, GAMEPARAM_NORMAL_SKILL_GACHA );
@@ -943,8 +943,8 @@ public class UISkillGacha : UIPartsBase {
 	public void StartParticle(){
 
 		// Simulate(0) resets the particles before Play so the effect restarts from the beginning.
-		m_cParticle[ (int) m_nGachaType ].Simulate( 0.0f );
-		m_cParticle[ (int) m_nGachaType ].Play();
+		m_cParticle[ (int) m_eGachaType ].Simulate( 0.0f );
+		m_cParticle[ (int) m_eGachaType ].Play();
 
 	}
 
@@ -956,6 +956,6 @@ public class UISkillGacha : UIPartsBase {
 	public void SetSkillGatchaType( EGACHA_TYPE eType )
 	{
 		// Must be set before UIStart, because ObjectInit reads it to pick the sprites and prices.
-		m_nGachaType = eType;
+		m_eGachaType = eType;
 	}
 }
