@@ -69,33 +69,33 @@ public class SceneAction : SceneObject
 		RenderSettings.ambientLight = Color.black;
 		GameParam.InitResult();
 		GameParam.StartAction();
-		ObjectManager instance = ObjectManager.s_cInstance;
-		if (instance != null)
+		ObjectManager cObjectManager = ObjectManager.s_cInstance;
+		if (cObjectManager != null)
 		{
-			instance.StartAction();
-			instance.LoadActionObjectResources();
-			instance.LoadActionGimmickResources();
-			instance.InitDropItem();
+			cObjectManager.StartAction();
+			cObjectManager.LoadActionObjectResources();
+			cObjectManager.LoadActionGimmickResources();
+			cObjectManager.InitDropItem();
 		}
-		MapManager instance2 = MapManager.s_cInstance;
-		if (instance2 != null)
+		MapManager cMapManager = MapManager.s_cInstance;
+		if (cMapManager != null)
 		{
-			instance2.SetupPlanet();
-			instance2.StartMapGenerate();
-			instance2.SettingPlaceWaveSystem();
+			cMapManager.SetupPlanet();
+			cMapManager.StartMapGenerate();
+			cMapManager.SettingPlaceWaveSystem();
 		}
 		CharaManager.EasyActionStart();
-		if (instance2 != null)
+		if (cMapManager != null)
 		{
-			instance2.SettingPlaceMapGimmick();
-			instance2.SettingPlaceMapObject();
+			cMapManager.SettingPlaceMapGimmick();
+			cMapManager.SettingPlaceMapObject();
 		}
-		GalaxyManager instance3 = GalaxyManager.s_cInstance;
-		if (instance3 != null)
+		GalaxyManager cGalaxyManager = GalaxyManager.s_cInstance;
+		if (cGalaxyManager != null)
 		{
-			instance3.InitChallengeList(GameParam.GetActionPlanetID());
+			cGalaxyManager.InitChallengeList(GameParam.GetActionPlanetID());
 		}
-		PlanetData planetData = (instance3 == null) ? null : instance3.GetPlanetData(GameParam.GetActionPlanetID());
+		PlanetData planetData = (cGalaxyManager == null) ? null : cGalaxyManager.GetPlanetData(GameParam.GetActionPlanetID());
 		if (planetData != null)
 		{
 			this.m_eActionBGMID = (SoundLabel.BGM)planetData.BGMID;
@@ -293,25 +293,25 @@ public class SceneAction : SceneObject
 		OccurEventUtility.OccurrenceGamePlaying();
 		this.UpdateSushiStallDamage();
 		GameParam.UpdateResultTimer();
-		bool flag = CharaManager.IsPlayerDead();
-		bool flag2 = GameParam.GetSushiStallLife() <= 0;
-		if (flag2)
+		bool bPlayerDead = CharaManager.IsPlayerDead();
+		bool bSushiStallDead = GameParam.GetSushiStallLife() <= 0;
+		if (bSushiStallDead)
 		{
 			// Stall life has hit zero, so a grace countdown runs before failure. Casting to int
 			// before and after the subtraction finds the frames where a whole second is crossed.
 			// For example, 3.01 becomes 2.99, which shows 2.
-			int num = (int)this.m_fSushiStallLifeTime;
+			int nPrevSecond = (int)this.m_fSushiStallLifeTime;
 			this.m_fSushiStallLifeTime -= GlobalParam.s_DeltaTime;
-			int num2 = (int)this.m_fSushiStallLifeTime;
-			if (num != num2)
+			int nSecond = (int)this.m_fSushiStallLifeTime;
+			if (nPrevSecond != nSecond)
 			{
-				BattleUIManager.ShowCountDownAnim(num2);
+				BattleUIManager.ShowCountDownAnim(nSecond);
 			}
 			// The stage fails only once the countdown reaches zero. Refilling the stall before
 			// then resets the timer at the else branch.
 			if (this.m_fSushiStallLifeTime > 0f)
 			{
-				flag2 = false;
+				bSushiStallDead = false;
 			}
 		}
 		else
@@ -319,11 +319,11 @@ public class SceneAction : SceneObject
 			// Re-armed every frame while the stall has life, so each drop to zero gets the full
 			// six seconds.
 			this.m_fSushiStallLifeTime = 6f;
-			flag2 = false;
+			bSushiStallDead = false;
 		}
 		// The clear and event checks run only while neither failure cause holds and the player has
 		// not retired. Failure wins if both happen in the same frame.
-		if (!flag && !flag2 && !GameParam.GetRetireFlag())
+		if (!bPlayerDead && !bSushiStallDead && !GameParam.GetRetireFlag())
 		{
 			if (this.CheckClear())
 			{
@@ -340,15 +340,15 @@ public class SceneAction : SceneObject
 			else
 			{
 				this.UpdateInfoBar();
-				WaveManager instance = WaveManager.s_cInstance;
-				if (instance != null)
+				WaveManager cWaveManager = WaveManager.s_cInstance;
+				if (cWaveManager != null)
 				{
-					instance.Update();
+					cWaveManager.Update();
 				}
-				GalaxyManager instance2 = GalaxyManager.s_cInstance;
-				if (instance2 != null)
+				GalaxyManager cGalaxyManager = GalaxyManager.s_cInstance;
+				if (cGalaxyManager != null)
 				{
-					instance2.UpdateChallengeList(false);
+					cGalaxyManager.UpdateChallengeList(false);
 				}
 			}
 		}
@@ -367,7 +367,7 @@ public class SceneAction : SceneObject
 				ActionCamera.EasyUpdateCamera(true);
 				CharaManager.SetPlayerDraw(true);
 			}
-			if (flag2)
+			if (bSushiStallDead)
 			{
 				ActionCamera.EasyChangeMode(1);
 				if (sushiStall != null)
@@ -380,10 +380,10 @@ public class SceneAction : SceneObject
 			GameParam.SetPauseMenuEnable(false);
 			BattleUIManager.ShowGameInfoText(7);
 			ObjectManager.EasySetQuickTakeItem(true);
-			WaveManager instance3 = WaveManager.s_cInstance;
-			if (instance3 != null)
+			WaveManager cWaveManager = WaveManager.s_cInstance;
+			if (cWaveManager != null)
 			{
-				instance3.End();
+				cWaveManager.End();
 			}
 			// Retire is reported first, then player death, then stall timeout. Only one fail
 			// reason is sent even when several apply.
@@ -391,11 +391,11 @@ public class SceneAction : SceneObject
 			{
 				KpiUtil.SendQuestFailRetire(GameParam.GetActionPlanetID());
 			}
-			else if (flag)
+			else if (bPlayerDead)
 			{
 				KpiUtil.SendQuestFailDead(GameParam.GetActionPlanetID());
 			}
-			else if (flag2)
+			else if (bSushiStallDead)
 			{
 				KpiUtil.SendQuestFailTimeOver(GameParam.GetActionPlanetID());
 			}
@@ -406,12 +406,12 @@ public class SceneAction : SceneObject
 
 	private bool CheckCutInCamera()
 	{
-		bool flag = false;
+		bool bCutInPlay = false;
 		if (EventCamera.EasyIsPlay() && !EventCamera.EasyIsEnd())
 		{
-			flag = true;
+			bCutInPlay = true;
 		}
-		if (flag)
+		if (bCutInPlay)
 		{
 			// Entities are paused once when the cut-in camera starts. They are resumed once when
 			// it stops, tracked by m_bPlayCamera.
@@ -460,16 +460,16 @@ public class SceneAction : SceneObject
 			if (this.m_fSushiStallDamage > 0.5f)
 			{
 				int sushiStallLife = GameParam.GetSushiStallLife();
-				int num = GameParam.GetSushiStallLifeMax();
-				if (num <= 0)
+				int nLifeMax = GameParam.GetSushiStallLifeMax();
+				if (nLifeMax <= 0)
 				{
-					num = 1;
+					nLifeMax = 1;
 				}
 				// Integer percentage of max life. For example, 150 of 1000 gives 15, which is at
 				// or below 20, so the stall loses 5 instead of 10 per half second. The max is
 				// forced to at least 1 to avoid dividing by zero.
-				int num2 = sushiStallLife * 100 / num;
-				if ((float)num2 > 20f)
+				int nLifePercent = sushiStallLife * 100 / nLifeMax;
+				if ((float)nLifePercent > 20f)
 				{
 					sushiStallLife -= 10;
 				}
@@ -564,10 +564,10 @@ public class SceneAction : SceneObject
 
 	private void GameClearLock()
 	{
-		WaveManager instance = WaveManager.s_cInstance;
-		if (instance != null)
+		WaveManager cWaveManager = WaveManager.s_cInstance;
+		if (cWaveManager != null)
 		{
-			instance.End();
+			cWaveManager.End();
 		}
 		GameParam.SetPauseMenuEnable(false);
 		SceneAction.OnResume();
@@ -579,19 +579,19 @@ public class SceneAction : SceneObject
 			playerChara.SetAction(0, true);
 		}
 		CharaManager.SetAllForceStop(true);
-		GalaxyManager instance2 = GalaxyManager.s_cInstance;
-		if (instance2 != null)
+		GalaxyManager cGalaxyManager = GalaxyManager.s_cInstance;
+		if (cGalaxyManager != null)
 		{
-			instance2.PlanetClear();
+			cGalaxyManager.PlanetClear();
 		}
 		GameParam.CalcResult();
 		GameObject sushiStallObject = CharaManager.GetSushiStallObject();
 		if (sushiStallObject != null)
 		{
-			SushiStall component = sushiStallObject.GetComponent<SushiStall>();
-			if (component != null)
+			SushiStall cSushiStall = sushiStallObject.GetComponent<SushiStall>();
+			if (cSushiStall != null)
 			{
-				component.StopSE();
+				cSushiStall.StopSE();
 			}
 		}
 	}
@@ -678,10 +678,10 @@ public class SceneAction : SceneObject
 			Vector3 position2 = new Vector3(0f, -50f, 0f);
 			sushiStallObject2.transform.position = position2;
 		}
-		ObjectManager instance = ObjectManager.s_cInstance;
-		if (instance != null)
+		ObjectManager cObjectManager = ObjectManager.s_cInstance;
+		if (cObjectManager != null)
 		{
-			instance.SetObjectView(false);
+			cObjectManager.SetObjectView(false);
 		}
 		CharaManager.SetAllDraw(false);
 		CharaManager.EasyLostSkull();
@@ -740,26 +740,26 @@ public class SceneAction : SceneObject
 		}
 		else if (this.m_nMiddleStatus == 2)
 		{
-			bool flag = false;
-			bool flag2 = false;
-			bool flag3 = false;
+			bool bTouch = false;
+			bool bCameraEnd = false;
+			bool bTimeOver = false;
 			this.m_fSafetyTimer += GlobalParam.s_DeltaTime;
 			// After a successful report, the cut-in ends on a tap, when the camera finishes, or
 			// after 15 seconds, whichever comes first.
 			if (this.m_fSafetyTimer >= 15f)
 			{
-				flag3 = true;
+				bTimeOver = true;
 			}
 			if (UIActionScreenButton.EasyGetTouch())
 			{
-				flag = true;
+				bTouch = true;
 			}
-			flag2 = EventCamera.EasyIsEnd();
-			if (flag || flag2 || flag3)
+			bCameraEnd = EventCamera.EasyIsEnd();
+			if (bTouch || bCameraEnd || bTimeOver)
 			{
 				// The motion and camera are skipped only when the cut-in was cut short. A camera
 				// that already ended is left alone.
-				if (!flag2)
+				if (!bCameraEnd)
 				{
 					CharaManager.SkipPlayerMotion();
 					EventCamera.EasySkipCamera();
@@ -773,10 +773,10 @@ public class SceneAction : SceneObject
 	private void InitResultChallengeClear()
 	{
 		SceneAction_UI.EasySetActiveUIResult(true, false);
-		UIResult uIResult = UISceneManager.GetUIBase(EUI_TYPE.eUIRESULT) as UIResult;
-		if (uIResult != null)
+		UIResult cUIResult = UISceneManager.GetUIBase(EUI_TYPE.eUIRESULT) as UIResult;
+		if (cUIResult != null)
 		{
-			uIResult.InitChallengeClearFlag();
+			cUIResult.InitChallengeClearFlag();
 		}
 		SceneAction_UI.EasySetActiveUIResult(false, false);
 	}
@@ -863,13 +863,13 @@ public class SceneAction : SceneObject
 
 	private void UpdateErrorExec()
 	{
-		bool flag = false;
+		bool bResultOK = false;
 		if (this.m_nMiddleStatus == 0)
 		{
 			UIManager.Easy_SystemDialogOpen_Button1(EGAMETEXT.DIALOG_TITLE_ERROR, EGAMETEXT.DIALOG_MESSAGE_ILLEGAL, EGAMETEXT.OK);
 			this.m_nMiddleStatus++;
 		}
-		else if (this.m_nMiddleStatus == 1 && UIManager.Easy_SystemDialog_CheckResult(ref flag))
+		else if (this.m_nMiddleStatus == 1 && UIManager.Easy_SystemDialog_CheckResult(ref bResultOK))
 		{
 			this.m_nMiddleStatus++;
 			// The scene change is requested before the state is set to eEND, and it goes to the
@@ -1089,10 +1089,10 @@ public class SceneAction : SceneObject
 		GameParam.ActionEnd();
 		DropManager.EasyResetDropInfo();
 		CharaManager.EasyActionEnd();
-		ObjectManager instance = ObjectManager.s_cInstance;
-		if (instance != null)
+		ObjectManager cObjectManager = ObjectManager.s_cInstance;
+		if (cObjectManager != null)
 		{
-			instance.EndAction();
+			cObjectManager.EndAction();
 		}
 	}
 
@@ -1182,20 +1182,20 @@ public class SceneAction : SceneObject
 			GameObject sushiStallObject = CharaManager.GetSushiStallObject();
 			if (sushiStallObject != null)
 			{
-				SushiStall component = sushiStallObject.GetComponent<SushiStall>();
-				if (component != null)
+				SushiStall cSushiStall = sushiStallObject.GetComponent<SushiStall>();
+				if (cSushiStall != null)
 				{
-					bool flag = true;
-					int seatCount = component.GetSeatCount();
+					bool bSeatEmpty = true;
+					int seatCount = cSushiStall.GetSeatCount();
 					for (int i = 0; i < seatCount; i++)
 					{
-						if (component.GetSeatChara(i) != null)
+						if (cSushiStall.GetSeatChara(i) != null)
 						{
-							flag = false;
+							bSeatEmpty = false;
 							break;
 						}
 					}
-					if (flag)
+					if (bSeatEmpty)
 					{
 						this.m_bClearSky = true;
 					}
@@ -1269,76 +1269,76 @@ public class SceneAction : SceneObject
 
 	private void UpdateInfoBar()
 	{
-		int num = -1;
+		int nInfoID = -1;
 		this.m_cInfoBar.m_fChangeTime -= GlobalParam.s_DeltaTime;
 		if (this.m_cInfoBar.m_fChangeTime < 0f)
 		{
 			this.m_cInfoBar.m_fChangeTime = 0f;
 			bool sushiStallSeat = GameParam.GetSushiStallSeat(-1);
-			float num2 = 100f;
+			float fStallLifePercent = 100f;
 			// When max is 0, the stall counts as 100%, so no low-life warning appears.
 			if (GameParam.GetSushiStallLifeMax() > 0)
 			{
-				num2 = 100f * (float)GameParam.GetSushiStallLife() / (float)GameParam.GetSushiStallLifeMax();
+				fStallLifePercent = 100f * (float)GameParam.GetSushiStallLife() / (float)GameParam.GetSushiStallLifeMax();
 			}
-			float num3 = 1f;
+			float fPlayerLifeRate = 1f;
 			CharaPlayer playerChara = CharaManager.GetPlayerChara();
 			if (playerChara != null)
 			{
-				num3 = (float)playerChara.GetLife() / (float)playerChara.GetLifeMax();
+				fPlayerLifeRate = (float)playerChara.GetLife() / (float)playerChara.GetLifeMax();
 			}
 			// The messages are ranked by priority. Low player life, under 40%, comes first, then
 			// stall life under 10%, then under 25%, then one-shot damage and quest notices. Those
 			// two flags are cleared once shown.
-			if (num3 < 0.4f)
+			if (fPlayerLifeRate < 0.4f)
 			{
-				num = 28;
+				nInfoID = 28;
 				this.m_cInfoBar.m_fChangeTime = 3f;
 			}
-			else if (num2 < 10f)
+			else if (fStallLifePercent < 10f)
 			{
-				num = 29;
+				nInfoID = 29;
 				this.m_cInfoBar.m_fChangeTime = 5f;
 			}
-			else if (num2 < 25f)
+			else if (fStallLifePercent < 25f)
 			{
-				num = 21;
+				nInfoID = 21;
 				this.m_cInfoBar.m_fChangeTime = 5f;
 			}
 			else if (GameParam.GetSushiStallDamageInfo())
 			{
-				num = 27;
+				nInfoID = 27;
 				this.m_cInfoBar.m_fChangeTime = 5f;
 				GameParam.SetSushiStallDamageInfo(false);
 			}
 			else if (this.m_bQuestClear)
 			{
-				num = 20;
+				nInfoID = 20;
 				this.m_cInfoBar.m_fChangeTime = 5f;
 				this.m_bQuestClear = false;
 			}
 			else if (GameParam.IsActionGameModeTutorial())
 			{
-				num = 30;
+				nInfoID = 30;
 				this.m_cInfoBar.m_fChangeTime = 5f;
 			}
 			else if (!sushiStallSeat && !GameParam.IsActionGameModeBoss())
 			{
-				num = 24;
+				nInfoID = 24;
 				this.m_cInfoBar.m_fChangeTime = 5f;
 			}
 			else if (GameParam.GetSushiStallFoodNum() == 0 && sushiStallSeat && !GameParam.IsActionGameModeBoss())
 			{
-				num = 22;
+				nInfoID = 22;
 				this.m_cInfoBar.m_fChangeTime = 5f;
 			}
 		}
 		// The text is re-sent only when the chosen message differs from the one on display. -1
 		// means no new message this frame.
-		if (num != -1 && this.m_cInfoBar.m_nID != num)
+		if (nInfoID != -1 && this.m_cInfoBar.m_nID != nInfoID)
 		{
-			BattleUIManager.ShowGameInfoText(num);
-			this.m_cInfoBar.m_nID = num;
+			BattleUIManager.ShowGameInfoText(nInfoID);
+			this.m_cInfoBar.m_nID = nInfoID;
 		}
 	}
 
