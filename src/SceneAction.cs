@@ -150,7 +150,7 @@ public class SceneAction : SceneObject
 		GameParam.SetRetireFlag(false);
 		GameParam.InitResult();
 		GameParam.StartAction();
-		ActionCamera.EasyChangeMode(0);
+		ActionCamera.EasyChangeMode(ActionCamera.NORMAL_MODE);
 		GameSceneManager.SetScene(GameSceneManager.ESCENE.eACTION_GAMEPLAY);
 		this.m_nPlayEventID = 0;
 		this.m_bPlayEventPause = false;
@@ -369,7 +369,7 @@ public class SceneAction : SceneObject
 			}
 			if (bSushiStallDead)
 			{
-				ActionCamera.EasyChangeMode(1);
+				ActionCamera.EasyChangeMode(ActionCamera.FAILURE_CUTIN_MODE);
 				if (sushiStall != null)
 				{
 					sushiStall.Exprosion();
@@ -1146,7 +1146,7 @@ public class SceneAction : SceneObject
 		EACTION_GAME_MODE actionGameMode = GameParam.GetActionGameMode();
 		if (actionGameMode == EACTION_GAME_MODE.TUTORIAL)
 		{
-			if (GameParam.GetResultPlayerKillNum() >= 12)
+			if (GameParam.GetResultPlayerKillNum() >= c_nTutorialClearKill)
 			{
 				return true;
 			}
@@ -1214,7 +1214,7 @@ public class SceneAction : SceneObject
 
 	public static int GetTutorialClearNum()
 	{
-		return 12;
+		return c_nTutorialClearKill;
 	}
 
 	private void StartTutorial()
