@@ -542,7 +542,7 @@ public class SceneAction : SceneObject
 				// death motion.
 				if (playerChara.GetLife() > 0)
 				{
-					playerChara.SetAction(30, true);
+					playerChara.SetAction(CharaActionID.m_nACT_TIMEUP, true);
 				}
 			}
 			this.m_fSafetyTimer = 0f;
@@ -576,7 +576,7 @@ public class SceneAction : SceneObject
 		if (playerChara != null)
 		{
 			playerChara.SetStatus(ECHARA_STATUS.eCUT_IN);
-			playerChara.SetAction(0, true);
+			playerChara.SetAction(CharaActionID.m_nACT_IDLE, true);
 		}
 		CharaManager.SetAllForceStop(true);
 		GalaxyManager cGalaxyManager = GalaxyManager.s_cInstance;
@@ -665,7 +665,7 @@ public class SceneAction : SceneObject
 			}
 		}
 		playerChara.SetStatus(ECHARA_STATUS.eCUT_IN);
-		playerChara.SetAction(14, true);
+		playerChara.SetAction(CharaActionID.m_nACT_CUTIN_WIN, true);
 		playerChara.SetRot(Quaternion.Euler(0f, 180f, 0f));
 		EffectManager.EasyClearEffectAll();
 		EffectManager.EasyHideEffect(EffectID.EEFECT_ID.eEF_VICTORY_01, -1);
