@@ -670,13 +670,11 @@ public class SceneAction : SceneObject
 		EffectManager.EasyClearEffectAll();
 		EffectManager.EasyHideEffect(EffectID.EEFECT_ID.eEF_VICTORY_01, -1);
 		EffectUtil.WinGame();
-		GameObject sushiStallObject2 = CharaManager.GetSushiStallObject();
-		if (sushiStallObject2 != null)
+		if (sushiStallObject != null)
 		{
 			// The stall is moved far below the stage so it is out of view during the victory
 			// cut-in.
-			Vector3 position2 = new Vector3(0f, -50f, 0f);
-			sushiStallObject2.transform.position = position2;
+			sushiStallObject.transform.position = new Vector3(0f, -50f, 0f);
 		}
 		ObjectManager cObjectManager = ObjectManager.s_cInstance;
 		if (cObjectManager != null)
