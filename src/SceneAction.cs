@@ -210,7 +210,7 @@ public class SceneAction : SceneObject
 		case EACTION_SCENE_STATUS.eEND:
 			break;
 		default:
-			DBGLog.Error("[ERROR] SceneAction.Update() : Error...", new object[0]);
+			DBGLog.Error("[ERROR] SceneAction.Update() : Error...");
 			break;
 		}
 		if (this.m_cActionCamera != null)
@@ -731,7 +731,7 @@ public class SceneAction : SceneObject
 				case SceneAction.EGAMECLEAR_API_RESULT.NONE:
 					break;
 				default:
-					DBGLog.Error("[ERROR] SceneAction.UpdateResultAPI() : Unknown...", new object[0]);
+					DBGLog.Error("[ERROR] SceneAction.UpdateResultAPI() : Unknown...");
 					break;
 				}
 			}
@@ -810,7 +810,7 @@ public class SceneAction : SceneObject
 		}
 		else
 		{
-			DBGLog.Error("[ERROR] SceneAction.GameClearAPICallback() : Error...", new object[0]);
+			DBGLog.Error("[ERROR] SceneAction.GameClearAPICallback() : Error...");
 			this.m_eGameClearAPIResult = SceneAction.EGAMECLEAR_API_RESULT.UNDEFINE;
 		}
 	}
