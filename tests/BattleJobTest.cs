@@ -25,6 +25,26 @@ public class BattleJobTest
 
 	static string Repeat(string str, int nCount) { return string.Concat(Enumerable.Repeat(str, nCount)); }
 
+	/// <summary>The next launch, through the world start's events, to planet 2 (seeded).</summary>
+	static readonly string TO_PLANET2 = "frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\ntap UILogin OK\nframes 150\n"
+		+ Repeat("tap UIBustupEventWindow Tap\nframes 60\n", 8)
+		+ "tap UIWorld Select01\nframes 5\ncall UnityEngine.Random set_seed 3\ntap UIWorld Select01\nframes 90\n";
+	/// <summary>Planet 2: up to the NPC house and round it (a customer is invited), back to the stall.</summary>
+	static readonly string ROUND_THE_HOUSE = Flick(540, 240, 6) + STOP
+		+ Flick(540, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(540, 140, 2) + STOP;
+
+	/// <summary>First launch to the name entry; money and planet 1's clear stand for the tutorial's.</summary>
+	static void PastTheTutorial(HostRun run)
+	{
+		run.Run("frames 125\ntap UITitle OK\nframes 5\ntap UITerms Select02\nframes 3\n"
+			+ "set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 80");
+		foreach (var cEdit in new[] { ("user_basic.json", "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 100"), ("quest_progress.json", "(\"planetClearFlag\"\\s*:\\s*\\[\\s*)0", "${1}2") })
+		{
+			string strFile = Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), cEdit.Item1, SearchOption.AllDirectories).Single();
+			File.WriteAllText(strFile, Regex.Replace(File.ReadAllText(strFile), cEdit.Item2, cEdit.Item3));
+		}
+	}
+
 	static string Store(HostRun run, string strFile)
 	{
 		return Regex.Replace(File.ReadAllText(Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), strFile, SearchOption.AllDirectories).Single()), "\\s", "");
@@ -64,24 +84,13 @@ public class BattleJobTest
 	{
 		using (var run = new HostRun())
 		{
-			// First launch to the name entry; money and planet 1's clear stand for the tutorial's.
-			run.Run("frames 125\ntap UITitle OK\nframes 5\ntap UITerms Select02\nframes 3\n"
-				+ "set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 80");
-			string strStore = Path.Combine(run.WorkDir, "kii_store");
-			foreach (var cEdit in new[] { ("user_basic.json", "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 100"), ("quest_progress.json", "(\"planetClearFlag\"\\s*:\\s*\\[\\s*)0", "${1}2") })
-			{
-				string strFile = Directory.GetFiles(strStore, cEdit.Item1, SearchOption.AllDirectories).Single();
-				File.WriteAllText(strFile, Regex.Replace(File.ReadAllText(strFile), cEdit.Item2, cEdit.Item3));
-			}
+			PastTheTutorial(run);
 
 			// Planet 2: up to the NPC house and round it (a customer is invited), back to the stall,
 			// then fight beside it and serve the customers who sit down.
-			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\ntap UILogin OK\nframes 150\n"
-				+ Repeat("tap UIBustupEventWindow Tap\nframes 60\n", 8)
-				+ "tap UIWorld Select01\nframes 5\ncall UnityEngine.Random set_seed 3\ntap UIWorld Select01\nframes 90\nshow\n"
+			string strLog = run.Run(TO_PLANET2 + "show\n"
 				+ "tap UIBustupEventWindow Tap\nframes 30\nshow\n"
-				+ Flick(540, 240, 6) + STOP
-				+ Flick(540, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(540, 140, 2) + STOP
+				+ ROUND_THE_HOUSE
 				+ Flick(640, 240, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 40, 2) + STOP + Flick(640, 240, 2) + STOP
 				+ "tap UIActionInfo Select01\nframes 10\nshow\ntap UIPauseMenu Cancel\nframes 10\n"
 				+ Flick(740, 40, 6) + STOP + Repeat(ATTACK + "tap UIHoldSushiButton NigiriHold\nframes 10\n", 80) + "frames 200\nshow\n"
@@ -184,19 +193,10 @@ public class BattleJobTest
 	{
 		using (var run = new HostRun())
 		{
-			run.Run("frames 125\ntap UITitle OK\nframes 5\ntap UITerms Select02\nframes 3\n"
-				+ "set UIInputUserName m_LabelUserName Taro\ncall UIInputUserName OnClickButton_OK OK\nframes 80");
-			foreach (var cEdit in new[] { ("user_basic.json", "\"gameMoney\"\\s*:\\s*0", "\"gameMoney\" : 100"), ("quest_progress.json", "(\"planetClearFlag\"\\s*:\\s*\\[\\s*)0", "${1}2") })
-			{
-				string strFile = Directory.GetFiles(Path.Combine(run.WorkDir, "kii_store"), cEdit.Item1, SearchOption.AllDirectories).Single();
-				File.WriteAllText(strFile, Regex.Replace(File.ReadAllText(strFile), cEdit.Item2, cEdit.Item3));
-			}
+			PastTheTutorial(run);
 
 			// Planet 2: round the NPC house, so customers sit at the stall; then the goal is met.
-			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 80\ntap UIInformation Cancel\nframes 50\ntap UILogin OK\nframes 150\n"
-				+ Repeat("tap UIBustupEventWindow Tap\nframes 60\n", 8)
-				+ "tap UIWorld Select01\nframes 5\ncall UnityEngine.Random set_seed 3\ntap UIWorld Select01\nframes 90\ntap UIBustupEventWindow Tap\nframes 30\n"
-				+ Flick(540, 240, 6) + STOP + Flick(540, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(740, 140, 2) + STOP + Flick(540, 140, 2) + STOP
+			string strLog = run.Run(TO_PLANET2 + "tap UIBustupEventWindow Tap\nframes 30\n" + ROUND_THE_HOUSE
 				+ "frames 200\ncall GameParam SetResultSellFoodNum 3\nframes 600\nshow\nframes 400\nshow");
 			string[] astrShow = Shows(strLog);
 			Assert.DoesNotContain("Exception", strLog);
