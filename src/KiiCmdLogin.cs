@@ -49,7 +49,6 @@ public class KiiCmdLogin : KiiCmdBase
 		if(e != null)
 		{
 			LogError("CB_Login Fail: Exception[{0}]", e.ToString() );
-			GameParam.SetLoginDate( GameParam.GetServerTimeDate() );
 			m_Fsm.Dispatch( FSM.SIG_FAILED );
 		}
 		else

@@ -101,11 +101,12 @@ public class StartupJobTest
 			var cAccount = new AccountInfo { kiiLoginName = "ln_nobody", kiiPassword = "wrong", userName = "Ghost" };
 			Assert.True(SaveUtil.Save(Encoding.UTF8.GetBytes(JsonUtil.Serialize(cAccount)),
 				Path.Combine(run.WorkDir, "save/account/account.dat"), AppDefine.ACCOUNT_INFO_FILE_CRYPT_KEY));
-			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 10\nshow\ncall UISystemDialog OnClickButton_00 x\nframes 20\nshow");
+			string strLog = run.Run("frames 125\ntap UITitle OK\nframes 10\nshow\ncall GameParam IsNextDay\ncall UISystemDialog OnClickButton_00 x\nframes 20\nshow");
 			string[] astrShow = Shows(strLog);
 			Assert.Contains("## AccountInitSeq.State_Login", strLog);
 			Assert.DoesNotContain("## AccountInitSeq.State_ServiceStatus", strLog);
 			Assert.StartsWith("scene: SceneTitle (SV_INIT_ACCOUNT)", astrShow[0]);
+			Assert.Contains("GameParam.IsNextDay = True", strLog);	// no log-in: no login date, the day's bonus still due
 			Assert.Contains("dialog ", astrShow[0]);
 			Assert.Contains("SceneManager.StartNewScene: [SceneAppStart]", strLog.Substring(strLog.IndexOf("OnClickButton_00")));
 			Assert.StartsWith("scene: SceneTitle (", astrShow[1]);
