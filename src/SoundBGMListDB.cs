@@ -59,7 +59,7 @@ public static class SoundBGMListDB
 		bool bRes = false;
 
 		//-> JSONデータの読み込み
-		UnityEngine.TextAsset delDB = UnityEngine.Resources.Load( "event/data/bustup_event_list_db", typeof(UnityEngine.TextAsset) ) as UnityEngine.TextAsset;
+		UnityEngine.TextAsset delDB = UnityEngine.Resources.Load( ResourcesDefine.SOUND_BGM_LIST_DB, typeof(UnityEngine.TextAsset) ) as UnityEngine.TextAsset;
 		if( delDB == null ) {
 			DBGLog.Error( "SoundBGMListDB.Read() : Error...");
 			DBGScrLog.DrawError( "SoundBGMListDB is File not found...");
