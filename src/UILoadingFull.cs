@@ -367,9 +367,8 @@ public class UILoadingFull : MonoBehaviour
 				if(bAnime)
 				{
 					UIUtility.EasyStartAnime( m_Anime ,"UILoadingFull_Loop", 0.0f , false );
+					m_State = EUI_LOADING_FULL_STATE.EXEC;
 				}
-				
-				m_State = EUI_LOADING_FULL_STATE.EXEC;
 			}
 		}
 		else if( m_State == EUI_LOADING_FULL_STATE.CLOSE_ANIME )
